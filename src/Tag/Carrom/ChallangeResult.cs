@@ -1,0 +1,11 @@
+namespace Tag.Carrom
+{
+    /// <summary>
+    /// There is no unset member, so an unset result reads as SUCCESS.
+    /// </summary>
+    public enum ChallangeResult
+    {
+        SUCCESS,
+        FAILURE
+    }
+}

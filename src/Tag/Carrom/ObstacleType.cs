@@ -1,0 +1,11 @@
+namespace Tag.Carrom
+{
+    public enum ObstacleType
+    {
+        NONE,
+        LINE,
+        CIRCLE,
+        TRIANGLE,
+        SQUARE
+    }
+}
