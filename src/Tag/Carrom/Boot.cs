@@ -1,0 +1,161 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Tag.Carrom
+{
+    /// <summary>
+    /// Builds the game's scenes in place of Unity's scene files. Every MonoBehaviour of the game
+    /// sits in the scene it belongs to: managers as root objects, woken in the order below; views
+    /// hidden under the UI root; prefabs as inactive templates. Fields a scene would set are
+    /// filled: one shared instance per scene type, a child object for each UI element or part,
+    /// config assets loaded from the data files in Resources/.
+    /// </summary>
+    public static class Boot
+    {
+        public const string UIScene = "UI";
+        public const string GameplayScene = "Gameplay";
+        public const string TutorialScene = "Tutorial";
+
+        /// <summary>Woken first and in this order: UIManager's Awake relies on them.</summary>
+        private static readonly string[] firstToWake =
+        {
+            "DataManager", "GameManager", "SoundManager", "CommonUIManager", "PopUp", "UserHandler"
+        };
+
+        /// <summary>Types that only the gameplay scene and the tutorial scene hold.</summary>
+        private static readonly string[] gameplayTypes = { };
+        private static readonly string[] tutorialTypes = { };
+
+        /// <summary>How many elements a scene gives an array of UI elements or parts.</summary>
+        private const int ArrayParts = 2;
+
+        private static Dictionary<Type, Component> placed;
+        private static Transform templates;
+
+        [RuntimeInitializeOnLoadMethod]
+        private static void OnLoad()
+        {
+            SceneManager.sceneLoaded -= OnSceneLoaded;
+            SceneManager.sceneLoaded += OnSceneLoaded;
+            SceneManager.LoadScene(UIScene);
+        }
+
+        private static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            string[] own = scene.name == GameplayScene ? gameplayTypes : scene.name == TutorialScene ? tutorialTypes : null;
+            IEnumerable<Type> types = typeof(Boot).Assembly.GetTypes()
+                .Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+                .Where(t => own == null ? !gameplayTypes.Contains(t.Name) && !tutorialTypes.Contains(t.Name) : own.Contains(t.Name))
+                .Where(t => Resources.FindObjectsOfTypeAll<Component>().All(c => c.GetType() != t))
+                .OrderBy(t => Array.IndexOf(firstToWake, t.Name) is int i && i >= 0 ? i : firstToWake.Length)
+                .ThenBy(t => t.Name, StringComparer.Ordinal);
+            Build(scene.name, types.ToList());
+        }
+
+        private static void Build(string sceneName, List<Type> types)
+        {
+            placed = new Dictionary<Type, Component>();
+            var uiRoot = new GameObject(sceneName + " Canvas", typeof(Canvas));
+            uiRoot.SetActive(false);
+            var templateRoot = new GameObject(sceneName + " Prefabs");
+            templateRoot.SetActive(false);
+            templates = templateRoot.transform;
+            var roots = new List<GameObject>();
+            foreach (Type type in types)
+            {
+                var go = new GameObject(type.Name);
+                go.SetActive(false);
+                if (IsView(type)) go.transform.SetParent(uiRoot.transform, false);
+                else roots.Add(go);
+                placed[type] = go.AddComponent(type);
+            }
+            foreach (Component c in placed.Values.ToList()) Fill(c, 0);
+            foreach (GameObject go in roots) go.SetActive(true);
+            uiRoot.SetActive(true);
+        }
+
+        private static bool IsView(Type type)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+                if (t.Name.EndsWith("View") || t.Name == "BaseView") return true;
+            return false;
+        }
+
+        /// <summary>Fills the fields the scene would set that are still empty.</summary>
+        private static void Fill(object target, int depth)
+        {
+            for (Type t = target.GetType(); t != null && t.Assembly == typeof(Boot).Assembly; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))) continue;
+                    object current = f.GetValue(target);
+                    if (current is UnityEngine.Object o ? o != null : current != null) continue;
+                    object value = Make(f.FieldType, f.Name, target as Component, depth);
+                    if (value != null) f.SetValue(target, value);
+                }
+            }
+        }
+
+        private static object Make(Type type, string fieldName, Component owner, int depth)
+        {
+            if (type == typeof(string)) return string.Empty;
+            if (type.IsArray)
+            {
+                Type element = type.GetElementType();
+                bool parts = owner != null && depth <= 3 && (element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element));
+                Array array = Array.CreateInstance(element, parts ? ArrayParts : 0);
+                for (int i = 0; i < array.Length; i++) array.SetValue(Make(element, fieldName + " " + i, owner, depth), i);
+                return array;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var list = (IList)Activator.CreateInstance(type);
+                foreach (object item in (Array)Make(type.GetGenericArguments()[0].MakeArrayType(), fieldName, owner, depth)) list.Add(item);
+                return list;
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(type)) return type.IsAbstract ? null : LoadAsset(type);
+            if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(128, 128) { name = fieldName }, new Rect(0, 0, 128, 128), new Vector2(0.5f, 0.5f));
+            if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(128, 128) { name = fieldName };
+            if (type == typeof(AudioClip)) return new AudioClip { name = fieldName };
+            if (type == typeof(Material)) return new Material(null) { name = fieldName };
+            if (owner == null || depth > 3) return null;
+            bool prefab = fieldName.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+            if (type == typeof(GameObject)) return Child(prefab ? templates : owner.transform, fieldName);
+            if (!typeof(Component).IsAssignableFrom(type)) return type.IsDefined(typeof(SerializableAttribute), false) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : null;
+            if (!prefab)
+            {
+                Component shared = placed.Where(p => type.IsAssignableFrom(p.Key)).Select(p => p.Value).FirstOrDefault();
+                if (shared != null) return shared;
+            }
+            if (type.IsAbstract) return null;
+            GameObject child = Child(prefab ? templates : owner.transform, fieldName);
+            if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
+            Component part = child.AddComponent(type);
+            if (type.Assembly == typeof(Boot).Assembly) Fill(part, depth + 1);
+            return part;
+        }
+
+        private static GameObject Child(Transform parent, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            return go;
+        }
+
+        /// <summary>A config asset: a new instance filled from Resources/TypeName.json when that file ships.</summary>
+        private static ScriptableObject LoadAsset(Type type)
+        {
+            var asset = (ScriptableObject)typeof(ScriptableObject).GetMethod("CreateInstance", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
+            string path = Path.Combine(AppContext.BaseDirectory, "Resources", type.Name + ".json");
+            if (File.Exists(path)) JsonUtility.FromJsonOverwrite(File.ReadAllText(path), asset);
+            return asset;
+        }
+    }
+}

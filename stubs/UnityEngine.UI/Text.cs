@@ -1,0 +1,15 @@
+// Stand-in for Unity's UnityEngine.UI Text: holds its string; nothing is drawn.
+namespace UnityEngine.UI
+{
+    public class Text : MaskableGraphic
+    {
+        [SerializeField]
+        protected string m_Text = string.Empty;
+
+        public virtual string text
+        {
+            get { return m_Text; }
+            set { m_Text = value ?? string.Empty; }
+        }
+    }
+}

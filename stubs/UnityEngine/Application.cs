@@ -1,0 +1,117 @@
+// Stand-in for Unity's Application, Screen, SystemInfo, Input (no touches here) and Resources.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        LinuxPlayer = 13,
+        Android = 11,
+        IPhonePlayer = 8
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork
+    }
+
+    public static class Application
+    {
+        private static string dataPath;
+
+        /// <summary>The folder named by CARROM_DATA_PATH, else ~/.carrom; tests set their own.</summary>
+        public static string persistentDataPath
+        {
+            get
+            {
+                if (dataPath == null)
+                {
+                    dataPath = Environment.GetEnvironmentVariable("CARROM_DATA_PATH");
+                    if (string.IsNullOrEmpty(dataPath)) dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".carrom");
+                }
+                Directory.CreateDirectory(dataPath);
+                return dataPath;
+            }
+            internal set { dataPath = value; }
+        }
+
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static string version => "1.0";
+        public static string identifier => "carrom";
+        public static int targetFrameRate = 60;
+        public static bool runInBackground = true;
+        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
+
+        public static void Quit() => Debug.Log("Application.Quit");
+    }
+
+    public static class Screen
+    {
+        public static int width = 1080;
+        public static int height = 1920;
+        public static int sleepTimeout;
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier => Environment.GetEnvironmentVariable("CARROM_DEVICE_ID") ?? "device-" + Environment.MachineName;
+        public static string deviceModel => "stand-in";
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Escape = 27,
+        Space = 32,
+        R = 114,
+        T = 116
+    }
+
+    /// <summary>No keyboard, mouse or touch reaches the game here: the host taps buttons instead.</summary>
+    public static class Input
+    {
+        public static Vector3 mousePosition;
+        public static int touchCount => 0;
+
+        public static bool GetKeyDown(KeyCode key) => false;
+
+        public static bool GetKey(KeyCode key) => false;
+
+        public static bool GetMouseButtonDown(int button) => false;
+
+        public static bool GetMouseButton(int button) => false;
+
+        public static bool GetMouseButtonUp(int button) => false;
+    }
+}
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        /// <summary>Every live object of the type, active or not (Unity's editor-era query, used by the host to reach a scene's components).</summary>
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            var found = new System.Collections.Generic.List<T>();
+            foreach (GameObject go in Engine.AllGameObjects())
+            {
+                if (go is T g) found.Add(g);
+                foreach (Component c in go.components)
+                    if (c is T t && c.IsAlive) found.Add(t);
+            }
+            return found.ToArray();
+        }
+    }
+}

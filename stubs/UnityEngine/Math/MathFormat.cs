@@ -1,0 +1,22 @@
+// Part of the stand-in for Unity's UnityEngine math types: number formatting shared by their ToString methods.
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>Formats floats as Unity's Mono runtime does, which prints a value that rounds to zero without a minus sign.</summary>
+    internal static class MathFormat
+    {
+        public static string Format(float value, string format, IFormatProvider formatProvider)
+        {
+            string s = value.ToString(format, formatProvider);
+            // .NET Core prints -0.0000001 with "F2" as "-0.00"; Mono (Unity) prints "0.00".
+            if (s.Length > 1 && s[0] == '-' && s.IndexOf('0') >= 0 && s.IndexOfAny(NonZeroDigits) < 0)
+            {
+                return s.Substring(1);
+            }
+            return s;
+        }
+
+        private static readonly char[] NonZeroDigits = { '1', '2', '3', '4', '5', '6', '7', '8', '9' };
+    }
+}
