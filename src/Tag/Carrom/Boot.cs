@@ -33,7 +33,7 @@ namespace Tag.Carrom
         private static readonly string[] tutorialTypes = { };
 
         /// <summary>How many elements a scene gives an array of UI elements or parts.</summary>
-        private const int ArrayParts = 2;
+        private const int ArrayParts = 5;
 
         private static Dictionary<Type, Component> placed;
         private static Transform templates;

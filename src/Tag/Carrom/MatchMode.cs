@@ -7,6 +7,7 @@ namespace Tag.Carrom
         /// </summary>
         NONE,
         FRIENDLY_MATCH,
-        PRIVATE_ROOM
+        PRIVATE_ROOM,
+        RANDOM
     }
 }

@@ -16,7 +16,7 @@ namespace Tag.Carrom
         public FreeRewardView freeRewardView;
         public ComingSoonView comingSoonView;
         public FBLoginPushView fbLoginPushView;
-        public WatchAdAndGetLifeView watchAdAndGetLifeView;
+        public WatchAdView watchAdAndGetLifeView;
         public RewardPopUpView rewardPopUpView;
         public MessageView messageView;
         public PopUpTextMessage popUpTextMessage;

@@ -13,7 +13,7 @@ namespace Tag.Carrom
         public MainView mainView;
         public HomeView homeView;
 
-        public FindingOpponentAnimationFx findingOpponentView;
+        public FindingOpponentFx findingOpponentView;
         public RoomSelection roomSelection;
         public ThemeSelectionView themeSelectionView;
         public StrikerPurchaseView strikerPurchaseView;
@@ -40,7 +40,7 @@ namespace Tag.Carrom
 
 
         [Header("Level")]
-        public LevelSelectionView panelLevelSelectionView;
+        public LevelSelectionViewGamePlay panelLevelSelectionView;
 
         /// <summary>
         /// Relies on UserHandler.Instance and SoundManager.Instance already being set, so their
@@ -76,7 +76,7 @@ namespace Tag.Carrom
             if (GameManager.Instance.currentGameMode != null) Debug.LogError(GameManager.Instance.currentGameMode + " ===== " + GameManager.Instance.currentGameMode.isViewControlByMe);
             // Guests keep the current view. Otherwise a running game mode either controls the view
             // itself or the main view is shown.
-            if (DataManager.Instance.playerData.loginType != LoginType.Guest && GameManager.Instance.currentGameMode != null)
+            if (DataManager.Instance.playerData.loginType != LoginType.GUEST && GameManager.Instance.currentGameMode != null)
             {
                 if (GameManager.Instance.currentGameMode.isViewControlByMe)
                     GameManager.Instance.currentGameMode.ControlView();

@@ -1,0 +1,21 @@
+using UnityEngine.UI;
+
+namespace Tag.Carrom
+{
+    /// <summary>
+    /// The loading panel shown while the player signs in; SetProgress fills its bar to a percent.
+    /// </summary>
+    public class LoadingView : BaseView
+    {
+        public Image imageProgress;
+        public Text textProgress;
+        public int progress;
+
+        public void SetProgress(int percent)
+        {
+            progress = percent;
+            imageProgress.fillAmount = percent / 100f;
+            textProgress.text = percent + "%";
+        }
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for the Java class com.beltarix.mopub.NORRERIAMoPub$Util: permissions (all granted) and the network state (online).
+using UnityEngine;
+
+namespace Ads
+{
+    public class UtilSdk
+    {
+        public bool permissionDialog { get; private set; }
+
+        public void setPermissionDialog(bool state)
+        {
+            permissionDialog = state;
+        }
+
+        /// <summary>Every permission counts as granted: the observer is told at once.</summary>
+        public void askPermission(AndroidJavaObject activity, AndroidJavaProxy observer)
+        {
+            Debug.Log("Util (stand-in): askPermission, all granted");
+            observer.Invoke("onAskPermission", new object[0]);
+        }
+
+        public bool isOnline()
+        {
+            return true;
+        }
+    }
+}
