@@ -19,6 +19,7 @@ namespace Player
         public static void Boot(string dataPath)
         {
             Engine.Reset(dataPath);
+            Ads.AdsSdk.Register();
             Assembly game = Assembly.Load("Carrom");
             var methods = game.GetTypes()
                 .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))

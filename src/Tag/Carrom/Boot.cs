@@ -30,7 +30,10 @@ namespace Tag.Carrom
 
         /// <summary>Types that only the gameplay scene and the tutorial scene hold.</summary>
         private static readonly string[] gameplayTypes = { };
-        private static readonly string[] tutorialTypes = { };
+        private static readonly string[] tutorialTypes =
+        {
+            "SlingShotTutorial_Manager", "Colling", "DetectCoin", "TutorialProgress", "TutorialTrajectory", "TutorialManager"
+        };
 
         /// <summary>How many elements a scene gives an array of UI elements or parts.</summary>
         private const int ArrayParts = 5;
@@ -71,7 +74,11 @@ namespace Tag.Carrom
             {
                 var go = new GameObject(type.Name);
                 go.SetActive(false);
-                if (IsView(type)) go.transform.SetParent(uiRoot.transform, false);
+                if (IsView(type))
+                {
+                    go.transform.SetParent(uiRoot.transform, false);
+                    go.AddComponent<CanvasGroup>();
+                }
                 else roots.Add(go);
                 placed[type] = go.AddComponent(type);
             }
@@ -82,9 +89,7 @@ namespace Tag.Carrom
 
         private static bool IsView(Type type)
         {
-            for (Type t = type; t != null; t = t.BaseType)
-                if (t.Name.EndsWith("View") || t.Name == "BaseView") return true;
-            return false;
+            return type.Name.EndsWith("View") || type.GetMethod("HideView", Type.EmptyTypes) != null;
         }
 
         /// <summary>Fills the fields the scene would set that are still empty.</summary>
@@ -137,6 +142,7 @@ namespace Tag.Carrom
             if (type.IsAbstract) return null;
             GameObject child = Child(prefab ? templates : owner.transform, fieldName);
             if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
+            if (IsView(type)) child.SetActive(false);
             Component part = child.AddComponent(type);
             if (type.Assembly == typeof(Boot).Assembly) Fill(part, depth + 1);
             return part;
