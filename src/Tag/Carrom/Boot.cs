@@ -125,7 +125,7 @@ namespace Tag.Carrom
                 foreach (object item in (Array)Make(type.GetGenericArguments()[0].MakeArrayType(), fieldName, owner, depth)) list.Add(item);
                 return list;
             }
-            if (typeof(ScriptableObject).IsAssignableFrom(type)) return type.IsAbstract ? null : LoadAsset(type);
+            if (typeof(ScriptableObject).IsAssignableFrom(type)) return type.IsAbstract ? null : LoadAsset(type, fieldName);
             if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(128, 128) { name = fieldName }, new Rect(0, 0, 128, 128), new Vector2(0.5f, 0.5f));
             if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(128, 128) { name = fieldName };
             if (type == typeof(AudioClip)) return new AudioClip { name = fieldName };
@@ -155,12 +155,17 @@ namespace Tag.Carrom
             return go;
         }
 
-        /// <summary>A config asset: a new instance filled from Resources/TypeName.json when that file ships.</summary>
-        private static ScriptableObject LoadAsset(Type type)
+        /// <summary>A config asset: a new instance filled from Resources/fieldName.json, else Resources/TypeName.json, when one ships.</summary>
+        private static ScriptableObject LoadAsset(Type type, string fieldName)
         {
             var asset = (ScriptableObject)typeof(ScriptableObject).GetMethod("CreateInstance", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
-            string path = Path.Combine(AppContext.BaseDirectory, "Resources", type.Name + ".json");
-            if (File.Exists(path)) JsonUtility.FromJsonOverwrite(File.ReadAllText(path), asset);
+            foreach (string name in new[] { fieldName, type.Name })
+            {
+                string path = Path.Combine(AppContext.BaseDirectory, "Resources", name + ".json");
+                if (!File.Exists(path)) continue;
+                JsonUtility.FromJsonOverwrite(File.ReadAllText(path), asset);
+                break;
+            }
             return asset;
         }
     }
