@@ -1,12 +1,11 @@
 // Part of the stand-in for Unity's UnityEngine math types: Color.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
-    /// <summary>An RGBA color with float channels, usually 0 to 1, with Unity's named colors and operators.</summary>
+    /// <summary>An RGBA color with float channels, usually 0 to 1, as Unity's.</summary>
     [Serializable]
-    public struct Color : IEquatable<Color>, IFormattable
+    public struct Color : IEquatable<Color>
     {
         public float r;
         public float g;
@@ -30,100 +29,9 @@ namespace UnityEngine
             a = 1.0F;
         }
 
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0:
-                        return r;
-                    case 1:
-                        return g;
-                    case 2:
-                        return b;
-                    case 3:
-                        return a;
-                    default:
-                        throw new IndexOutOfRangeException("Invalid Color index(" + index + ")!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0:
-                        r = value;
-                        break;
-                    case 1:
-                        g = value;
-                        break;
-                    case 2:
-                        b = value;
-                        break;
-                    case 3:
-                        a = value;
-                        break;
-                    default:
-                        throw new IndexOutOfRangeException("Invalid Color index(" + index + ")!");
-                }
-            }
-        }
-
-        public static Color red
-        {
-            get { return new Color(1F, 0F, 0F, 1F); }
-        }
-
-        public static Color green
-        {
-            get { return new Color(0F, 1F, 0F, 1F); }
-        }
-
-        public static Color blue
-        {
-            get { return new Color(0F, 0F, 1F, 1F); }
-        }
-
         public static Color white
         {
             get { return new Color(1F, 1F, 1F, 1F); }
-        }
-
-        public static Color black
-        {
-            get { return new Color(0F, 0F, 0F, 1F); }
-        }
-
-        /// <summary>Unity's yellow, (1, 0.92, 0.016, 1).</summary>
-        public static Color yellow
-        {
-            get { return new Color(1F, 235F / 255F, 4F / 255F, 1F); }
-        }
-
-        public static Color cyan
-        {
-            get { return new Color(0F, 1F, 1F, 1F); }
-        }
-
-        public static Color magenta
-        {
-            get { return new Color(1F, 0F, 1F, 1F); }
-        }
-
-        public static Color gray
-        {
-            get { return new Color(.5F, .5F, .5F, 1F); }
-        }
-
-        public static Color grey
-        {
-            get { return new Color(.5F, .5F, .5F, 1F); }
-        }
-
-        public static Color clear
-        {
-            get { return new Color(0F, 0F, 0F, 0F); }
         }
 
         /// <summary>Interpolates each channel, t clamped to [0, 1].</summary>
@@ -140,36 +48,6 @@ namespace UnityEngine
                 a.g + (b.g - a.g) * t,
                 a.b + (b.b - a.b) * t,
                 a.a + (b.a - a.a) * t);
-        }
-
-        public static Color operator +(Color a, Color b)
-        {
-            return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
-        }
-
-        public static Color operator -(Color a, Color b)
-        {
-            return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
-        }
-
-        public static Color operator *(Color a, Color b)
-        {
-            return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
-        }
-
-        public static Color operator *(Color a, float b)
-        {
-            return new Color(a.r * b, a.g * b, a.b * b, a.a * b);
-        }
-
-        public static Color operator *(float b, Color a)
-        {
-            return new Color(a.r * b, a.g * b, a.b * b, a.a * b);
-        }
-
-        public static Color operator /(Color a, float b)
-        {
-            return new Color(a.r / b, a.g / b, a.b / b, a.a / b);
         }
 
         /// <summary>True when the colors differ by less than 1e-5 (as 4D vectors), as in Unity.</summary>
@@ -210,26 +88,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return ToString(null, null);
-        }
-
-        public string ToString(string format)
-        {
-            return ToString(format, null);
-        }
-
-        /// <summary>Formats as "RGBA(r, g, b, a)" with three decimals by default, as Unity does.</summary>
-        public string ToString(string format, IFormatProvider formatProvider)
-        {
-            if (string.IsNullOrEmpty(format))
-            {
-                format = "F3";
-            }
-            if (formatProvider == null)
-            {
-                formatProvider = CultureInfo.InvariantCulture.NumberFormat;
-            }
-            return string.Format("RGBA({0}, {1}, {2}, {3})", MathFormat.Format(r, format, formatProvider), MathFormat.Format(g, format, formatProvider), MathFormat.Format(b, format, formatProvider), MathFormat.Format(a, format, formatProvider));
+            return MathFormat.Tuple("RGBA(", "F3", r, g, b, a);
         }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for Unity's UnityEngine math types: Gradient, GradientColorKey, GradientAlphaKey.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -38,125 +39,36 @@ namespace UnityEngine
     [Serializable]
     public class Gradient
     {
-        private GradientColorKey[] m_ColorKeys;
-        private GradientAlphaKey[] m_AlphaKeys;
-
-        public Gradient()
-        {
-            m_ColorKeys = new GradientColorKey[] { new GradientColorKey(Color.white, 0F), new GradientColorKey(Color.white, 1F) };
-            m_AlphaKeys = new GradientAlphaKey[] { new GradientAlphaKey(1F, 0F), new GradientAlphaKey(1F, 1F) };
-        }
-
-        /// <summary>A copy of the color keys, sorted by time.</summary>
-        public GradientColorKey[] colorKeys
-        {
-            get { return (GradientColorKey[])m_ColorKeys.Clone(); }
-            set { m_ColorKeys = SortedColorKeys(value); }
-        }
-
-        /// <summary>A copy of the alpha keys, sorted by time.</summary>
-        public GradientAlphaKey[] alphaKeys
-        {
-            get { return (GradientAlphaKey[])m_AlphaKeys.Clone(); }
-            set { m_AlphaKeys = SortedAlphaKeys(value); }
-        }
-
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
-        {
-            m_ColorKeys = SortedColorKeys(colorKeys);
-            m_AlphaKeys = SortedAlphaKeys(alphaKeys);
-        }
+        public GradientColorKey[] colorKeys = { new GradientColorKey(Color.white, 0F), new GradientColorKey(Color.white, 1F) };
+        public GradientAlphaKey[] alphaKeys = { new GradientAlphaKey(1F, 0F), new GradientAlphaKey(1F, 1F) };
 
         /// <summary>The color at the given time: RGB from the color keys, alpha from the alpha keys.</summary>
         public Color Evaluate(float time)
         {
-            Color rgb = EvaluateColor(time);
-            return new Color(rgb.r, rgb.g, rgb.b, EvaluateAlpha(time));
+            GradientColorKey[] c = colorKeys.OrderBy(k => k.time).ToArray();
+            GradientAlphaKey[] a = alphaKeys.OrderBy(k => k.time).ToArray();
+            Color rgb = c.Length == 0 ? Color.white : Blend(c.Select(k => k.time).ToArray(), time, (i, j, t) => Color.LerpUnclamped(c[i].color, c[j].color, t));
+            float alpha = a.Length == 0 ? 1F : Blend(a.Select(k => k.time).ToArray(), time, (i, j, t) => a[i].alpha + (a[j].alpha - a[i].alpha) * t);
+            return new Color(rgb.r, rgb.g, rgb.b, alpha);
         }
 
-        private Color EvaluateColor(float time)
+        /// <summary>Interpolates between the two keys around time, holding the first or last key outside them.</summary>
+        private static T Blend<T>(float[] times, float time, Func<int, int, float, T> lerp)
         {
-            int count = m_ColorKeys.Length;
-            if (count == 0)
+            int last = times.Length - 1;
+            if (time <= times[0])
             {
-                return Color.white;
+                return lerp(0, 0, 0F);
             }
-            if (time <= m_ColorKeys[0].time)
+            for (int i = 1; i <= last; i++)
             {
-                return m_ColorKeys[0].color;
-            }
-            for (int i = 1; i < count; i++)
-            {
-                GradientColorKey right = m_ColorKeys[i];
-                if (time <= right.time)
+                if (time <= times[i])
                 {
-                    GradientColorKey left = m_ColorKeys[i - 1];
-                    float span = right.time - left.time;
-                    float t = span > 0F ? (time - left.time) / span : 1F;
-                    return Color.LerpUnclamped(left.color, right.color, t);
+                    float span = times[i] - times[i - 1];
+                    return lerp(i - 1, i, span > 0F ? (time - times[i - 1]) / span : 1F);
                 }
             }
-            return m_ColorKeys[count - 1].color;
-        }
-
-        private float EvaluateAlpha(float time)
-        {
-            int count = m_AlphaKeys.Length;
-            if (count == 0)
-            {
-                return 1F;
-            }
-            if (time <= m_AlphaKeys[0].time)
-            {
-                return m_AlphaKeys[0].alpha;
-            }
-            for (int i = 1; i < count; i++)
-            {
-                GradientAlphaKey right = m_AlphaKeys[i];
-                if (time <= right.time)
-                {
-                    GradientAlphaKey left = m_AlphaKeys[i - 1];
-                    float span = right.time - left.time;
-                    float t = span > 0F ? (time - left.time) / span : 1F;
-                    return left.alpha + (right.alpha - left.alpha) * t;
-                }
-            }
-            return m_AlphaKeys[count - 1].alpha;
-        }
-
-        private static GradientColorKey[] SortedColorKeys(GradientColorKey[] keys)
-        {
-            GradientColorKey[] copy = keys == null ? new GradientColorKey[0] : (GradientColorKey[])keys.Clone();
-            // Insertion sort: stable, and there are only a few keys.
-            for (int i = 1; i < copy.Length; i++)
-            {
-                GradientColorKey key = copy[i];
-                int j = i - 1;
-                while (j >= 0 && copy[j].time > key.time)
-                {
-                    copy[j + 1] = copy[j];
-                    j--;
-                }
-                copy[j + 1] = key;
-            }
-            return copy;
-        }
-
-        private static GradientAlphaKey[] SortedAlphaKeys(GradientAlphaKey[] keys)
-        {
-            GradientAlphaKey[] copy = keys == null ? new GradientAlphaKey[0] : (GradientAlphaKey[])keys.Clone();
-            for (int i = 1; i < copy.Length; i++)
-            {
-                GradientAlphaKey key = copy[i];
-                int j = i - 1;
-                while (j >= 0 && copy[j].time > key.time)
-                {
-                    copy[j + 1] = copy[j];
-                    j--;
-                }
-                copy[j + 1] = key;
-            }
-            return copy;
+            return lerp(last, last, 0F);
         }
     }
 }

@@ -7,52 +7,20 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
-        public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = PI * 2F / 360F;
         public const float Rad2Deg = 1F / Deg2Rad;
 
         /// <summary>The smallest positive float, as on platforms without flush-to-zero.</summary>
         public static readonly float Epsilon = float.Epsilon;
 
-        public static float Sin(float f)
-        {
-            return (float)Math.Sin(f);
-        }
-
         public static float Cos(float f)
         {
             return (float)Math.Cos(f);
         }
 
-        public static float Tan(float f)
-        {
-            return (float)Math.Tan(f);
-        }
-
-        public static float Asin(float f)
-        {
-            return (float)Math.Asin(f);
-        }
-
-        public static float Acos(float f)
-        {
-            return (float)Math.Acos(f);
-        }
-
-        public static float Atan(float f)
-        {
-            return (float)Math.Atan(f);
-        }
-
         public static float Atan2(float y, float x)
         {
             return (float)Math.Atan2(y, x);
-        }
-
-        public static float Sqrt(float f)
-        {
-            return (float)Math.Sqrt(f);
         }
 
         public static float Abs(float f)
@@ -65,142 +33,9 @@ namespace UnityEngine
             return Math.Abs(value);
         }
 
-        public static float Min(float a, float b)
-        {
-            return a < b ? a : b;
-        }
-
-        public static float Min(params float[] values)
-        {
-            int len = values.Length;
-            if (len == 0)
-            {
-                return 0;
-            }
-            float m = values[0];
-            for (int i = 1; i < len; i++)
-            {
-                if (values[i] < m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
-
-        public static int Min(int a, int b)
-        {
-            return a < b ? a : b;
-        }
-
-        public static int Min(params int[] values)
-        {
-            int len = values.Length;
-            if (len == 0)
-            {
-                return 0;
-            }
-            int m = values[0];
-            for (int i = 1; i < len; i++)
-            {
-                if (values[i] < m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
-
-        public static float Max(float a, float b)
-        {
-            return a > b ? a : b;
-        }
-
-        public static float Max(params float[] values)
-        {
-            int len = values.Length;
-            if (len == 0)
-            {
-                return 0;
-            }
-            float m = values[0];
-            for (int i = 1; i < len; i++)
-            {
-                if (values[i] > m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
-
-        public static int Max(int a, int b)
-        {
-            return a > b ? a : b;
-        }
-
-        public static int Max(params int[] values)
-        {
-            int len = values.Length;
-            if (len == 0)
-            {
-                return 0;
-            }
-            int m = values[0];
-            for (int i = 1; i < len; i++)
-            {
-                if (values[i] > m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
-
-        public static float Pow(float f, float p)
-        {
-            return (float)Math.Pow(f, p);
-        }
-
-        public static float Exp(float power)
-        {
-            return (float)Math.Exp(power);
-        }
-
-        public static float Log(float f, float p)
-        {
-            return (float)Math.Log(f, p);
-        }
-
-        public static float Log(float f)
-        {
-            return (float)Math.Log(f);
-        }
-
-        public static float Ceil(float f)
-        {
-            return (float)Math.Ceiling(f);
-        }
-
         public static float Floor(float f)
         {
             return (float)Math.Floor(f);
-        }
-
-        /// <summary>Rounds half to even, as Unity does.</summary>
-        public static float Round(float f)
-        {
-            return (float)Math.Round(f);
-        }
-
-        public static int CeilToInt(float f)
-        {
-            return (int)Math.Ceiling(f);
-        }
-
-        public static int FloorToInt(float f)
-        {
-            return (int)Math.Floor(f);
         }
 
         /// <summary>Rounds half to even, as Unity does (2.5 gives 2, 3.5 gives 4).</summary>
@@ -284,28 +119,10 @@ namespace UnityEngine
             return current + Sign(target - current) * maxDelta;
         }
 
-        public static float SmoothStep(float from, float to, float t)
-        {
-            t = Clamp01(t);
-            t = -2.0F * t * t * t + 3.0F * t * t;
-            return to * t + from * (1F - t);
-        }
-
-        public static bool Approximately(float a, float b)
-        {
-            return Abs(b - a) < Max(0.000001f * Max(Abs(a), Abs(b)), Epsilon * 8);
-        }
-
         /// <summary>Wraps t into [0, length].</summary>
         public static float Repeat(float t, float length)
         {
             return Clamp(t - Floor(t / length) * length, 0.0f, length);
-        }
-
-        public static float PingPong(float t, float length)
-        {
-            t = Repeat(t, length * 2F);
-            return length - Abs(t - length);
         }
 
         /// <summary>Where value lies between a and b, clamped to [0, 1]; 0 when a equals b.</summary>

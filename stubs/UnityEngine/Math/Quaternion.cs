@@ -1,6 +1,5 @@
 // Part of the stand-in for Unity's UnityEngine math types: Quaternion.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -9,7 +8,7 @@ namespace UnityEngine
     /// (q = qY * qX * qZ); eulerAngles read back in [0, 360); == compares with the dot product.
     /// </summary>
     [Serializable]
-    public struct Quaternion : IEquatable<Quaternion>, IFormattable
+    public struct Quaternion : IEquatable<Quaternion>
     {
         public const float kEpsilon = 0.000001F;
 
@@ -26,46 +25,6 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0:
-                        return x;
-                    case 1:
-                        return y;
-                    case 2:
-                        return z;
-                    case 3:
-                        return w;
-                    default:
-                        throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0:
-                        x = value;
-                        break;
-                    case 1:
-                        y = value;
-                        break;
-                    case 2:
-                        z = value;
-                        break;
-                    case 3:
-                        w = value;
-                        break;
-                    default:
-                        throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-        }
-
         public static Quaternion identity
         {
             get { return new Quaternion(0F, 0F, 0F, 1F); }
@@ -76,16 +35,6 @@ namespace UnityEngine
         {
             get { return MakePositive(ToEulerRad(this) * Mathf.Rad2Deg); }
             set { this = Euler(value); }
-        }
-
-        public Quaternion normalized
-        {
-            get { return Normalize(this); }
-        }
-
-        public void Normalize()
-        {
-            this = Normalize(this);
         }
 
         public static Quaternion Normalize(Quaternion q)
@@ -202,84 +151,6 @@ namespace UnityEngine
             Vector3 cross = Vector3.Cross(from, to);
             Quaternion q = new Quaternion(cross.x, cross.y, cross.z, 1F + dot);
             return Normalize(q);
-        }
-
-        /// <summary>Spherical interpolation the short way round, t clamped to [0, 1].</summary>
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            return SlerpUnclamped(a, b, Mathf.Clamp01(t));
-        }
-
-        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            double dot = (double)a.x * b.x + (double)a.y * b.y + (double)a.z * b.z + (double)a.w * b.w;
-            double bx = b.x;
-            double by = b.y;
-            double bz = b.z;
-            double bw = b.w;
-            if (dot < 0.0)
-            {
-                dot = -dot;
-                bx = -bx;
-                by = -by;
-                bz = -bz;
-                bw = -bw;
-            }
-            double wa;
-            double wb;
-            if (dot > 0.9995)
-            {
-                wa = 1.0 - t;
-                wb = t;
-            }
-            else
-            {
-                double theta = Math.Acos(Math.Min(dot, 1.0));
-                double sinTheta = Math.Sin(theta);
-                wa = Math.Sin((1.0 - t) * theta) / sinTheta;
-                wb = Math.Sin(t * theta) / sinTheta;
-            }
-            Quaternion result = new Quaternion(
-                (float)(wa * a.x + wb * bx),
-                (float)(wa * a.y + wb * by),
-                (float)(wa * a.z + wb * bz),
-                (float)(wa * a.w + wb * bw));
-            return Normalize(result);
-        }
-
-        /// <summary>Normalized linear interpolation the short way round, t clamped to [0, 1].</summary>
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-        {
-            return LerpUnclamped(a, b, Mathf.Clamp01(t));
-        }
-
-        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            float sign = Dot(a, b) < 0F ? -1F : 1F;
-            Quaternion result = new Quaternion(
-                a.x + t * (sign * b.x - a.x),
-                a.y + t * (sign * b.y - a.y),
-                a.z + t * (sign * b.z - a.z),
-                a.w + t * (sign * b.w - a.w));
-            return Normalize(result);
-        }
-
-        /// <summary>Turns from towards to by at most maxDegreesDelta degrees.</summary>
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle == 0.0f)
-            {
-                return to;
-            }
-            return SlerpUnclamped(from, to, Mathf.Min(1.0f, maxDegreesDelta / angle));
-        }
-
-        /// <summary>The angle in degrees between two rotations, 0 to 180.</summary>
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = Mathf.Min(Mathf.Abs(Dot(a, b)), 1.0F);
-            return IsEqualUsingDot(dot) ? 0.0f : Mathf.Acos(dot) * 2.0F * Mathf.Rad2Deg;
         }
 
         public static Quaternion operator *(Quaternion lhs, Quaternion rhs)
@@ -475,26 +346,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return ToString(null, null);
-        }
-
-        public string ToString(string format)
-        {
-            return ToString(format, null);
-        }
-
-        /// <summary>Formats as "(x, y, z, w)" with five decimals by default and the invariant culture, as Unity does.</summary>
-        public string ToString(string format, IFormatProvider formatProvider)
-        {
-            if (string.IsNullOrEmpty(format))
-            {
-                format = "F5";
-            }
-            if (formatProvider == null)
-            {
-                formatProvider = CultureInfo.InvariantCulture.NumberFormat;
-            }
-            return string.Format("({0}, {1}, {2}, {3})", MathFormat.Format(x, format, formatProvider), MathFormat.Format(y, format, formatProvider), MathFormat.Format(z, format, formatProvider), MathFormat.Format(w, format, formatProvider));
+            return MathFormat.Tuple("(", "F5", x, y, z, w);
         }
     }
 }

@@ -1,16 +1,12 @@
 // Part of the stand-in for Unity's UnityEngine math types: Vector2.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
-    /// <summary>A 2D vector with Unity's semantics: a struct, == is approximate, converts to and from Vector3.</summary>
+    /// <summary>A 2D vector, as Unity's: a struct that converts to and from Vector3.</summary>
     [Serializable]
-    public struct Vector2 : IEquatable<Vector2>, IFormattable
+    public struct Vector2 : IEquatable<Vector2>
     {
-        public const float kEpsilon = 0.00001F;
-        public const float kEpsilonNormalSqrt = 1e-15F;
-
         public float x;
         public float y;
 
@@ -18,232 +14,6 @@ namespace UnityEngine
         {
             this.x = x;
             this.y = y;
-        }
-
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0:
-                        return x;
-                    case 1:
-                        return y;
-                    default:
-                        throw new IndexOutOfRangeException("Invalid Vector2 index!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0:
-                        x = value;
-                        break;
-                    case 1:
-                        y = value;
-                        break;
-                    default:
-                        throw new IndexOutOfRangeException("Invalid Vector2 index!");
-                }
-            }
-        }
-
-        public static Vector2 zero
-        {
-            get { return new Vector2(0F, 0F); }
-        }
-
-        public static Vector2 one
-        {
-            get { return new Vector2(1F, 1F); }
-        }
-
-        public static Vector2 up
-        {
-            get { return new Vector2(0F, 1F); }
-        }
-
-        public static Vector2 down
-        {
-            get { return new Vector2(0F, -1F); }
-        }
-
-        public static Vector2 left
-        {
-            get { return new Vector2(-1F, 0F); }
-        }
-
-        public static Vector2 right
-        {
-            get { return new Vector2(1F, 0F); }
-        }
-
-        public float magnitude
-        {
-            get { return (float)Math.Sqrt(x * x + y * y); }
-        }
-
-        public float sqrMagnitude
-        {
-            get { return x * x + y * y; }
-        }
-
-        /// <summary>This vector with length 1, or zero when it is too short to normalize.</summary>
-        public Vector2 normalized
-        {
-            get
-            {
-                Vector2 v = new Vector2(x, y);
-                v.Normalize();
-                return v;
-            }
-        }
-
-        public void Set(float newX, float newY)
-        {
-            x = newX;
-            y = newY;
-        }
-
-        public void Normalize()
-        {
-            float mag = magnitude;
-            if (mag > kEpsilon)
-            {
-                this = this / mag;
-            }
-            else
-            {
-                this = zero;
-            }
-        }
-
-        public static float Dot(Vector2 lhs, Vector2 rhs)
-        {
-            return lhs.x * rhs.x + lhs.y * rhs.y;
-        }
-
-        public static float Distance(Vector2 a, Vector2 b)
-        {
-            float dx = a.x - b.x;
-            float dy = a.y - b.y;
-            return (float)Math.Sqrt(dx * dx + dy * dy);
-        }
-
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-        }
-
-        public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t)
-        {
-            return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-        }
-
-        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-        {
-            float toX = target.x - current.x;
-            float toY = target.y - current.y;
-            float sqDist = toX * toX + toY * toY;
-            if (sqDist == 0 || (maxDistanceDelta >= 0 && sqDist <= maxDistanceDelta * maxDistanceDelta))
-            {
-                return target;
-            }
-            float dist = (float)Math.Sqrt(sqDist);
-            return new Vector2(current.x + toX / dist * maxDistanceDelta, current.y + toY / dist * maxDistanceDelta);
-        }
-
-        /// <summary>The unsigned angle in degrees between two vectors, 0 to 180.</summary>
-        public static float Angle(Vector2 from, Vector2 to)
-        {
-            float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-            if (denominator < kEpsilonNormalSqrt)
-            {
-                return 0F;
-            }
-            float dot = Mathf.Clamp(Dot(from, to) / denominator, -1F, 1F);
-            return (float)Math.Acos(dot) * Mathf.Rad2Deg;
-        }
-
-        /// <summary>The angle in degrees from one vector to the other, positive counterclockwise.</summary>
-        public static float SignedAngle(Vector2 from, Vector2 to)
-        {
-            float unsignedAngle = Angle(from, to);
-            float sign = Mathf.Sign(from.x * to.y - from.y * to.x);
-            return unsignedAngle * sign;
-        }
-
-        public static Vector2 Reflect(Vector2 inDirection, Vector2 inNormal)
-        {
-            float factor = -2F * Dot(inNormal, inDirection);
-            return new Vector2(factor * inNormal.x + inDirection.x, factor * inNormal.y + inDirection.y);
-        }
-
-        public static Vector2 ClampMagnitude(Vector2 vector, float maxLength)
-        {
-            float sqrMag = vector.sqrMagnitude;
-            if (sqrMag > maxLength * maxLength)
-            {
-                float mag = (float)Math.Sqrt(sqrMag);
-                return new Vector2(vector.x / mag * maxLength, vector.y / mag * maxLength);
-            }
-            return vector;
-        }
-
-        public static Vector2 operator +(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x + b.x, a.y + b.y);
-        }
-
-        public static Vector2 operator -(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x - b.x, a.y - b.y);
-        }
-
-        public static Vector2 operator *(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x * b.x, a.y * b.y);
-        }
-
-        public static Vector2 operator /(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x / b.x, a.y / b.y);
-        }
-
-        public static Vector2 operator -(Vector2 a)
-        {
-            return new Vector2(-a.x, -a.y);
-        }
-
-        public static Vector2 operator *(Vector2 a, float d)
-        {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
-        public static Vector2 operator *(float d, Vector2 a)
-        {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
-        public static Vector2 operator /(Vector2 a, float d)
-        {
-            return new Vector2(a.x / d, a.y / d);
-        }
-
-        /// <summary>True when the vectors are closer than 1e-5, as in Unity.</summary>
-        public static bool operator ==(Vector2 lhs, Vector2 rhs)
-        {
-            float diffX = lhs.x - rhs.x;
-            float diffY = lhs.y - rhs.y;
-            return (diffX * diffX + diffY * diffY) < kEpsilon * kEpsilon;
-        }
-
-        public static bool operator !=(Vector2 lhs, Vector2 rhs)
-        {
-            return !(lhs == rhs);
         }
 
         /// <summary>Drops z.</summary>
@@ -280,26 +50,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return ToString(null, null);
-        }
-
-        public string ToString(string format)
-        {
-            return ToString(format, null);
-        }
-
-        /// <summary>Formats as "(x, y)" with two decimals by default and the invariant culture, as Unity does.</summary>
-        public string ToString(string format, IFormatProvider formatProvider)
-        {
-            if (string.IsNullOrEmpty(format))
-            {
-                format = "F2";
-            }
-            if (formatProvider == null)
-            {
-                formatProvider = CultureInfo.InvariantCulture.NumberFormat;
-            }
-            return string.Format("({0}, {1})", MathFormat.Format(x, format, formatProvider), MathFormat.Format(y, format, formatProvider));
+            return MathFormat.Tuple("(", "F2", x, y);
         }
     }
 }

@@ -1,12 +1,11 @@
 // Part of the stand-in for Unity's UnityEngine math types: Vector3.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
     /// <summary>A 3D vector with Unity's semantics: a struct, == is approximate, Lerp clamps t.</summary>
     [Serializable]
-    public struct Vector3 : IEquatable<Vector3>, IFormattable
+    public struct Vector3 : IEquatable<Vector3>
     {
         public const float kEpsilon = 0.00001F;
         public const float kEpsilonNormalSqrt = 1e-15F;
@@ -79,24 +78,9 @@ namespace UnityEngine
             get { return new Vector3(0F, 0F, 1F); }
         }
 
-        public static Vector3 back
-        {
-            get { return new Vector3(0F, 0F, -1F); }
-        }
-
         public static Vector3 up
         {
             get { return new Vector3(0F, 1F, 0F); }
-        }
-
-        public static Vector3 down
-        {
-            get { return new Vector3(0F, -1F, 0F); }
-        }
-
-        public static Vector3 left
-        {
-            get { return new Vector3(-1F, 0F, 0F); }
         }
 
         public static Vector3 right
@@ -118,13 +102,6 @@ namespace UnityEngine
         public Vector3 normalized
         {
             get { return Normalize(this); }
-        }
-
-        public void Set(float newX, float newY, float newZ)
-        {
-            x = newX;
-            y = newY;
-            z = newZ;
         }
 
         public void Normalize()
@@ -180,23 +157,6 @@ namespace UnityEngine
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
 
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            float toX = target.x - current.x;
-            float toY = target.y - current.y;
-            float toZ = target.z - current.z;
-            float sqdist = toX * toX + toY * toY + toZ * toZ;
-            if (sqdist == 0 || (maxDistanceDelta >= 0 && sqdist <= maxDistanceDelta * maxDistanceDelta))
-            {
-                return target;
-            }
-            float dist = (float)Math.Sqrt(sqdist);
-            return new Vector3(
-                current.x + toX / dist * maxDistanceDelta,
-                current.y + toY / dist * maxDistanceDelta,
-                current.z + toZ / dist * maxDistanceDelta);
-        }
-
         /// <summary>The unsigned angle in degrees between two vectors, 0 to 180.</summary>
         public static float Angle(Vector3 from, Vector3 to)
         {
@@ -209,17 +169,6 @@ namespace UnityEngine
             return (float)Math.Acos(dot) * Mathf.Rad2Deg;
         }
 
-        /// <summary>The angle in degrees from one vector to another, negative when it turns clockwise about axis.</summary>
-        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
-        {
-            float unsignedAngle = Angle(from, to);
-            float crossX = from.y * to.z - from.z * to.y;
-            float crossY = from.z * to.x - from.x * to.z;
-            float crossZ = from.x * to.y - from.y * to.x;
-            float sign = Mathf.Sign(axis.x * crossX + axis.y * crossY + axis.z * crossZ);
-            return unsignedAngle * sign;
-        }
-
         public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
         {
             float factor = -2F * Dot(inNormal, inDirection);
@@ -227,17 +176,6 @@ namespace UnityEngine
                 factor * inNormal.x + inDirection.x,
                 factor * inNormal.y + inDirection.y,
                 factor * inNormal.z + inDirection.z);
-        }
-
-        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-        {
-            float sqrmag = vector.sqrMagnitude;
-            if (sqrmag > maxLength * maxLength)
-            {
-                float mag = (float)Math.Sqrt(sqrmag);
-                return new Vector3(vector.x / mag * maxLength, vector.y / mag * maxLength, vector.z / mag * maxLength);
-            }
-            return vector;
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b)
@@ -307,26 +245,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return ToString(null, null);
-        }
-
-        public string ToString(string format)
-        {
-            return ToString(format, null);
-        }
-
-        /// <summary>Formats as "(x, y, z)" with two decimals by default and the invariant culture, as Unity does.</summary>
-        public string ToString(string format, IFormatProvider formatProvider)
-        {
-            if (string.IsNullOrEmpty(format))
-            {
-                format = "F2";
-            }
-            if (formatProvider == null)
-            {
-                formatProvider = CultureInfo.InvariantCulture.NumberFormat;
-            }
-            return string.Format("({0}, {1}, {2})", MathFormat.Format(x, format, formatProvider), MathFormat.Format(y, format, formatProvider), MathFormat.Format(z, format, formatProvider));
+            return MathFormat.Tuple("(", "F2", x, y, z);
         }
     }
 }

@@ -27,32 +27,11 @@ namespace UnityEngine
             request.SendWebRequest();
         }
 
-        public WWW(string url, byte[] postData) : this(url, postData, null)
-        {
-        }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-        {
-            this.url = url;
-            string verb = postData == null ? UnityWebRequest.kHttpVerbGET : UnityWebRequest.kHttpVerbPOST;
-            UploadHandler upload = postData == null ? null : new UploadHandlerRaw(postData) { contentType = WWWForm.UrlEncodedType };
-            request = new UnityWebRequest(url, verb, new DownloadHandlerBuffer(), upload);
-            if (headers != null)
-                foreach (var header in headers) request.SetRequestHeader(header.Key, header.Value);
-            request.SendWebRequest();
-        }
-
         public string url { get; }
 
         public override bool keepWaiting => !request.isDone;
 
         public bool isDone => request.isDone;
-
-        public float progress => request.isDone ? 1f : 0f;
-
-        public float uploadProgress => request.uploadProgress < 0f ? 0f : request.uploadProgress;
-
-        public int bytesDownloaded => (int)request.downloadedBytes;
 
         /// <summary>Null while running and on success; "Cannot connect to destination host" etc., or "404 Not Found" for an HTTP error.</summary>
         public string error
@@ -97,24 +76,6 @@ namespace UnityEngine
                 result.LoadImage(data);
                 return result;
             }
-        }
-
-        public Texture2D textureNonReadable => texture;
-
-        public Dictionary<string, string> responseHeaders
-        {
-            get
-            {
-                if (!request.isDone) return new Dictionary<string, string>();
-                var headers = request.GetResponseHeaders() ?? new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                if (!request.isNetworkError) headers["STATUS"] = request.StatusLine;
-                return headers;
-            }
-        }
-
-        public void LoadImageIntoTexture(Texture2D tex)
-        {
-            if (tex != null && DoneOrComplain()) tex.LoadImage(bytes);
         }
 
         public void Dispose() => request.Dispose();

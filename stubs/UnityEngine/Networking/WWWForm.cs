@@ -22,11 +22,7 @@ namespace UnityEngine
             fields.Add(new KeyValuePair<string, string>(fieldName, value ?? string.Empty));
         }
 
-        public void AddField(string fieldName, string value, Encoding e) => AddField(fieldName, value);
-
         public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(CultureInfo.InvariantCulture));
-
-        public Dictionary<string, string> headers => new Dictionary<string, string> { { "Content-Type", UrlEncodedType } };
 
         /// <summary>The fields as name=value pairs joined by '&amp;', each part percent-escaped, in UTF-8.</summary>
         public byte[] data
