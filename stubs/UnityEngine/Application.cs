@@ -4,20 +4,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        LinuxPlayer = 13,
-        Android = 11,
-        IPhonePlayer = 8
-    }
-
-    public enum NetworkReachability
-    {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
-    }
-
     public static class Application
     {
         private static string dataPath;
@@ -37,37 +23,17 @@ namespace UnityEngine
             }
             internal set { dataPath = value; }
         }
-
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static string version => "1.0";
-        public static string identifier => "carrom";
-        public static int targetFrameRate = 60;
-        public static bool runInBackground = true;
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
-
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-
-        public static void Quit() => Debug.Log("Application.Quit");
     }
 
     public static class Screen
     {
         public static int width = 1080;
         public static int height = 1920;
-        public static int sleepTimeout;
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier => Environment.GetEnvironmentVariable("CARROM_DEVICE_ID") ?? "device-" + Environment.MachineName;
-        public static string deviceModel => "stand-in";
     }
 
     public enum KeyCode
@@ -83,11 +49,8 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
-        public static int touchCount => 0;
 
         public static bool GetKeyDown(KeyCode key) => false;
-
-        public static bool GetKey(KeyCode key) => false;
 
         public static bool GetMouseButtonDown(int button) => false;
 

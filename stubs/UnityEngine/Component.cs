@@ -23,27 +23,9 @@ namespace UnityEngine
 
         internal override bool IsAlive => !destroyed && gameObject != null && gameObject.IsAlive;
 
-        public bool CompareTag(string value) => gameObject.tag == value;
-
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-
-        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-
-        public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-
-        public void SendMessage(string methodName) => SendMessage(methodName, null);
-
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (Component c in gameObject.components.ToArray())
-                if (c is MonoBehaviour mb) Messages.Send(mb, methodName, value);
-        }
     }
 
     public class Behaviour : Component

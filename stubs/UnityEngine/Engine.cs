@@ -26,7 +26,6 @@ namespace UnityEngine
         private static int outsideWork;
 
         /// <summary>Raised once per frame after the frame's messages; the host uses it for its own work.</summary>
-        public static event Action onFrameEnd;
 
         internal static void Register(GameObject go) => gameObjects.Add(go);
 
@@ -95,7 +94,6 @@ namespace UnityEngine
                 pendingDestroy.Remove(pending);
                 DestroyNow(pending.target);
             }
-            onFrameEnd?.Invoke();
         }
 
         public static void RunFrames(int count)
@@ -136,7 +134,7 @@ namespace UnityEngine
         {
             if (outsideWork > 0 || !mainThread.IsEmpty || pendingDestroy.Count > 0) return false;
             foreach (MonoBehaviour mb in Behaviours())
-                if ((mb.coroutines.Count > 0 && mb.gameObject.activeInHierarchy) || mb.invokes.Count > 0) return false;
+                if (mb.coroutines.Count > 0 || mb.invokes.Count > 0) return false;
             return true;
         }
 

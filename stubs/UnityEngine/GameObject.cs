@@ -48,8 +48,6 @@ namespace UnityEngine
 
         public bool activeInHierarchy => IsAlive && activeSelfValue && (transformValue.parent == null || transformValue.parent.gameObject.activeInHierarchy);
 
-        public bool CompareTag(string value) => tag == value;
-
         public void SetActive(bool value)
         {
             if (activeSelfValue == value) return;
@@ -72,12 +70,16 @@ namespace UnityEngine
                 child.gameObject.Wake();
         }
 
+        // Disables every enabled behaviour of this hierarchy as it goes inactive; as in Unity, its coroutines stop.
         internal void SendDisable()
         {
             foreach (Transform child in transformValue.children.ToList())
                 if (child.gameObject.activeSelf) child.gameObject.SendDisable();
             foreach (Component c in components.ToList())
+            {
                 if (c is Behaviour b && b.enabled && b.IsAlive) b.SendDisable();
+                if (c is MonoBehaviour mb) mb.StopAllCoroutines();
+            }
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -103,36 +105,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && c.IsAlive);
 
-        public T[] GetComponents<T>() => components.Where(c => c is T && c.IsAlive).Cast<T>().ToArray();
 
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var found = new List<T>();
-            Collect(this, found, includeInactive);
-            return found.ToArray();
-        }
-
-        private static void Collect<T>(GameObject go, List<T> found, bool includeInactive)
-        {
-            if (!includeInactive && !go.activeInHierarchy) return;
-            found.AddRange(go.GetComponents<T>());
-            foreach (Transform child in go.transform.children) Collect(child.gameObject, found, includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transformValue; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
-        public static GameObject Find(string name) => Engine.AllGameObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-
-        public static GameObject FindWithTag(string tag) => Engine.AllGameObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
     }
 }

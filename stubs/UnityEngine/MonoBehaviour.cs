@@ -13,8 +13,6 @@ namespace UnityEngine
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal readonly List<Engine.PendingInvoke> invokes = new List<Engine.PendingInvoke>();
 
-        public bool useGUILayout = true;
-
         internal void SendAwake()
         {
             if (awoken) return;
@@ -24,13 +22,7 @@ namespace UnityEngine
 
         internal override void SendEnable() => Messages.Send(this, "OnEnable", null);
 
-        internal override void SendDisable()
-        {
-            Messages.Send(this, "OnDisable", null);
-            if (!gameObject.activeInHierarchy || !IsAlive || gameObject.activeSelf == false) StopAllCoroutines();
-        }
-
-        public static void print(object message) => Debug.Log(message);
+        internal override void SendDisable() => Messages.Send(this, "OnDisable", null);
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -46,22 +38,10 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = Messages.Find(GetType(), methodName);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine == null) return;
             routine.Stop();
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in coroutines.ToArray())
-                if (co.Routine == routine) co.Stop();
         }
 
         public void StopAllCoroutines()
@@ -77,12 +57,6 @@ namespace UnityEngine
         }
 
         public void CancelInvoke() => invokes.Clear();
-
-        public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
-
-        public bool IsInvoking(string methodName) => invokes.Exists(i => i.method == methodName);
-
-        public bool IsInvoking() => invokes.Count > 0;
     }
 
     // Finds and calls the message methods Unity calls by name, public or private, on any base type.

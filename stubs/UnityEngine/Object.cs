@@ -59,8 +59,6 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 
         public static Object[] FindObjectsOfType(Type type)
@@ -76,19 +74,11 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, null, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, null, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent);
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, null, null);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, position, rotation);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, position, rotation);
-
-        public static Object Instantiate(Object original) => Clone(original, null, null, null);
-
-        private static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
+        private static Object Clone(Object original, Transform parent)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is ScriptableObject so)
@@ -108,8 +98,6 @@ namespace UnityEngine
                     CopyFields(srcComp, pair.Value, mapping);
             clone.name = source.name + "(Clone)";
             if (parent != null) clone.transform.SetParent(parent, false);
-            if (position.HasValue) clone.transform.position = position.Value;
-            if (rotation.HasValue) clone.transform.rotation = rotation.Value;
             clone.Wake();
             return original is GameObject ? clone : (Object)mapping[original];
         }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's art, sound, animation and physics components. Nothing is drawn, played or
 // simulated: art and sound are named placeholders with a size, components hold their values,
-// a force on a body is recorded and the body rests, and a physics query hits nothing.
+// and a physics query hits nothing.
 using System;
 
 namespace UnityEngine
@@ -76,17 +76,12 @@ namespace UnityEngine
         public void SetFloat(string name, float value)
         {
         }
-
-        public void SetColor(string name, Color value)
-        {
-        }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material material;
-        public Material sharedMaterial;
     }
 
     public class MeshRenderer : Renderer
@@ -101,8 +96,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5f;
-
         public static Camera main => Object.FindObjectOfType<Camera>();
 
         public Vector3 WorldToScreenPoint(Vector3 position) => new Vector3(position.x * 100f + Screen.width / 2f, position.z * 100f + Screen.height / 2f, position.y);
@@ -119,25 +112,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value)
         {
         }
-
-        public void Play(string stateName)
-        {
-        }
-    }
-
-    public class Animation : Behaviour
-    {
-        public bool isPlaying { get; private set; }
-
-        public bool Play()
-        {
-            isPlaying = true;
-            return true;
-        }
-
-        public bool Play(string name) => Play();
-
-        public void Stop() => isPlaying = false;
     }
 
     public class ParticleSystem : Component
@@ -152,51 +126,22 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length;
     }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f;
         public float panStereo;
-        public float pitch = 1f;
-        public bool loop;
-        public bool mute;
         public bool isPlaying { get; private set; }
 
         public void Play() => isPlaying = true;
 
         public void Stop() => isPlaying = false;
-
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
     }
 
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
-    }
-
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity;
-        public bool isKinematic;
-        public Vector3 lastForce;
-
-        public void AddForce(Vector3 force) => lastForce = force;
-
-        public void AddForce(Vector3 force, ForceMode mode) => lastForce = force;
-    }
-
-    public enum ForceMode
-    {
-        Force = 0,
-        Acceleration = 5,
-        Impulse = 1,
-        VelocityChange = 2
     }
 
     public struct LayerMask
@@ -227,7 +172,6 @@ namespace UnityEngine
 
     public class Canvas : Behaviour
     {
-        public int sortingOrder;
     }
 
     public class CanvasGroup : Behaviour

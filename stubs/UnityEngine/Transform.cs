@@ -104,10 +104,6 @@ namespace UnityEngine
             set { rotation = Quaternion.LookRotation(value); }
         }
 
-        public Vector3 up => rotation * Vector3.up;
-
-        public Vector3 right => rotation * Vector3.right;
-
         public Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(lossyScale, point);
 
         public Vector3 InverseTransformPoint(Vector3 point)
@@ -117,39 +113,7 @@ namespace UnityEngine
             return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
         }
 
-        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-
         public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
-
-        public void Translate(Vector3 translation) => localPosition += rotation * translation;
-
-        public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-
-        public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
-
-        public void LookAt(Transform target) => LookAt(target.position);
-
-        public Transform Find(string n)
-        {
-            Transform current = this;
-            foreach (string part in n.Split('/'))
-            {
-                current = current.children.Find(c => c.gameObject.name == part);
-                if (current == null) return null;
-            }
-            return current;
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentValue)
-                if (t == p) return true;
-            return false;
-        }
-
-        public int GetSiblingIndex() => parentValue == null ? 0 : parentValue.children.IndexOf(this);
 
         public void SetSiblingIndex(int index)
         {
@@ -161,21 +125,12 @@ namespace UnityEngine
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         public void SetAsFirstSibling() => SetSiblingIndex(0);
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in new List<Transform>(children)) child.SetParent(null);
-        }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100f, 100f);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 offsetMin;
-        public Vector2 offsetMax;
 
         public Vector2 anchoredPosition
         {
@@ -183,16 +138,10 @@ namespace UnityEngine
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
-        public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
-
         internal void CopyRectFrom(RectTransform other)
         {
             sizeDelta = other.sizeDelta;
             pivot = other.pivot;
-            anchorMin = other.anchorMin;
-            anchorMax = other.anchorMax;
-            offsetMin = other.offsetMin;
-            offsetMax = other.offsetMax;
         }
     }
 }

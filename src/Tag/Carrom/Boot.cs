@@ -52,10 +52,11 @@ namespace Tag.Carrom
         private static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
         {
             string[] own = scene.name == GameplayScene ? gameplayTypes : scene.name == TutorialScene ? tutorialTypes : null;
+            var existing = new HashSet<Type>(Resources.FindObjectsOfTypeAll<Component>().Select(c => c.GetType()));
             IEnumerable<Type> types = typeof(Boot).Assembly.GetTypes()
                 .Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
                 .Where(t => own == null ? !gameplayTypes.Contains(t.Name) && !tutorialTypes.Contains(t.Name) : own.Contains(t.Name))
-                .Where(t => Resources.FindObjectsOfTypeAll<Component>().All(c => c.GetType() != t))
+                .Where(t => !existing.Contains(t))
                 .OrderBy(t => Array.IndexOf(firstToWake, t.Name) is int i && i >= 0 ? i : firstToWake.Length)
                 .ThenBy(t => t.Name, StringComparer.Ordinal);
             Build(scene.name, types.ToList());

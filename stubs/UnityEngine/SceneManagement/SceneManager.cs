@@ -14,8 +14,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-        public bool isLoaded => name != null;
     }
 
     public static class SceneManager
@@ -29,8 +27,6 @@ namespace UnityEngine.SceneManagement
             active = default(Scene);
         }
 
-        public static Scene GetActiveScene() => active;
-
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
 
         public static void LoadScene(string sceneName, LoadSceneMode mode)
@@ -40,12 +36,6 @@ namespace UnityEngine.SceneManagement
                     Object.DestroyImmediate(root);
             active = new Scene { name = sceneName };
             sceneLoaded?.Invoke(active, mode);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            LoadScene(sceneName);
-            return new AsyncOperation { isDone = true };
         }
     }
 }
