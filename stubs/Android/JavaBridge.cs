@@ -187,7 +187,7 @@ namespace UnityEngine
             }
             if (to == typeof(AndroidJavaObject) && !(value is AndroidJavaObject))
             {
-                converted = AndroidJavaObject.Wrap(value);
+                converted = new AndroidJavaObject(value);
                 score = 2;
                 return true;
             }

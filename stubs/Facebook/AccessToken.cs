@@ -1,24 +1,15 @@
 // Stand-in for the Facebook SDK's AccessToken: the token of the local test identity after a login.
-using System;
-using System.Collections.Generic;
-
 namespace Facebook.Unity
 {
     public class AccessToken
     {
         public static AccessToken CurrentAccessToken { get; internal set; }
 
-        public string TokenString { get; private set; }
         public string UserId { get; private set; }
-        public DateTime ExpirationTime { get; private set; }
-        public IEnumerable<string> Permissions { get; private set; }
 
-        internal AccessToken(string tokenString, string userId, DateTime expirationTime, IEnumerable<string> permissions)
+        internal AccessToken(string userId)
         {
-            TokenString = tokenString;
             UserId = userId;
-            ExpirationTime = expirationTime;
-            Permissions = permissions;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK's FB: sign-in, log-out and the graph calls /me and /me/friends for a local test identity.
+// Stand-in for the Facebook SDK's FB: sign-in and the graph calls /me and /me/friends for a local test identity.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,36 +31,25 @@ namespace Facebook.Unity
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {
             CheckInitialized();
-            List<string> granted = permissions == null ? new List<string>() : permissions.ToList();
-            AccessToken token = new AccessToken("local-test-token-" + UserId, UserId, DateTime.UtcNow.AddDays(60), granted);
-            AccessToken.CurrentAccessToken = token;
+            AccessToken.CurrentAccessToken = new AccessToken(UserId);
             JObject raw = new JObject
             {
-                ["user_id"] = token.UserId,
-                ["access_token"] = token.TokenString,
-                ["granted_permissions"] = string.Join(",", granted),
-                ["declined_permissions"] = "",
-                ["expiration_timestamp"] = new DateTimeOffset(token.ExpirationTime).ToUnixTimeSeconds().ToString(),
-                ["callback_id"] = "1"
+                ["user_id"] = UserId,
+                ["granted_permissions"] = permissions == null ? "" : string.Join(",", permissions)
             };
-            LoginResult result = new LoginResult(raw.ToString(Formatting.None), null, false, token);
+            Result result = new Result(raw.ToString(Formatting.None), null);
             if (callback != null) Engine.Post(() => callback(result));
-        }
-
-        public static void LogOut()
-        {
-            AccessToken.CurrentAccessToken = null;
         }
 
         /// <summary>Answers "/me" (fields id, name, picture) and "/me/friends"; anything else answers an error.</summary>
-        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null)
+        public static void API(string query, HttpMethod method, FacebookDelegate<IResult> callback = null)
         {
             CheckInitialized();
-            GraphResult result = Answer(query ?? string.Empty, method);
+            Result result = Answer(query ?? string.Empty, method);
             if (callback != null) Engine.Post(() => callback(result));
         }
 
-        private static GraphResult Answer(string query, HttpMethod method)
+        private static Result Answer(string query, HttpMethod method)
         {
             if (!IsLoggedIn) return ErrorResult("An active access token must be used to query information about the current user.", 2500);
             string path = query;
@@ -78,7 +67,7 @@ namespace Facebook.Unity
             }
             path = path.Trim('/');
             if (method != HttpMethod.GET) return ErrorResult("Unsupported " + method + " request to /" + path + " in the local stand-in.", 100);
-            if (path == "me") return new GraphResult(Me(fields).ToString(Formatting.None), null);
+            if (path == "me") return new Result(Me(fields).ToString(Formatting.None), null);
             if (path == "me/friends")
             {
                 JArray data = new JArray();
@@ -88,7 +77,7 @@ namespace Facebook.Unity
                     ["data"] = data,
                     ["summary"] = new JObject { ["total_count"] = data.Count }
                 };
-                return new GraphResult(friends.ToString(Formatting.None), null);
+                return new Result(friends.ToString(Formatting.None), null);
             }
             return ErrorResult("Unknown path components: /" + path, 2500);
         }
@@ -117,13 +106,13 @@ namespace Facebook.Unity
             return me;
         }
 
-        private static GraphResult ErrorResult(string message, int code)
+        private static Result ErrorResult(string message, int code)
         {
             JObject raw = new JObject
             {
                 ["error"] = new JObject { ["message"] = message, ["type"] = "OAuthException", ["code"] = code }
             };
-            return new GraphResult(raw.ToString(Formatting.None), message);
+            return new Result(raw.ToString(Formatting.None), message);
         }
 
         private static string UserId => Env("CARROM_FB_ID", DefaultId);

@@ -1,11 +1,9 @@
 // Replaces the SocketIOComponent of the Unity SocketIO asset: the wire work is handed to the SocketIOClient package; received events are queued and raised on the main thread in Update.
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Web;
 using SocketIOClient.Common;
 using UnityEngine;
 
@@ -240,8 +238,7 @@ namespace SocketIO
             }
         }
 
-        // The asset's url names the transport and the Engine.IO version in its query; the package wants an
-        // http(s) server address, the path, the version and any further query apart.
+        // The asset's url names the transport in its query; the package wants the http(s) server address and the path apart.
         private SocketIOClient.SocketIO CreateSocket()
         {
             Uri address = new Uri(url);
@@ -253,26 +250,6 @@ namespace SocketIO
             options.EIO = EngineIO.V4;
             string path = address.AbsolutePath.TrimEnd('/');
             options.Path = path.Length == 0 ? "/socket.io" : path;
-            NameValueCollection query = HttpUtility.ParseQueryString(address.Query);
-            NameValueCollection rest = new NameValueCollection();
-            foreach (string key in query.AllKeys)
-            {
-                if (key == null || key == "transport")
-                {
-                    continue;
-                }
-                if (key == "EIO")
-                {
-                    options.EIO = query[key] == "3" ? EngineIO.V3 : EngineIO.V4;
-                    continue;
-                }
-                rest.Add(key, query[key]);
-            }
-            if (rest.Count > 0)
-            {
-                options.Query = rest;
-            }
-
             SocketIOClient.SocketIO created = new SocketIOClient.SocketIO(server, options);
             created.OnConnected += (sender, e) => Enqueue(new SocketIOEvent("connect"));
             created.OnDisconnected += (sender, reason) => Enqueue(new SocketIOEvent("disconnect"));
