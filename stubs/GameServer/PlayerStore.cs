@@ -1,6 +1,8 @@
-// Stand-in for the game's REST and socket server: the players, kept in memory, and who is online.
+// Stand-in for the game's REST and socket server: the players, kept in memory and in a file between
+// runs, and who is online.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Security.Cryptography;
 using System.Text.Encodings.Web;
 using System.Text.Json;
@@ -24,6 +26,30 @@ namespace GameServer
         public object Gate
         {
             get { return gate; }
+        }
+
+        public void Load(string file)
+        {
+            if (!File.Exists(file))
+            {
+                return;
+            }
+            lock (gate)
+            {
+                foreach (JsonNode player in JsonNode.Parse(File.ReadAllText(file)).AsArray())
+                {
+                    players.Add(player.DeepClone().AsObject());
+                }
+            }
+        }
+
+        public void Save(string file)
+        {
+            lock (gate)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+                File.WriteAllText(file, new JsonArray(players.ConvertAll(p => (JsonNode)p.DeepClone()).ToArray()).ToJsonString(JsonOut));
+            }
         }
 
         public static string NewId()

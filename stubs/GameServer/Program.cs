@@ -12,7 +12,7 @@ namespace GameServer
     {
         public const int DefaultPort = 5080;
 
-        public static void Main(string[] args)
+        public static void Main()
         {
             int port = DefaultPort;
             string portText = Environment.GetEnvironmentVariable("CARROM_SERVER_PORT");
@@ -22,9 +22,17 @@ namespace GameServer
                 Environment.Exit(2);
             }
 
+            Start(port).WaitForShutdown();
+        }
+
+        /// <summary>
+        /// Starts the REST and socket server on 127.0.0.1 at the port. The players are read from
+        /// CARROM_SERVER_DATA (default ~/.carrom-server/players.json) and written back when it stops.
+        /// </summary>
+        public static WebApplication Start(int port)
+        {
             WebApplicationBuilder builder = WebApplication.CreateBuilder(new WebApplicationOptions
             {
-                Args = args,
                 ContentRootPath = AppContext.BaseDirectory
             });
             // Only this address is ever bound; Kestrel ignores (and would warn about) ASPNETCORE_URLS.
@@ -35,7 +43,11 @@ namespace GameServer
             builder.Logging.AddFilter("Microsoft.AspNetCore.Server.Kestrel", LogLevel.Error);
 
             WebApplication app = builder.Build();
+            string dataFile = Environment.GetEnvironmentVariable("CARROM_SERVER_DATA")
+                ?? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".carrom-server", "players.json");
             PlayerStore store = new PlayerStore();
+            store.Load(dataFile);
+            app.Lifetime.ApplicationStopping.Register(() => store.Save(dataFile));
             SocketServer sockets = new SocketServer(store);
 
             app.UseWebSockets(new WebSocketOptions { KeepAliveInterval = TimeSpan.Zero });
@@ -47,7 +59,8 @@ namespace GameServer
                 Console.WriteLine("GameServer listening on http://127.0.0.1:" + port);
                 Console.Out.Flush();
             });
-            app.Run();
+            app.Start();
+            return app;
         }
     }
 }

@@ -33,7 +33,9 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier => Environment.GetEnvironmentVariable("CARROM_DEVICE_ID") ?? "device-" + Environment.MachineName;
+        /// <summary>CARROM_DEVICE_ID, else one id per data folder: each folder is a phone of its own.</summary>
+        public static string deviceUniqueIdentifier => Environment.GetEnvironmentVariable("CARROM_DEVICE_ID")
+            ?? "device-" + Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(Application.persistentDataPath))).Substring(0, 16).ToLowerInvariant();
     }
 
     public enum KeyCode

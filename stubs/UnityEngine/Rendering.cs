@@ -114,6 +114,15 @@ namespace UnityEngine
         }
     }
 
+    public class Animation : Behaviour
+    {
+        public bool isPlaying { get; private set; }
+
+        public void Play() => isPlaying = true;
+
+        public void Stop() => isPlaying = false;
+    }
+
     public class ParticleSystem : Component
     {
         public Color startColor = Color.white;

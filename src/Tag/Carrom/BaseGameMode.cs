@@ -6,6 +6,7 @@ namespace Tag.Carrom
     /// </summary>
     public class BaseGameMode
     {
+        public GameMode gameMode;
         public bool isViewControlByMe;
 
         public virtual void ControlView()

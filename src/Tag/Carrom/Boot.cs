@@ -29,14 +29,24 @@ namespace Tag.Carrom
         };
 
         /// <summary>Types that only the gameplay scene and the tutorial scene hold.</summary>
-        private static readonly string[] gameplayTypes = { };
+        private static readonly string[] gameplayTypes =
+        {
+            "Carrom", "Coin", "Striker", "PlayerSide", "ActionHandler", "PlayerAction", "StrikerAimAction", "StrikerPowerAction",
+            "BasePlayer", "OfflinePlayer", "OnlinePlayer", "PlayerTeamView", "GameplayUIManager", "GameplayView", "InGameTutorial",
+            "GameplayOriantation", "CoinPocketFeedbackView"
+        };
+        /// <summary>Parts of a view, placed inside the view that holds them rather than on their own.</summary>
+        private static readonly string[] viewParts = { "Scroller" };
         private static readonly string[] tutorialTypes =
         {
             "SlingShotTutorial_Manager", "Colling", "DetectCoin", "TutorialProgress", "TutorialTrajectory", "TutorialManager"
         };
 
-        /// <summary>How many elements a scene gives an array of UI elements or parts.</summary>
-        private const int ArrayParts = 5;
+        /// <summary>
+        /// How many elements a scene gives an array of UI elements, parts, art or colours: one per
+        /// room the server lists, as the room-wise arrays need.
+        /// </summary>
+        private const int ArrayParts = 7;
 
         private static Dictionary<Type, Component> placed;
         private static Transform templates;
@@ -55,7 +65,7 @@ namespace Tag.Carrom
             var existing = new HashSet<Type>(Resources.FindObjectsOfTypeAll<Component>().Select(c => c.GetType()));
             IEnumerable<Type> types = typeof(Boot).Assembly.GetTypes()
                 .Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
-                .Where(t => own == null ? !gameplayTypes.Contains(t.Name) && !tutorialTypes.Contains(t.Name) : own.Contains(t.Name))
+                .Where(t => own == null ? !gameplayTypes.Contains(t.Name) && !tutorialTypes.Contains(t.Name) && !viewParts.Contains(t.Name) : own.Contains(t.Name))
                 .Where(t => !existing.Contains(t))
                 .OrderBy(t => Array.IndexOf(firstToWake, t.Name) is int i && i >= 0 ? i : firstToWake.Length)
                 .ThenBy(t => t.Name, StringComparer.Ordinal);
@@ -84,8 +94,20 @@ namespace Tag.Carrom
                 placed[type] = go.AddComponent(type);
             }
             foreach (Component c in placed.Values.ToList()) Fill(c, 0);
+            ApplySettings();
             foreach (GameObject go in roots) go.SetActive(true);
             uiRoot.SetActive(true);
+        }
+
+        /// <summary>
+        /// Points the game at its server: CARROM_SERVER (default 127.0.0.1) and CARROM_SERVER_PORT
+        /// (default 5080, the server stand-in's port).
+        /// </summary>
+        private static void ApplySettings()
+        {
+            string server = (Environment.GetEnvironmentVariable("CARROM_SERVER") ?? "127.0.0.1") + ":" + (Environment.GetEnvironmentVariable("CARROM_SERVER_PORT") ?? "5080");
+            foreach (APIManager api in Resources.FindObjectsOfTypeAll<APIManager>()) api.serverUrl = "http://" + server + "/";
+            foreach (SocketIO.SocketIOComponent socket in Resources.FindObjectsOfTypeAll<SocketIO.SocketIOComponent>()) socket.url = "ws://" + server + "/socket.io/?EIO=4&transport=websocket";
         }
 
         private static bool IsView(Type type)
@@ -115,7 +137,7 @@ namespace Tag.Carrom
             if (type.IsArray)
             {
                 Type element = type.GetElementType();
-                bool parts = owner != null && depth <= 3 && (element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element));
+                bool parts = owner != null && depth <= 3 && (typeof(UnityEngine.Object).IsAssignableFrom(element) && !typeof(ScriptableObject).IsAssignableFrom(element) || element == typeof(Color));
                 Array array = Array.CreateInstance(element, parts ? ArrayParts : 0);
                 for (int i = 0; i < array.Length; i++) array.SetValue(Make(element, fieldName + " " + i, owner, depth), i);
                 return array;

@@ -172,6 +172,7 @@ namespace Tag.Carrom
             }
 
             CommonUIManager.Instance.panelLoadingView.SetProgress(100);
+            CommonUIManager.Instance.panelLoadingView.HideView();
 
             HideAllOtherView();
         }

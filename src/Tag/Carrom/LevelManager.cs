@@ -10,8 +10,22 @@ namespace Tag.Carrom
     {
         public static LevelManager Instance;
 
+        public const int LevelsPerTier = 20;
+
+        public LevelsHolder levelsHolder;
+
         [NonSerialized]
         public LevelData currentLevel;
+
+        /// <summary>The tier of the player's current level.</summary>
+        public TierData currentTier
+        {
+            get
+            {
+                int index = (DataManager.Instance.levelModeData.currentLevelNumber - 1) / LevelsPerTier;
+                return levelsHolder.tiers[Mathf.Clamp(index, 0, levelsHolder.tiers.Count - 1)];
+            }
+        }
 
         private void Awake()
         {

@@ -86,7 +86,7 @@ namespace Tag.Carrom
             GameManager.Instance.currentCarromGame = currentCarromGame;
             // BlackWhite highlights button 1 and every other variant highlights button 0, so
             // exactly two buttons are assumed.
-            if(currentCarromGame.carromGame == CarromGame.BlackWhite)
+            if(currentCarromGame.carromGame == CarromGame.BLACK_AND_WHITE)
             {
                 ToggleGameModeButton(1);
             }

@@ -2,5 +2,6 @@ namespace Tag.Carrom
 {
     public class RoomSelection : BaseView
     {
+        public Scroller scroller;
     }
 }

@@ -94,6 +94,15 @@ namespace UnityEngine
             return a + (b - a) * Clamp01(t);
         }
 
+        /// <summary>Goes from 0 up to length and back down as t grows.</summary>
+        public static float PingPong(float t, float length)
+        {
+            float r = t % (length * 2);
+            if (r < 0)
+                r += length * 2;
+            return length - Math.Abs(r - length);
+        }
+
         public static float LerpUnclamped(float a, float b, float t)
         {
             return a + (b - a) * t;

@@ -1,0 +1,6 @@
+namespace Tag.Carrom
+{
+    public class LevelInfoView : BaseView
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace Tag.Carrom
+{
+    /// <summary>A local game: the players share one device.</summary>
+    public class OfflineGameMode : BaseGameMode
+    {
+        public AttemptType attemptType;
+
+        public OfflineGameMode()
+        {
+            gameMode = GameMode.OFFLINE;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Tag.Carrom
+{
+    /// <summary>Gives more moves in a level.</summary>
+    public class PlusMovesPowerUp : PowerUp
+    {
+    }
+}

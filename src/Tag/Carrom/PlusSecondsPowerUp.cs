@@ -1,0 +1,7 @@
+namespace Tag.Carrom
+{
+    /// <summary>Gives more seconds in a turn.</summary>
+    public class PlusSecondsPowerUp : PowerUp
+    {
+    }
+}
