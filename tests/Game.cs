@@ -33,6 +33,15 @@ namespace Carrom.Tests
             return dataPath;
         }
 
+        /// <summary>Boots, logs in as a new guest and plays through the tutorial to the main view.</summary>
+        public static string SignInAsGuest()
+        {
+            string dataPath = Boot();
+            Tap("LoginView.OnGuest");
+            Tap("SlingShotTutorial_Manager.PlayGame");
+            return dataPath;
+        }
+
         /// <summary>Boots with these PlayerPrefs already stored, as a phone that ran the game before.</summary>
         public static string BootWithPrefs(string prefsJson)
         {

@@ -14,10 +14,13 @@ namespace Ads
         /// Registers a fresh stand-in under each Java class name; call it before the game first
         /// touches the SDK. Calling it again starts over (no ad listeners kept).
         /// </summary>
+        public static UtilSdk Util { get; private set; }
+
         public static void Register()
         {
+            Util = new UtilSdk();
             AndroidJavaObject.Register(MoPubMediationClass, new MoPubMediationSdk());
-            AndroidJavaObject.Register(UtilClass, new UtilSdk());
+            AndroidJavaObject.Register(UtilClass, Util);
             AndroidJavaObject.Register(AnalyticsClass, new AnalyticsSdk());
             AndroidJavaObject.Register(UnityPlayerClass, new UnityPlayerSdk());
         }

@@ -1,4 +1,5 @@
-// Stand-in for the Java class com.beltarix.mopub.NORRERIAMoPub$Util: permissions (all granted) and the network state (online).
+// Stand-in for the Java class com.beltarix.mopub.NORRERIAMoPub$Util: permissions (all granted) and the network state
+// (online unless a test takes the phone offline).
 using UnityEngine;
 
 namespace Ads
@@ -6,6 +7,7 @@ namespace Ads
     public class UtilSdk
     {
         public bool permissionDialog { get; private set; }
+        public bool online = true;
 
         public void setPermissionDialog(bool state)
         {
@@ -21,7 +23,7 @@ namespace Ads
 
         public bool isOnline()
         {
-            return true;
+            return online;
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Tag.Carrom
             "GameplayOriantation", "CoinPocketFeedbackView"
         };
         /// <summary>Parts of a view, placed inside the view that holds them rather than on their own.</summary>
-        private static readonly string[] viewParts = { "Scroller" };
+        private static readonly string[] viewParts = { "Scroller", "ShopItemView" };
         private static readonly string[] tutorialTypes =
         {
             "SlingShotTutorial_Manager", "Colling", "DetectCoin", "TutorialProgress", "TutorialTrajectory", "TutorialManager"
@@ -44,9 +44,11 @@ namespace Tag.Carrom
 
         /// <summary>
         /// How many elements a scene gives an array of UI elements, parts, art or colours: one per
-        /// room the server lists, as the room-wise arrays need.
+        /// room the server lists, as the room-wise arrays need; a component whose values ship as
+        /// data gets as many as its longest list there (a row of buttons per reward).
         /// </summary>
         private const int ArrayParts = 7;
+        private static int parts;
 
         private static Dictionary<Type, Component> placed;
         private static Transform templates;
@@ -93,7 +95,13 @@ namespace Tag.Carrom
                 else roots.Add(go);
                 placed[type] = go.AddComponent(type);
             }
-            foreach (Component c in placed.Values.ToList()) Fill(c, 0);
+            foreach (Component c in placed.Values.ToList())
+            {
+                string json = Data(c.GetType().Name);
+                parts = json == null ? ArrayParts : Newtonsoft.Json.Linq.JObject.Parse(json).Properties().Select(p => p.Value is Newtonsoft.Json.Linq.JArray a ? a.Count : 0).Max();
+                Fill(c, 0);
+                if (json != null) JsonUtility.FromJsonOverwrite(json, c);
+            }
             ApplySettings();
             foreach (GameObject go in roots) go.SetActive(true);
             uiRoot.SetActive(true);
@@ -137,8 +145,9 @@ namespace Tag.Carrom
             if (type.IsArray)
             {
                 Type element = type.GetElementType();
-                bool parts = owner != null && depth <= 3 && (typeof(UnityEngine.Object).IsAssignableFrom(element) && !typeof(ScriptableObject).IsAssignableFrom(element) || element == typeof(Color));
-                Array array = Array.CreateInstance(element, parts ? ArrayParts : 0);
+                if (typeof(ScriptableObject).IsAssignableFrom(element)) return Assets(element, fieldName);
+                bool isParts = owner != null && depth <= 3 && (typeof(UnityEngine.Object).IsAssignableFrom(element) && !typeof(ScriptableObject).IsAssignableFrom(element) || element == typeof(Color));
+                Array array = Array.CreateInstance(element, isParts ? parts : 0);
                 for (int i = 0; i < array.Length; i++) array.SetValue(Make(element, fieldName + " " + i, owner, depth), i);
                 return array;
             }
@@ -148,10 +157,11 @@ namespace Tag.Carrom
                 foreach (object item in (Array)Make(type.GetGenericArguments()[0].MakeArrayType(), fieldName, owner, depth)) list.Add(item);
                 return list;
             }
-            if (typeof(ScriptableObject).IsAssignableFrom(type)) return type.IsAbstract ? null : LoadAsset(type, fieldName);
+            if (typeof(ScriptableObject).IsAssignableFrom(type)) return type.IsAbstract ? null : LoadAsset(type, fieldName, Data(fieldName) ?? Data(type.Name));
             if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(128, 128) { name = fieldName }, new Rect(0, 0, 128, 128), new Vector2(0.5f, 0.5f));
             if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(128, 128) { name = fieldName };
             if (type == typeof(AudioClip)) return new AudioClip { name = fieldName };
+            if (type == typeof(AnimationCurve)) return AnimationCurve.Linear(0, 0, 1, 1);
             if (type == typeof(Material)) return new Material(null) { name = fieldName };
             if (owner == null || depth > 3) return null;
             bool prefab = fieldName.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
@@ -165,31 +175,45 @@ namespace Tag.Carrom
             if (type.IsAbstract) return null;
             GameObject child = Child(prefab ? templates : owner.transform, fieldName);
             if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
-            if (IsView(type)) child.SetActive(false);
+            if (IsView(type) && !viewParts.Contains(type.Name)) child.SetActive(false);
+            if (type.Namespace == "UnityEngine.UI" || type.Namespace == "TMPro") child.AddComponent<CanvasGroup>();
             Component part = child.AddComponent(type);
             if (type.Assembly == typeof(Boot).Assembly) Fill(part, depth + 1);
             return part;
         }
 
+        /// <summary>A new child, laid out in a row after its siblings as a scene's layout would.</summary>
         private static GameObject Child(Transform parent, string name)
         {
             var go = new GameObject(name);
             go.transform.SetParent(parent, false);
+            go.transform.localPosition = Vector3.right * 100 * (parent.childCount - 1);
             return go;
         }
 
-        /// <summary>A config asset: a new instance filled from Resources/fieldName.json, else Resources/TypeName.json, when one ships.</summary>
-        private static ScriptableObject LoadAsset(Type type, string fieldName)
+        /// <summary>What the scene sets, shipped as Resources/name.json; null when none ships.</summary>
+        private static string Data(string name)
+        {
+            string path = Path.Combine(AppContext.BaseDirectory, "Resources", name + ".json");
+            return File.Exists(path) ? File.ReadAllText(path) : null;
+        }
+
+        /// <summary>A config asset: a new instance filled from its data, then placeholders for the art it names.</summary>
+        private static ScriptableObject LoadAsset(Type type, string fieldName, string json)
         {
             var asset = (ScriptableObject)typeof(ScriptableObject).GetMethod("CreateInstance", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
-            foreach (string name in new[] { fieldName, type.Name })
-            {
-                string path = Path.Combine(AppContext.BaseDirectory, "Resources", name + ".json");
-                if (!File.Exists(path)) continue;
-                JsonUtility.FromJsonOverwrite(File.ReadAllText(path), asset);
-                break;
-            }
+            if (json != null) JsonUtility.FromJsonOverwrite(json, asset);
+            Fill(asset, 0);
             return asset;
+        }
+
+        /// <summary>An array of config assets: one per element of the JSON array in Resources/fieldName.json.</summary>
+        private static Array Assets(Type type, string fieldName)
+        {
+            List<string> items = Data(fieldName) is string json ? Newtonsoft.Json.Linq.JArray.Parse(json).Select(t => t.ToString()).ToList() : new List<string>();
+            Array array = Array.CreateInstance(type, items.Count);
+            for (int i = 0; i < items.Count; i++) array.SetValue(LoadAsset(type, fieldName, items[i]), i);
+            return array;
         }
     }
 }

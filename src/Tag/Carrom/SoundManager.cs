@@ -30,13 +30,13 @@ namespace Tag.Carrom
         }
 
         /// <summary>
-        /// This toggle updates the SFX, Emoji and GamePlay categories. The UI category volume is
-        /// set only in Awake.
+        /// This toggle updates the SFX, UI, Emoji and GamePlay categories.
         /// </summary>
         public void ToggleSound()
         {
             DataManager.Instance.Sound = !DataManager.Instance.Sound;
             SetSFX();
+            SetUI();
             SetEmoji();
             SetGamePlay();
         }

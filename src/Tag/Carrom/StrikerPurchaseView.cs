@@ -16,6 +16,11 @@ namespace Tag.Carrom
         public List<StrikerItemView> _unlockedStrikers = new List<StrikerItemView>();
         public List<StrikerItemView> _lockedStrikers = new List<StrikerItemView>();
 
+        private void OnEnable()
+        {
+            RefreshStrikers();
+        }
+
         public void RefreshStrikers()
         {
             foreach (StrikerItemView view in GetAllStrikers())
@@ -24,13 +29,18 @@ namespace Tag.Carrom
             _unlockedStrikers.Clear();
             _lockedStrikers.Clear();
             foreach (StrikersDetails detail in DataManager.Instance.strikersConfig.strikersDetails)
-                UpdateView2(detail, Instantiate(prefabStrikerItemView, content));
+                UpdateView2(detail, null);
             SetUseButtons();
         }
 
-        /// <summary>Shows a striker's details and files its view in the list of its state.</summary>
+        /// <summary>
+        /// Shows a striker's details and files its view in the list of its state; a striker with no
+        /// view yet gets one.
+        /// </summary>
         public void UpdateView2(StrikersDetails detail, StrikerItemView view)
         {
+            if (view == null)
+                view = Instantiate(prefabStrikerItemView, content);
             PlayerData playerData = DataManager.Instance.playerData;
             bool isOwned = playerData.userData.ownedStriker.Contains(detail.id);
             bool isLocked = !isOwned && detail.unlockLevel > playerData.xp.level;

@@ -22,7 +22,7 @@ namespace Tag.Carrom
             ApplyTheme(currentThemeIndex);
         }
 
-        internal void ApplyTheme(int index)
+        public void ApplyTheme(int index)
         {
             currentThemeIndex = index;
         }
