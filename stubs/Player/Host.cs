@@ -50,7 +50,9 @@ namespace Player
 
         private static Component Find(string typeName)
         {
-            Component c = Resources.FindObjectsOfTypeAll<Component>().FirstOrDefault(x => x.GetType().Name == typeName);
+            // Of several (one per player, say), the one in use: active and enabled first.
+            Component c = Resources.FindObjectsOfTypeAll<Component>().Where(x => x.GetType().Name == typeName)
+                .OrderByDescending(x => x.gameObject.activeInHierarchy && (!(x is Behaviour b) || b.enabled)).ThenByDescending(x => x.gameObject.activeInHierarchy).FirstOrDefault();
             if (c == null) throw new ArgumentException("No " + typeName + " in the scene");
             return c;
         }

@@ -8,10 +8,12 @@ namespace Tag.Carrom
     /// </summary>
     public class ActionHandler : MonoBehaviour
     {
+        [System.NonSerialized]
         public BasePlayer player;
         public PlayerAction nullAction;
         public StrikerAimAction strikerAimAction;
         public StrikerPowerAction strikerPowerAction;
+        [System.NonSerialized]
         public PlayerAction currentAction;
 
         public void Init(BasePlayer player)
@@ -20,11 +22,14 @@ namespace Tag.Carrom
             nullAction.actionHandler = this;
             strikerAimAction.actionHandler = this;
             strikerPowerAction.actionHandler = this;
+            // An action runs (gets its Update) only while it is the active one.
+            strikerAimAction.enabled = false;
+            strikerPowerAction.enabled = false;
         }
 
         public void ActivateAction(PlayerAction action)
         {
-            if (currentAction != null)
+            if (currentAction != null && currentAction != action)
                 currentAction.Deactivate();
             currentAction = action;
             action.Activate();

@@ -28,29 +28,44 @@ namespace Tag.Carrom
             "DataManager", "GameManager", "SoundManager", "CommonUIManager", "PopUp", "UserHandler"
         };
 
-        /// <summary>Types that only the gameplay scene and the tutorial scene hold.</summary>
-        private static readonly string[] gameplayTypes =
-        {
-            "Carrom", "Coin", "Striker", "PlayerSide", "ActionHandler", "PlayerAction", "StrikerAimAction", "StrikerPowerAction",
-            "BasePlayer", "OfflinePlayer", "OnlinePlayer", "PlayerTeamView", "GameplayUIManager", "GameplayView", "InGameTutorial",
-            "GameplayOriantation", "CoinPocketFeedbackView"
-        };
-        /// <summary>Parts of a view, placed inside the view that holds them rather than on their own.</summary>
-        private static readonly string[] viewParts = { "Scroller", "ShopItemView" };
+        /// <summary>The gameplay scene's and the tutorial scene's own objects.</summary>
+        private static readonly string[] gameplayTypes = { "Carrom", "GameplayUIManager", "CameraManager", "CoinPocketEffect", "CoinPocketTransitionEffect" };
         private static readonly string[] tutorialTypes =
         {
             "SlingShotTutorial_Manager", "Colling", "DetectCoin", "TutorialProgress", "TutorialTrajectory", "TutorialManager"
         };
 
         /// <summary>
-        /// How many elements a scene gives an array of UI elements, parts, art or colours: one per
-        /// room the server lists, as the room-wise arrays need; a component whose values ship as
-        /// data gets as many as its longest list there (a row of buttons per reward).
+        /// Managers that sit on the game manager's object, which lives across scenes, so what they
+        /// hold (the player, the offline seats, the rules) carries from one scene to the next.
+        /// </summary>
+        private static readonly string[] managers =
+        {
+            "DataManager", "GameManager", "SoundManager", "PlayerManager", "BlackAndWhiteCarromGame", "PointBasedCarromGame"
+        };
+
+        /// <summary>
+        /// Parts and prefabs: placed inside what holds them (a view, a board, a player), never on
+        /// their own.
+        /// </summary>
+        private static readonly string[] parts =
+        {
+            "Scroller", "ShopItemView", "Coin", "Hole", "Striker", "StrikerTrajectory", "PlayerSide", "ActionHandler",
+            "PlayerAction", "StrikerAimAction", "StrikerPowerAction", "BasePlayer", "OfflinePlayer", "OnlinePlayer",
+            "PlayerTeamView", "GameplayView", "InGameTutorial", "GameplayOriantation", "CoinPocketFeedbackView"
+        };
+
+        /// <summary>Parts the scene keeps hidden until the code shows them (pooled images).</summary>
+        private static readonly string[] hiddenParts = { "imageCoinWhite", "imageCoinBlack", "imageCoinKing" };
+
+        /// <summary>
+        /// How many elements a scene gives an array of UI elements, parts, art or colours, unless
+        /// its data says: one per room the server lists, as the room-wise arrays need.
         /// </summary>
         private const int ArrayParts = 7;
-        private static int parts;
 
         private static Dictionary<Type, Component> placed;
+        private static List<Component> kept;
         private static Transform templates;
 
         [RuntimeInitializeOnLoadMethod]
@@ -67,7 +82,7 @@ namespace Tag.Carrom
             var existing = new HashSet<Type>(Resources.FindObjectsOfTypeAll<Component>().Select(c => c.GetType()));
             IEnumerable<Type> types = typeof(Boot).Assembly.GetTypes()
                 .Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
-                .Where(t => own == null ? !gameplayTypes.Contains(t.Name) && !tutorialTypes.Contains(t.Name) && !viewParts.Contains(t.Name) : own.Contains(t.Name))
+                .Where(t => !parts.Contains(t.Name) && (own == null ? !gameplayTypes.Contains(t.Name) && !tutorialTypes.Contains(t.Name) : own.Contains(t.Name)))
                 .Where(t => !existing.Contains(t))
                 .OrderBy(t => Array.IndexOf(firstToWake, t.Name) is int i && i >= 0 ? i : firstToWake.Length)
                 .ThenBy(t => t.Name, StringComparer.Ordinal);
@@ -77,17 +92,26 @@ namespace Tag.Carrom
         private static void Build(string sceneName, List<Type> types)
         {
             placed = new Dictionary<Type, Component>();
+            kept = Resources.FindObjectsOfTypeAll<Component>().Where(c => c.GetType().Assembly == typeof(Boot).Assembly && c.transform.root != templates).ToList();
             var uiRoot = new GameObject(sceneName + " Canvas", typeof(Canvas));
             uiRoot.SetActive(false);
-            var templateRoot = new GameObject(sceneName + " Prefabs");
-            templateRoot.SetActive(false);
-            templates = templateRoot.transform;
+            if (templates == null)
+            {
+                var templateRoot = new GameObject("Prefabs");
+                templateRoot.SetActive(false);
+                UnityEngine.Object.DontDestroyOnLoad(templateRoot);
+                templates = templateRoot.transform;
+            }
             var roots = new List<GameObject>();
+            GameObject managersObject = null;
             foreach (Type type in types)
             {
-                var go = new GameObject(type.Name);
+                bool isManager = managers.Contains(type.Name);
+                var go = isManager && managersObject != null ? managersObject : new GameObject(isManager ? "GameManager" : type.Name);
                 go.SetActive(false);
-                if (IsView(type))
+                if (isManager && managersObject == null) roots.Add(managersObject = go);
+                else if (isManager) { }
+                else if (IsView(type))
                 {
                     go.transform.SetParent(uiRoot.transform, false);
                     go.AddComponent<CanvasGroup>();
@@ -95,13 +119,7 @@ namespace Tag.Carrom
                 else roots.Add(go);
                 placed[type] = go.AddComponent(type);
             }
-            foreach (Component c in placed.Values.ToList())
-            {
-                string json = Data(c.GetType().Name);
-                parts = json == null ? ArrayParts : Newtonsoft.Json.Linq.JObject.Parse(json).Properties().Select(p => p.Value is Newtonsoft.Json.Linq.JArray a ? a.Count : 0).Max();
-                Fill(c, 0);
-                if (json != null) JsonUtility.FromJsonOverwrite(json, c);
-            }
+            foreach (Component c in placed.Values.ToList()) FillWithSceneValues(c, 0);
             ApplySettings();
             foreach (GameObject go in roots) go.SetActive(true);
             uiRoot.SetActive(true);
@@ -123,8 +141,27 @@ namespace Tag.Carrom
             return type.Name.EndsWith("View") || type.GetMethod("HideView", Type.EmptyTypes) != null;
         }
 
+        /// <summary>
+        /// Fills a component as its scene would: the values in Resources/TypeName.json, where a
+        /// number given for a list of parts says how many the list holds, and parts or
+        /// placeholders for the rest.
+        /// </summary>
+        private static void FillWithSceneValues(Component c, int depth)
+        {
+            var counts = new Dictionary<string, int>();
+            var values = Data(c.GetType().Name) is string json ? Newtonsoft.Json.Linq.JObject.Parse(json) : null;
+            foreach (var p in values?.Properties().ToList() ?? new List<Newtonsoft.Json.Linq.JProperty>())
+            {
+                if (p.Value.Type != Newtonsoft.Json.Linq.JTokenType.Integer || !(c.GetType().GetField(p.Name)?.FieldType is Type f) || !(f.IsArray || typeof(IList).IsAssignableFrom(f))) continue;
+                counts[p.Name] = (int)p.Value;
+                p.Remove();
+            }
+            Fill(c, depth, counts);
+            if (values != null) JsonUtility.FromJsonOverwrite(values.ToString(), c);
+        }
+
         /// <summary>Fills the fields the scene would set that are still empty.</summary>
-        private static void Fill(object target, int depth)
+        private static void Fill(object target, int depth, Dictionary<string, int> counts = null)
         {
             for (Type t = target.GetType(); t != null && t.Assembly == typeof(Boot).Assembly; t = t.BaseType)
             {
@@ -132,14 +169,15 @@ namespace Tag.Carrom
                 {
                     if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))) continue;
                     object current = f.GetValue(target);
-                    if (current is UnityEngine.Object o ? o != null : current != null) continue;
-                    object value = Make(f.FieldType, f.Name, target as Component, depth);
+                    bool sized = counts != null && counts.ContainsKey(f.Name) && current is ICollection list && list.Count == 0;
+                    if (!sized && (current is UnityEngine.Object o ? o != null : current != null)) continue;
+                    object value = Make(f.FieldType, f.Name, target as Component, depth, counts != null && counts.TryGetValue(f.Name, out int count) ? count : ArrayParts);
                     if (value != null) f.SetValue(target, value);
                 }
             }
         }
 
-        private static object Make(Type type, string fieldName, Component owner, int depth)
+        private static object Make(Type type, string fieldName, Component owner, int depth, int count = ArrayParts)
         {
             if (type == typeof(string)) return string.Empty;
             if (type.IsArray)
@@ -147,14 +185,16 @@ namespace Tag.Carrom
                 Type element = type.GetElementType();
                 if (typeof(ScriptableObject).IsAssignableFrom(element)) return Assets(element, fieldName);
                 bool isParts = owner != null && depth <= 3 && (typeof(UnityEngine.Object).IsAssignableFrom(element) && !typeof(ScriptableObject).IsAssignableFrom(element) || element == typeof(Color));
-                Array array = Array.CreateInstance(element, isParts ? parts : 0);
-                for (int i = 0; i < array.Length; i++) array.SetValue(Make(element, fieldName + " " + i, owner, depth), i);
+                Type[] kinds = Leaves(element);
+                bool oneOfEach = isParts && (kinds.Length > 1 || kinds[0] != element);
+                Array array = Array.CreateInstance(element, oneOfEach ? kinds.Length : isParts ? count : 0);
+                for (int i = 0; i < array.Length; i++) array.SetValue(Make(oneOfEach ? kinds[i] : element, fieldName + " " + i, owner, depth), i);
                 return array;
             }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var list = (IList)Activator.CreateInstance(type);
-                foreach (object item in (Array)Make(type.GetGenericArguments()[0].MakeArrayType(), fieldName, owner, depth)) list.Add(item);
+                foreach (object item in (Array)Make(type.GetGenericArguments()[0].MakeArrayType(), fieldName, owner, depth, count)) list.Add(item);
                 return list;
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type)) return type.IsAbstract ? null : LoadAsset(type, fieldName, Data(fieldName) ?? Data(type.Name));
@@ -167,19 +207,32 @@ namespace Tag.Carrom
             bool prefab = fieldName.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
             if (type == typeof(GameObject)) return Child(prefab ? templates : owner.transform, fieldName);
             if (!typeof(Component).IsAssignableFrom(type)) return type.IsDefined(typeof(SerializableAttribute), false) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : null;
-            if (!prefab)
+            if (!prefab && !parts.Contains(type.Name))
             {
-                Component shared = placed.Where(p => type.IsAssignableFrom(p.Key)).Select(p => p.Value).FirstOrDefault();
+                Component shared = placed.Where(p => type.IsAssignableFrom(p.Key)).OrderBy(p => !p.Key.Name.Equals(fieldName, StringComparison.OrdinalIgnoreCase))
+                    .Select(p => p.Value).FirstOrDefault() ?? kept.FirstOrDefault(c => c != null && type.IsAssignableFrom(c.GetType()));
                 if (shared != null) return shared;
             }
             if (type.IsAbstract) return null;
             GameObject child = Child(prefab ? templates : owner.transform, fieldName);
             if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
-            if (IsView(type) && !viewParts.Contains(type.Name)) child.SetActive(false);
+            if (IsView(type) && !parts.Contains(type.Name) || hiddenParts.Any(fieldName.StartsWith)) child.SetActive(false);
             if (type.Namespace == "UnityEngine.UI" || type.Namespace == "TMPro") child.AddComponent<CanvasGroup>();
             Component part = child.AddComponent(type);
-            if (type.Assembly == typeof(Boot).Assembly) Fill(part, depth + 1);
+            if (type.Assembly == typeof(Boot).Assembly) FillWithSceneValues(part, depth + 1);
             return part;
+        }
+
+        /// <summary>
+        /// The kinds a list of this type holds, one of each: a player prefab for each kind of
+        /// player (the most derived types); a type with no subtypes is the only kind.
+        /// </summary>
+        private static Type[] Leaves(Type type)
+        {
+            if (type.Assembly != typeof(Boot).Assembly) return new[] { type };
+            Type[] all = type.Assembly.GetTypes().Where(t => type.IsAssignableFrom(t) && !t.IsAbstract).ToArray();
+            Type[] leaves = all.Where(t => !all.Any(u => u != t && t.IsAssignableFrom(u))).OrderBy(t => t.Name, StringComparer.Ordinal).ToArray();
+            return leaves.Length == 0 ? new[] { type } : leaves;
         }
 
         /// <summary>A new child, laid out in a row after its siblings as a scene's layout would.</summary>

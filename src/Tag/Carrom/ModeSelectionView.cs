@@ -29,8 +29,8 @@ namespace Tag.Carrom
         private CarromGame carromGame;
         private bool canAnimate;
 
-        private Image buttonPractice;
-        private Image buttonLocal1v1;
+        [SerializeField] private Image buttonPractice;
+        [SerializeField] private Image buttonLocal1v1;
 
         private string currentIntelligence_Log;
         private string currentGameMode_Log;

@@ -9,5 +9,10 @@ namespace Tag.Carrom
         {
             gameMode = GameMode.OFFLINE;
         }
+
+        public override void OnGameStart(CarromGame carromGame)
+        {
+            DataManager.Instance.playerData.userData.statistics.offlineGamesStatistics.OnGameStart(carromGame);
+        }
     }
 }

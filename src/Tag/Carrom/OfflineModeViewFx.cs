@@ -28,6 +28,9 @@ namespace Tag.Carrom
         #region Init
         public void ShowView()
         {
+            Init();
+            ResetPanelData();
+            isPanelAnimating = true;
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ namespace Tag.Carrom
     /// </summary>
     public class PlayerAction : MonoBehaviour
     {
+        [System.NonSerialized]
         public ActionHandler actionHandler;
         public bool isActive;
 

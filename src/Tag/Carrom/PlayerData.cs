@@ -33,7 +33,9 @@ namespace Tag.Carrom
         /// <summary>The progress a new player starts with, as sent with a first login.</summary>
         public static object GetServerDefaultData()
         {
-            return new UserData();
+            UserData userData = new UserData();
+            userData.statistics.Init();
+            return userData;
         }
 
         public void AddCoin(int amount, bool canWaitForAction)

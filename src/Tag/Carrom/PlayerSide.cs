@@ -7,6 +7,7 @@ namespace Tag.Carrom
     /// </summary>
     public class PlayerSide : MonoBehaviour
     {
+        [System.NonSerialized]
         public BasePlayer player;
 
         public void Init(BasePlayer player)

@@ -8,6 +8,7 @@ namespace Tag.Carrom
     /// </summary>
     public class PlayerTeamView : MonoBehaviour
     {
+        [System.NonSerialized]
         public PlayerTeam team;
         public GameObject goKingCover;
         public Image imageCoinType;

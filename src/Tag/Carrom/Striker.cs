@@ -4,15 +4,19 @@ using UnityEngine;
 namespace Tag.Carrom
 {
     /// <summary>
-    /// The striker a player shoots with. It shows at the player's side on the player's turn and
-    /// records the force of a shot.
+    /// The striker a player shoots with. It shows at the player's side on the player's turn,
+    /// aims along its trajectory and takes the force of a shot.
     /// </summary>
+    [RequireComponent(typeof(Collider))]
     public class Striker : MonoBehaviour
     {
+        [NonSerialized]
         public BasePlayer player;
+        [NonSerialized]
         public StrikersDetails strikerDetail;
+        public StrikerTrajectory trajectory;
         public PlayerAim playerAim { get; set; }
-        public float lastForce;
+        public Vector3 lastForce;
 
         public void Init(BasePlayer player, StrikersDetails strikerDetail)
         {
@@ -25,10 +29,14 @@ namespace Tag.Carrom
             Show(onShow, true);
         }
 
+        /// <summary>Puts the striker on the player's baseline (unless told to stay) and hands over.</summary>
         public void Show(Action onShow, bool resetPosition)
         {
             if (resetPosition)
+            {
                 transform.position = player.side.transform.position;
+                transform.rotation = player.side.transform.rotation;
+            }
             gameObject.SetActive(true);
             if (onShow != null)
                 onShow();
@@ -39,9 +47,10 @@ namespace Tag.Carrom
             gameObject.SetActive(false);
         }
 
+        /// <summary>The shot: the force goes along the aimed direction.</summary>
         public void AddForce(float force)
         {
-            lastForce = force;
+            lastForce = Quaternion.Euler(0, trajectory.angle, 0) * transform.forward * force;
         }
     }
 }

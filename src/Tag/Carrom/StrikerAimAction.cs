@@ -3,23 +3,56 @@ using UnityEngine;
 namespace Tag.Carrom
 {
     /// <summary>
-    /// The aiming step of a turn; shooting hands the power over to the power action.
+    /// The aiming step of a turn: the player turns the aiming line, then shoots with a power
+    /// from 0 to 1, which hands the shot to the power action.
     /// </summary>
     public class StrikerAimAction : PlayerAction
     {
+        public override void Activate()
+        {
+            if (!isActive)
+            {
+                isActive = true;
+                enabled = true;
+                actionHandler.player.striker.trajectory.Show(true);
+            }
+        }
+
+        public override void Deactivate()
+        {
+            if (isActive)
+            {
+                isActive = false;
+                enabled = false;
+                actionHandler.player.striker.trajectory.Hide();
+            }
+        }
+
         public virtual void Update()
         {
         }
 
         protected void DrawTrajectory()
         {
+            actionHandler.player.striker.trajectory.SetAngle(actionHandler.player.striker.trajectory.angle);
+        }
+
+        #region ButtonMethods
+        /// <summary>Turns the aiming line, in degrees from straight ahead.</summary>
+        public void Aim(float angle)
+        {
+            if (isActive)
+                actionHandler.player.striker.trajectory.SetAngle(angle);
         }
 
         public virtual void OnShoot(float power)
         {
+            if (!isActive)
+                return;
+            actionHandler.strikerPowerAction.power = Mathf.Clamp01(power);
             actionHandler.ActivateAction(actionHandler.strikerPowerAction);
-            actionHandler.player.HitStriker(power);
         }
+        #endregion
 
         protected virtual void InputManager_onPointerDown()
         {

@@ -89,6 +89,8 @@ namespace UnityEngine
             return value;
         }
 
+        public static float Max(float a, float b) => a > b ? a : b;
+
         public static float Lerp(float a, float b, float t)
         {
             return a + (b - a) * Clamp01(t);
