@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -41,7 +43,8 @@ namespace Tag.Carrom
         /// </summary>
         private static readonly string[] managers =
         {
-            "DataManager", "GameManager", "SoundManager", "PlayerManager", "BlackAndWhiteCarromGame", "PointBasedCarromGame"
+            "DataManager", "GameManager", "SoundManager", "PlayerManager", "RoomManager", "UserHandler", "FacebookManager", "SocketManager",
+            "BlackAndWhiteCarromGame", "PointBasedCarromGame"
         };
 
         /// <summary>
@@ -52,7 +55,8 @@ namespace Tag.Carrom
         {
             "Scroller", "ShopItemView", "Coin", "Hole", "Striker", "StrikerTrajectory", "PlayerSide", "ActionHandler",
             "PlayerAction", "StrikerAimAction", "StrikerPowerAction", "BasePlayer", "OfflinePlayer", "OnlinePlayer",
-            "PlayerTeamView", "GameplayView", "InGameTutorial", "GameplayOriantation", "CoinPocketFeedbackView"
+            "PlayerTeamView", "GameplayView", "InGameTutorial", "GameplayOriantation", "CoinPocketFeedbackView", "SlingShot",
+            "AIPlayer", "AimBot", "AIBehaviour", "AIStrikerAimAction", "AIStrikerPowerAction", "AIAimProfileSelector"
         };
 
         /// <summary>Parts the scene keeps hidden until the code shows them (pooled images).</summary>
@@ -142,26 +146,33 @@ namespace Tag.Carrom
         }
 
         /// <summary>
-        /// Fills a component as its scene would: the values in Resources/TypeName.json, where a
-        /// number given for a list of parts says how many the list holds, and parts or
-        /// placeholders for the rest.
+        /// Fills a component as its scene would: the values in Resources/TypeName.json (with those
+        /// its owner's data gives it on top), then parts or placeholders for the rest. In the
+        /// data, a number given for a list of parts is how many it holds; for a part, a type name
+        /// says which kind it is and an object gives its own values; for a config asset, a name
+        /// loads Resources/name.json (of the type its "class" names, else of the type so named).
         /// </summary>
-        private static void FillWithSceneValues(Component c, int depth)
+        private static void FillWithSceneValues(Component c, int depth, JObject given = null)
         {
+            JObject values = Data(c.GetType().Name) is string json ? JObject.Parse(json) : given == null ? null : new JObject();
+            if (given != null) values.Merge(given);
             var counts = new Dictionary<string, int>();
-            var values = Data(c.GetType().Name) is string json ? Newtonsoft.Json.Linq.JObject.Parse(json) : null;
-            foreach (var p in values?.Properties().ToList() ?? new List<Newtonsoft.Json.Linq.JProperty>())
+            var specs = new Dictionary<string, JToken>();
+            foreach (JProperty p in values?.Properties().ToList() ?? new List<JProperty>())
             {
-                if (p.Value.Type != Newtonsoft.Json.Linq.JTokenType.Integer || !(c.GetType().GetField(p.Name)?.FieldType is Type f) || !(f.IsArray || typeof(IList).IsAssignableFrom(f))) continue;
-                counts[p.Name] = (int)p.Value;
+                Type f = c.GetType().GetField(p.Name)?.FieldType;
+                if (f == null) continue;
+                if (p.Value.Type == JTokenType.Integer && (f.IsArray || typeof(IList).IsAssignableFrom(f))) counts[p.Name] = (int)p.Value;
+                else if (typeof(Component).IsAssignableFrom(f) && p.Value.Type != JTokenType.Null) specs[p.Name] = p.Value;
+                else continue;
                 p.Remove();
             }
-            Fill(c, depth, counts);
-            if (values != null) JsonUtility.FromJsonOverwrite(values.ToString(), c);
+            Fill(c, depth, counts, specs);
+            if (values != null) Populate(values.ToString(), c);
         }
 
         /// <summary>Fills the fields the scene would set that are still empty.</summary>
-        private static void Fill(object target, int depth, Dictionary<string, int> counts = null)
+        private static void Fill(object target, int depth, Dictionary<string, int> counts = null, Dictionary<string, JToken> specs = null)
         {
             for (Type t = target.GetType(); t != null && t.Assembly == typeof(Boot).Assembly; t = t.BaseType)
             {
@@ -171,14 +182,17 @@ namespace Tag.Carrom
                     object current = f.GetValue(target);
                     bool sized = counts != null && counts.ContainsKey(f.Name) && current is ICollection list && list.Count == 0;
                     if (!sized && (current is UnityEngine.Object o ? o != null : current != null)) continue;
-                    object value = Make(f.FieldType, f.Name, target as Component, depth, counts != null && counts.TryGetValue(f.Name, out int count) ? count : ArrayParts);
+                    JToken spec = null;
+                    specs?.TryGetValue(f.Name, out spec);
+                    object value = Make(f.FieldType, f.Name, target as Component, depth, counts != null && counts.TryGetValue(f.Name, out int count) ? count : ArrayParts, spec);
                     if (value != null) f.SetValue(target, value);
                 }
             }
         }
 
-        private static object Make(Type type, string fieldName, Component owner, int depth, int count = ArrayParts)
+        private static object Make(Type type, string fieldName, Component owner, int depth, int count = ArrayParts, JToken spec = null)
         {
+            if (spec?.Type == JTokenType.String) type = typeof(Boot).Assembly.GetTypes().First(t => t.Name == (string)spec);
             if (type == typeof(string)) return string.Empty;
             if (type.IsArray)
             {
@@ -218,8 +232,13 @@ namespace Tag.Carrom
             if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
             if (IsView(type) && !parts.Contains(type.Name) || hiddenParts.Any(fieldName.StartsWith)) child.SetActive(false);
             if (type.Namespace == "UnityEngine.UI" || type.Namespace == "TMPro") child.AddComponent<CanvasGroup>();
-            Component part = child.AddComponent(type);
-            if (type.Assembly == typeof(Boot).Assembly) FillWithSceneValues(part, depth + 1);
+            // A button or toggle comes with the image it tints, as Unity's menu makes one.
+            if (typeof(UnityEngine.UI.Selectable).IsAssignableFrom(type)) child.AddComponent<UnityEngine.UI.Image>();
+            // A part that needs its owner's kind of component sits on the owner's object.
+            bool onOwner = type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>().Any(r => r.m_Type0.IsInstanceOfType(owner));
+            if (onOwner) UnityEngine.Object.DestroyImmediate(child);
+            Component part = (onOwner ? owner.gameObject : child).AddComponent(type);
+            if (type.Assembly == typeof(Boot).Assembly) FillWithSceneValues(part, depth + 1, spec as JObject);
             return part;
         }
 
@@ -244,6 +263,31 @@ namespace Tag.Carrom
             return go;
         }
 
+        private static readonly JsonSerializerSettings sceneValues = new JsonSerializerSettings
+        {
+            ObjectCreationHandling = ObjectCreationHandling.Replace,
+            Converters = { new AssetNames() }
+        };
+
+        private static void Populate(string json, object target) => JsonConvert.PopulateObject(json, target, sceneValues);
+
+        /// <summary>Reads a config asset given by name in the data.</summary>
+        private class AssetNames : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) => typeof(ScriptableObject).IsAssignableFrom(objectType);
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                string name = (string)reader.Value;
+                string json = Data(name);
+                string kind = json != null && JObject.Parse(json)["class"] is JToken c ? (string)c : name;
+                Type named = typeof(Boot).Assembly.GetTypes().FirstOrDefault(t => t.Name == kind && objectType.IsAssignableFrom(t));
+                return LoadAsset(named ?? objectType, name, json);
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => throw new NotSupportedException();
+        }
+
         /// <summary>What the scene sets, shipped as Resources/name.json; null when none ships.</summary>
         private static string Data(string name)
         {
@@ -255,7 +299,8 @@ namespace Tag.Carrom
         private static ScriptableObject LoadAsset(Type type, string fieldName, string json)
         {
             var asset = (ScriptableObject)typeof(ScriptableObject).GetMethod("CreateInstance", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
-            if (json != null) JsonUtility.FromJsonOverwrite(json, asset);
+            asset.name = fieldName;
+            if (json != null) Populate(json, asset);
             Fill(asset, 0);
             return asset;
         }
@@ -263,7 +308,7 @@ namespace Tag.Carrom
         /// <summary>An array of config assets: one per element of the JSON array in Resources/fieldName.json.</summary>
         private static Array Assets(Type type, string fieldName)
         {
-            List<string> items = Data(fieldName) is string json ? Newtonsoft.Json.Linq.JArray.Parse(json).Select(t => t.ToString()).ToList() : new List<string>();
+            List<string> items = Data(fieldName) is string json ? JArray.Parse(json).Select(t => t.ToString()).ToList() : new List<string>();
             Array array = Array.CreateInstance(type, items.Count);
             for (int i = 0; i < items.Count; i++) array.SetValue(LoadAsset(type, fieldName, items[i]), i);
             return array;

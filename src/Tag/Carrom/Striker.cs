@@ -15,6 +15,7 @@ namespace Tag.Carrom
         [NonSerialized]
         public StrikersDetails strikerDetail;
         public StrikerTrajectory trajectory;
+        public SlingShot slingShot;
         public PlayerAim playerAim { get; set; }
         public Vector3 lastForce;
 
@@ -45,6 +46,14 @@ namespace Tag.Carrom
         public void Hide()
         {
             gameObject.SetActive(false);
+        }
+
+        /// <summary>Moves the striker there unless a piece lies in the way.</summary>
+        public void SetStrikerIfPositionValid(Vector3 position)
+        {
+            float clearance = Carrom.Instance.coinRadius * 2;
+            if (!Carrom.Instance.GetCoinsOnBoard().Exists(c => Vector3.Distance(c.transform.position, position) < clearance))
+                transform.position = position;
         }
 
         /// <summary>The shot: the force goes along the aimed direction.</summary>

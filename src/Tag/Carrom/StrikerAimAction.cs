@@ -32,9 +32,11 @@ namespace Tag.Carrom
         {
         }
 
+        /// <summary>Turns the aiming line to where it is being aimed, while the player aims.</summary>
         protected void DrawTrajectory()
         {
-            actionHandler.player.striker.trajectory.SetAngle(actionHandler.player.striker.trajectory.angle);
+            if (isActive)
+                actionHandler.player.striker.trajectory.SetAngle(actionHandler.player.striker.trajectory.targetAngleY);
         }
 
         #region ButtonMethods
