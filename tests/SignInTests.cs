@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using Tag.Carrom;
+using UnityEngine;
 using Xunit;
 
 namespace Carrom.Tests
@@ -120,7 +121,7 @@ namespace Carrom.Tests
             Assert.Equal(LoginType.FB, DataManager.Instance.playerData.loginType);
             Assert.Equal("100001", DataManager.Instance.playerData.facebookId);
             Assert.False(Game.IsShown<FBLoginPushView>());
-            Assert.False(Game.IsShown<LoadingView>());
+            Assert.True(Engine.RunUntil(() => !Game.IsShown<LoadingView>(), 15));
         }
 
         [Fact]

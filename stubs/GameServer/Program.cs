@@ -1,4 +1,4 @@
-// Stand-in for the game's REST and socket server: starts both on 127.0.0.1 only.
+// Stand-in for the game's REST and socket server and the Photon room relay: starts them on 127.0.0.1 only.
 using System;
 using System.Net;
 using Microsoft.AspNetCore.Builder;
@@ -53,6 +53,7 @@ namespace GameServer
             app.UseWebSockets(new WebSocketOptions { KeepAliveInterval = TimeSpan.Zero });
             RestApi.Map(app, store, System.IO.Path.Combine(AppContext.BaseDirectory, "rooms.json"));
             sockets.Map(app);
+            new PhotonRelay().Map(app);
 
             app.Lifetime.ApplicationStarted.Register(() =>
             {

@@ -1,12 +1,15 @@
 // Stand-in for the Unity player: calls the game's [RuntimeInitializeOnLoadMethod] methods, runs
 // frames, and delivers each typed line as a tap on a scene's button or as text typed into an
-// input field, then runs frames until the game is idle and tells which views are active.
+// input field, then runs frames until the game is idle and tells which views are active. Between
+// lines it runs frames in real time.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 
 namespace Player
@@ -18,6 +21,7 @@ namespace Player
         /// <summary>Starts the game afresh, PlayerPrefs kept in dataPath (null: the default folder).</summary>
         public static void Boot(string dataPath)
         {
+            Photon.Pun.PhotonNetwork.Disconnect();
             Engine.Reset(dataPath);
             Ads.AdsSdk.Register();
             Assembly game = Assembly.Load("Carrom");
@@ -125,9 +129,21 @@ namespace Player
         {
             Host.Boot(null);
             Console.WriteLine("Active views: " + string.Join(", ", Host.ActiveViews()));
-            string line;
-            while ((line = Console.ReadLine()) != null)
+            var lines = new BlockingCollection<string>();
+            new Thread(() =>
             {
+                string read;
+                while ((read = Console.ReadLine()) != null) lines.Add(read);
+                lines.CompleteAdding();
+            }) { IsBackground = true }.Start();
+            while (!lines.IsCompleted)
+            {
+                // Between lines the game goes on in real time, so what the network brings is played.
+                if (!lines.TryTake(out string line, (int)(Engine.FrameStep * 1000)))
+                {
+                    Engine.RunFrame();
+                    continue;
+                }
                 Console.WriteLine("> " + line);
                 Host.Deliver(line);
                 Console.WriteLine("Active views: " + string.Join(", ", Host.ActiveViews()));

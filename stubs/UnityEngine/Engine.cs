@@ -42,9 +42,13 @@ namespace UnityEngine
 
         public static void EndOutsideWork() => Interlocked.Decrement(ref outsideWork);
 
-        /// <summary>Destroys every object and starts over with fresh time, PlayerPrefs in the given folder and no scene.</summary>
+        /// <summary>
+        /// Destroys every object, as quitting does (their OnDisable and OnDestroy run), and starts
+        /// over with fresh time, PlayerPrefs in the given folder and no scene.
+        /// </summary>
         public static void Reset(string dataPath)
         {
+            foreach (GameObject go in RootObjects().ToList()) DestroyNow(go);
             foreach (GameObject go in gameObjects.ToList()) go.destroyed = true;
             gameObjects.Clear();
             pendingDestroy.Clear();

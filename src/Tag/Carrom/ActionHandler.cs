@@ -13,6 +13,7 @@ namespace Tag.Carrom
         public PlayerAction nullAction;
         public StrikerAimAction strikerAimAction;
         public StrikerPowerAction strikerPowerAction;
+        public PlayerAction rotateCoinsAction;
         [System.NonSerialized]
         public PlayerAction currentAction;
 
@@ -22,6 +23,7 @@ namespace Tag.Carrom
             nullAction.actionHandler = this;
             strikerAimAction.actionHandler = this;
             strikerPowerAction.actionHandler = this;
+            rotateCoinsAction.actionHandler = this;
             // An action runs (gets its Update) only while it is the active one.
             strikerAimAction.enabled = false;
             strikerPowerAction.enabled = false;

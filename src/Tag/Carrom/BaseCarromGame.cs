@@ -65,7 +65,7 @@ namespace Tag.Carrom
             PlayerTeam winner = GetWinner(player);
             if (winner != null)
             {
-                StartCoroutine(EndGame(winner));
+                EndGame(winner);
                 return;
             }
             gameMode.StartTurn(keepTurn ? player : gameMode.GetNextPlayer(player));
@@ -89,7 +89,13 @@ namespace Tag.Carrom
                 player.team.dueCounter++;
         }
 
-        private IEnumerator EndGame(PlayerTeam winner)
+        public void EndGame(PlayerTeam winner)
+        {
+            if (!isGameOver)
+                StartCoroutine(DoEndGame(winner));
+        }
+
+        private IEnumerator DoEndGame(PlayerTeam winner)
         {
             isGameOver = true;
             winnerTeam = winner;

@@ -25,7 +25,7 @@ namespace Tag.Carrom
 
         /// <summary>
         /// Two teams, white and black, and two or four players seated round the board, partners
-        /// facing each other; the first player is this device's.
+        /// facing each other.
         /// </summary>
         public void CreatePlayers()
         {
@@ -43,11 +43,11 @@ namespace Tag.Carrom
             int count = isTwoVsTwo ? 4 : 2;
             for (int i = 0; i < count; i++)
             {
-                BasePlayer player = PlayerManager.Instance.GeneratePlayer(GetPlayerType(i));
+                BasePlayer player = GeneratePlayer(i);
                 player.Init(Carrom.Instance.sides[isTwoVsTwo ? i : i * 2], i, teams[i % 2], GetProfile(i));
                 players.Add(player);
             }
-            myTeam = teams[0];
+            myTeam = players[GetLocalSeat()].team;
         }
 
         public void StartTurn(BasePlayer player, bool isFirstTurn = false)
@@ -72,6 +72,17 @@ namespace Tag.Carrom
 
         public virtual void OnGameOver(CarromGame carromGame, PlayerTeam winner)
         {
+        }
+
+        protected virtual BasePlayer GeneratePlayer(int index)
+        {
+            return PlayerManager.Instance.GeneratePlayer(GetPlayerType(index));
+        }
+
+        /// <summary>The seat of the player on this device.</summary>
+        protected virtual int GetLocalSeat()
+        {
+            return 0;
         }
 
         protected virtual PlayerType GetPlayerType(int index)

@@ -44,7 +44,7 @@ namespace Tag.Carrom
         private static readonly string[] managers =
         {
             "DataManager", "GameManager", "SoundManager", "PlayerManager", "RoomManager", "UserHandler", "FacebookManager", "SocketManager",
-            "BlackAndWhiteCarromGame", "PointBasedCarromGame"
+            "NetworkManager", "PunNetwork", "BlackAndWhiteCarromGame", "PointBasedCarromGame"
         };
 
         /// <summary>
@@ -56,8 +56,12 @@ namespace Tag.Carrom
             "Scroller", "ShopItemView", "Coin", "Hole", "Striker", "StrikerTrajectory", "PlayerSide", "ActionHandler",
             "PlayerAction", "StrikerAimAction", "StrikerPowerAction", "BasePlayer", "OfflinePlayer", "OnlinePlayer",
             "PlayerTeamView", "GameplayView", "InGameTutorial", "GameplayOriantation", "CoinPocketFeedbackView", "SlingShot",
-            "AIPlayer", "AimBot", "AIBehaviour", "AIStrikerAimAction", "AIStrikerPowerAction", "AIAimProfileSelector"
+            "AIPlayer", "AimBot", "AIBehaviour", "AIStrikerAimAction", "AIStrikerPowerAction", "AIAimProfileSelector",
+            "PunOnlinePlayer", "PunStrikerAimAction", "PunStrikerPowerAction", "PunRotateCoinsAction"
         };
+
+        /// <summary>Parts that sit on their owner's own object (a networked object's view).</summary>
+        private static readonly string[] ownObjectParts = { "PhotonView" };
 
         /// <summary>Parts the scene keeps hidden until the code shows them (pooled images).</summary>
         private static readonly string[] hiddenParts = { "imageCoinWhite", "imageCoinBlack", "imageCoinKing" };
@@ -84,8 +88,10 @@ namespace Tag.Carrom
         {
             string[] own = scene.name == GameplayScene ? gameplayTypes : scene.name == TutorialScene ? tutorialTypes : null;
             var existing = new HashSet<Type>(Resources.FindObjectsOfTypeAll<Component>().Select(c => c.GetType()));
-            IEnumerable<Type> types = typeof(Boot).Assembly.GetTypes()
-                .Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+            Type[] behaviours = typeof(Boot).Assembly.GetTypes().Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition).ToArray();
+            // A base class (BaseView, BaseNetwork) is there only as its subclasses.
+            IEnumerable<Type> types = behaviours
+                .Where(t => !behaviours.Any(u => u != t && t.IsAssignableFrom(u)))
                 .Where(t => !parts.Contains(t.Name) && (own == null ? !gameplayTypes.Contains(t.Name) && !tutorialTypes.Contains(t.Name) : own.Contains(t.Name)))
                 .Where(t => !existing.Contains(t))
                 .OrderBy(t => Array.IndexOf(firstToWake, t.Name) is int i && i >= 0 ? i : firstToWake.Length)
@@ -130,7 +136,7 @@ namespace Tag.Carrom
         }
 
         /// <summary>
-        /// Points the game at its server: CARROM_SERVER (default 127.0.0.1) and CARROM_SERVER_PORT
+        /// Points the game at its server (REST, socket.io and the Photon relay): CARROM_SERVER (default 127.0.0.1) and CARROM_SERVER_PORT
         /// (default 5080, the server stand-in's port).
         /// </summary>
         private static void ApplySettings()
@@ -138,6 +144,7 @@ namespace Tag.Carrom
             string server = (Environment.GetEnvironmentVariable("CARROM_SERVER") ?? "127.0.0.1") + ":" + (Environment.GetEnvironmentVariable("CARROM_SERVER_PORT") ?? "5080");
             foreach (APIManager api in Resources.FindObjectsOfTypeAll<APIManager>()) api.serverUrl = "http://" + server + "/";
             foreach (SocketIO.SocketIOComponent socket in Resources.FindObjectsOfTypeAll<SocketIO.SocketIOComponent>()) socket.url = "ws://" + server + "/socket.io/?EIO=4&transport=websocket";
+            Photon.Pun.PhotonNetwork.ServerAddress = "ws://" + server + "/photon";
         }
 
         private static bool IsView(Type type)
@@ -235,7 +242,7 @@ namespace Tag.Carrom
             // A button or toggle comes with the image it tints, as Unity's menu makes one.
             if (typeof(UnityEngine.UI.Selectable).IsAssignableFrom(type)) child.AddComponent<UnityEngine.UI.Image>();
             // A part that needs its owner's kind of component sits on the owner's object.
-            bool onOwner = type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>().Any(r => r.m_Type0.IsInstanceOfType(owner));
+            bool onOwner = ownObjectParts.Contains(type.Name) || type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>().Any(r => r.m_Type0.IsInstanceOfType(owner));
             if (onOwner) UnityEngine.Object.DestroyImmediate(child);
             Component part = (onOwner ? owner.gameObject : child).AddComponent(type);
             if (type.Assembly == typeof(Boot).Assembly) FillWithSceneValues(part, depth + 1, spec as JObject);

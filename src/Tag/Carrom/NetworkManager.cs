@@ -4,7 +4,8 @@ using UnityEngine;
 namespace Tag.Carrom
 {
     /// <summary>
-    /// Holds the network an online game is played over, and the players of that game.
+    /// Holds the network an online game is played over (Photon, unless set otherwise), and the
+    /// players of that game.
     /// </summary>
     public class NetworkManager : MonoBehaviour
     {

@@ -10,7 +10,7 @@ namespace Tag.Carrom
     public class SlingShot : MonoBehaviour
     {
         /// <summary>Where the player's finger pulls the band.</summary>
-        public GameObject area;
+        public Collider area;
         public Transform band;
         public float power;
 

@@ -17,6 +17,7 @@ namespace Tag.Carrom
         public StrikerTrajectory trajectory;
         public SlingShot slingShot;
         public PlayerAim playerAim { get; set; }
+        public BasePlayer owner => player;
         public Vector3 lastForce;
 
         public void Init(BasePlayer player, StrikersDetails strikerDetail)

@@ -41,7 +41,7 @@ namespace Tag.Carrom
 
         #region ButtonMethods
         /// <summary>Turns the aiming line, in degrees from straight ahead.</summary>
-        public void Aim(float angle)
+        public virtual void Aim(float angle)
         {
             if (isActive)
                 actionHandler.player.striker.trajectory.SetAngle(angle);

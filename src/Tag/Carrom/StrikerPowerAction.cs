@@ -43,15 +43,21 @@ namespace Tag.Carrom
             SoundManager.Instance.PlayStrikerSFX(power);
             player.OnMoveStart();
             EventManager.RaiseOnMoveStart();
-            player.StartCoroutine(WaitForPiecesToRest(player));
+            player.StartCoroutine(WaitForPiecesToRest());
         }
 
-        private IEnumerator WaitForPiecesToRest(BasePlayer player)
+        private IEnumerator WaitForPiecesToRest()
         {
             yield return new WaitForSeconds(moveTime * Mathf.Max(power, 0.25f));
             isAllCoinStop = true;
             EventManager.RaiseOnMoveOver();
-            player.TurnOver();
+            OnPiecesRest();
+        }
+
+        /// <summary>The pieces rest: the turn is over.</summary>
+        protected virtual void OnPiecesRest()
+        {
+            actionHandler.player.TurnOver();
         }
     }
 }
