@@ -42,6 +42,26 @@ namespace Carrom.Tests
             return dataPath;
         }
 
+        /// <summary>Boots and logs in with this stand-in Facebook identity (id, name, friends), to the main view.</summary>
+        public static void SignInWithFacebook(string[] facebook)
+        {
+            Boot();
+            Environment.SetEnvironmentVariable("CARROM_FB_ID", facebook[0]);
+            Environment.SetEnvironmentVariable("CARROM_FB_NAME", facebook[1]);
+            Environment.SetEnvironmentVariable("CARROM_FB_FRIENDS", facebook[2]);
+            try
+            {
+                Tap("LoginView.OnFB");
+                Tap("SlingShotTutorial_Manager.PlayGame");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CARROM_FB_ID", null);
+                Environment.SetEnvironmentVariable("CARROM_FB_NAME", null);
+                Environment.SetEnvironmentVariable("CARROM_FB_FRIENDS", null);
+            }
+        }
+
         /// <summary>Boots with these PlayerPrefs already stored, as a phone that ran the game before.</summary>
         public static string BootWithPrefs(string prefsJson)
         {

@@ -17,7 +17,8 @@ namespace Carrom.Tests
         private readonly Process process;
         private readonly List<string> output = new List<string>();
 
-        public SecondClient()
+        /// <param name="facebook">The stand-in Facebook identity: id, name, friends (or none).</param>
+        public SecondClient(string[] facebook = null)
         {
             // The host's own build output, beside this one: tests/bin/<configuration>/<framework>/.
             string build = Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "..", "..", ".."), AppContext.BaseDirectory);
@@ -30,6 +31,12 @@ namespace Carrom.Tests
             };
             start.Environment["CARROM_SERVER_PORT"] = Game.ServerPort.ToString();
             start.Environment["CARROM_DATA_PATH"] = Path.Combine(Path.GetTempPath(), "carrom-test-" + Path.GetRandomFileName());
+            if (facebook != null)
+            {
+                start.Environment["CARROM_FB_ID"] = facebook[0];
+                start.Environment["CARROM_FB_NAME"] = facebook[1];
+                start.Environment["CARROM_FB_FRIENDS"] = facebook[2];
+            }
             process = Process.Start(start);
             process.OutputDataReceived += (s, e) => { lock (output) if (e.Data != null) output.Add(e.Data); };
             process.BeginOutputReadLine();

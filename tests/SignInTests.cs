@@ -118,10 +118,9 @@ namespace Carrom.Tests
             Game.Tap("FBLoginPushView.ShowView");
             Game.Tap("FBLoginPushView.OnFacebook");
 
+            Assert.True(Engine.RunUntil(() => !Game.IsShown<FBLoginPushView>() && !Game.IsShown<LoadingView>(), 15));
             Assert.Equal(LoginType.FB, DataManager.Instance.playerData.loginType);
             Assert.Equal("100001", DataManager.Instance.playerData.facebookId);
-            Assert.False(Game.IsShown<FBLoginPushView>());
-            Assert.True(Engine.RunUntil(() => !Game.IsShown<LoadingView>(), 15));
         }
 
         [Fact]

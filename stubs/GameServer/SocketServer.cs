@@ -1,4 +1,5 @@
-// Stand-in for the game's REST and socket server: socket.io (v5 protocol over Engine.IO v4, WebSocket only) at /socket.io/.
+// Stand-in for the game's REST and socket server: socket.io (v5 protocol over Engine.IO v4, WebSocket only) at /socket.io/:
+// friend status, challenges between friends, private rooms by a 6-digit code.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,6 +71,9 @@ namespace GameServer
         private readonly object gate = new object();
         private readonly Dictionary<string, SocketConnection> byFacebookId = new Dictionary<string, SocketConnection>();
         private readonly Dictionary<string, Func<SocketConnection, JsonNode, Task>> handlers = new Dictionary<string, Func<SocketConnection, JsonNode, Task>>();
+        /// <summary>Private rooms by their 6-digit code: the creator's socket and what the joiner is shown.</summary>
+        private readonly Dictionary<string, (SocketConnection creator, JsonObject room)> privateRooms = new Dictionary<string, (SocketConnection, JsonObject)>();
+        private readonly Random codes = new Random();
 
         public SocketServer(PlayerStore store)
         {
@@ -78,6 +82,14 @@ namespace GameServer
             On("removeUser", (conn, data) => GoOffline(conn));
             // The client's Socket_OnSetFirebaseToken is never registered with socket.On, so nothing is answered.
             On("setFirebaseToken", (conn, data) => Task.CompletedTask);
+            On("gameStart", (conn, data) => SetStatus(conn, PlayerStore.StatusPlaying));
+            On("gameComplete", (conn, data) => SetStatus(conn, PlayerStore.StatusOnline));
+            On("sendChallenge", OnSendChallenge);
+            On("manageChallenge", OnManageChallenge);
+            On("createPrivateRoom", OnCreatePrivateRoom);
+            On("getPrivateRoom", OnGetPrivateRoom);
+            On("joinPrivateRoom", OnJoinPrivateRoom);
+            On("notifyToFriend", OnNotifyToFriend);
         }
 
         /// <summary>Adds (or replaces) the handler of a client event.</summary>
@@ -358,6 +370,111 @@ namespace GameServer
             }
             store.SetStatus(facebookId, PlayerStore.StatusOffline);
             return NotifyFriends(conn, facebookId);
+        }
+
+        /// <summary>gameStart and gameComplete: the player is playing, or back online; the friends are told.</summary>
+        private Task SetStatus(SocketConnection conn, int status)
+        {
+            string facebookId = conn.FacebookId;
+            if (string.IsNullOrEmpty(facebookId))
+            {
+                return Task.CompletedTask;
+            }
+            store.SetStatus(facebookId, status);
+            return NotifyFriends(conn, facebookId);
+        }
+
+        /// <summary>The friend gets the challenge if connected; the sender learns whether it went.</summary>
+        private async Task OnSendChallenge(SocketConnection conn, JsonNode data)
+        {
+            SocketConnection friend = Find(Field(data, "friendId"));
+            if (friend != null)
+            {
+                await friend.EmitAsync("onGetChallenge", new JsonObject
+                {
+                    ["data"] = new JsonObject { ["facebookId"] = Field(data, "facebookId"), ["roomIndex"] = data["roomIndex"]?.DeepClone() }
+                });
+            }
+            await conn.EmitAsync("onSendChallengeResult", new JsonObject { ["status"] = friend != null });
+        }
+
+        /// <summary>The challenger learns the answer; the one answering learns whether the challenger is still there.</summary>
+        private async Task OnManageChallenge(SocketConnection conn, JsonNode data)
+        {
+            SocketConnection challenger = Find(Field(data, "friendId"));
+            if (challenger != null)
+            {
+                await challenger.EmitAsync("onChallengeResponse", new JsonObject
+                {
+                    ["data"] = new JsonObject { ["isAccepted"] = data["isAccepted"]?.DeepClone() }
+                });
+            }
+            await conn.EmitAsync("onManageChallengeResult", new JsonObject { ["status"] = challenger != null });
+        }
+
+        private async Task OnCreatePrivateRoom(SocketConnection conn, JsonNode data)
+        {
+            string code;
+            lock (gate)
+            {
+                do
+                {
+                    code = codes.Next(100000, 1000000).ToString();
+                }
+                while (privateRooms.ContainsKey(code));
+                privateRooms[code] = (conn, data.DeepClone().AsObject());
+            }
+            await conn.EmitAsync("onCreatePrivateRoom", new JsonObject
+            {
+                ["response"] = new JsonObject { ["status"] = true, ["message"] = "Room created" },
+                ["data"] = int.Parse(code)
+            });
+        }
+
+        private async Task OnGetPrivateRoom(SocketConnection conn, JsonNode data)
+        {
+            bool found;
+            (SocketConnection creator, JsonObject room) entry;
+            lock (gate)
+            {
+                found = privateRooms.TryGetValue(Field(data, "code"), out entry);
+            }
+            await conn.EmitAsync("onGetPrivateRoom", new JsonObject
+            {
+                ["response"] = new JsonObject { ["status"] = found, ["message"] = found ? "Room found" : "Room not found" },
+                ["data"] = found ? entry.room.DeepClone() : null
+            });
+        }
+
+        /// <summary>The creator is told who joined; the code is then used up.</summary>
+        private async Task OnJoinPrivateRoom(SocketConnection conn, JsonNode data)
+        {
+            bool found;
+            (SocketConnection creator, JsonObject room) entry;
+            lock (gate)
+            {
+                found = privateRooms.Remove(Field(data, "code"), out entry);
+            }
+            if (!found)
+            {
+                return;
+            }
+            JsonObject joiner = data.DeepClone().AsObject();
+            joiner.Remove("code");
+            joiner["roomIndex"] = entry.room["roomIndex"]?.DeepClone();
+            joiner["roomName"] = entry.room["roomName"]?.DeepClone();
+            await entry.creator.EmitAsync("onOpponentJoinPrivateRoom", new JsonObject
+            {
+                ["response"] = new JsonObject { ["status"] = true, ["message"] = "Opponent joined" },
+                ["data"] = joiner
+            });
+        }
+
+        /// <summary>A friend who is not connected would get a push notification; the stand-in has no phone to send it to.</summary>
+        private Task OnNotifyToFriend(SocketConnection conn, JsonNode data)
+        {
+            Console.WriteLine("GameServer: notification to " + Field(data, "friendId") + ": " + Field(data, "playerName") + " wants to play");
+            return Task.CompletedTask;
         }
 
         /// <summary>Emits onFriendStatusChanged to every registered socket that is a friend either way.</summary>

@@ -122,6 +122,7 @@ namespace Photon.Pun
         {
             if (CurrentRoom == null)
                 return false;
+            Engine.BeginOutsideWork();
             Send(new JObject { ["op"] = "leave" });
             return true;
         }
@@ -233,6 +234,7 @@ namespace Photon.Pun
                     }
                     break;
                 case "leftRoom":
+                    Engine.EndOutsideWork();
                     CurrentRoom = null;
                     Raise<IMatchmakingCallbacks>(c => c.OnLeftRoom());
                     break;

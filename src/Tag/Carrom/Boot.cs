@@ -53,7 +53,8 @@ namespace Tag.Carrom
         /// </summary>
         private static readonly string[] parts =
         {
-            "Scroller", "ShopItemView", "Coin", "Hole", "Striker", "StrikerTrajectory", "PlayerSide", "ActionHandler",
+            "Scroller", "ShopItemView", "RoomItemView", "StrikerItemView", "Friend", "TierView", "Level", "VerticalScrollRectImproved",
+            "SliderCustom", "Coin", "Hole", "Striker", "StrikerTrajectory", "PlayerSide", "ActionHandler",
             "PlayerAction", "StrikerAimAction", "StrikerPowerAction", "BasePlayer", "OfflinePlayer", "OnlinePlayer",
             "PlayerTeamView", "GameplayView", "InGameTutorial", "GameplayOriantation", "CoinPocketFeedbackView", "SlingShot",
             "AIPlayer", "AimBot", "AIBehaviour", "AIStrikerAimAction", "AIStrikerPowerAction", "AIAimProfileSelector",
@@ -235,10 +236,12 @@ namespace Tag.Carrom
                 if (shared != null) return shared;
             }
             if (type.IsAbstract) return null;
-            GameObject child = Child(prefab ? templates : owner.transform, fieldName);
+            bool isUI = type.Namespace == "UnityEngine.UI" || type.Namespace == "TMPro";
+            // A UI element sits in a holder of its own in the view's layout, as a label in its panel.
+            GameObject child = Child(prefab ? templates : isUI ? Child(owner.transform, fieldName + " holder").transform : owner.transform, fieldName);
             if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
             if (IsView(type) && !parts.Contains(type.Name) || hiddenParts.Any(fieldName.StartsWith)) child.SetActive(false);
-            if (type.Namespace == "UnityEngine.UI" || type.Namespace == "TMPro") child.AddComponent<CanvasGroup>();
+            if (isUI) child.AddComponent<CanvasGroup>();
             // A button or toggle comes with the image it tints, as Unity's menu makes one.
             if (typeof(UnityEngine.UI.Selectable).IsAssignableFrom(type)) child.AddComponent<UnityEngine.UI.Image>();
             // A part that needs its owner's kind of component sits on the owner's object.

@@ -5,8 +5,9 @@ namespace Tag.Carrom
 {
     /// <summary>
     /// A game against a player on another device. The players sit in the order they joined the
-    /// room, the same on both devices. A match for a room costs its entry fee and pays its prize
-    /// to the winner, with experience, and the game server is told when it starts and ends.
+    /// room, the same on both devices. A match for a room (random, a friend's challenge or a
+    /// private room; not Wi-Fi) costs its entry fee and pays its prize to the winner; experience
+    /// comes with random matches; the game server is told when it starts and ends.
     /// </summary>
     public class OnlineGameMode : BaseGameMode
     {
@@ -43,7 +44,7 @@ namespace Tag.Carrom
         public override void OnGameStart(CarromGame carromGame)
         {
             RoomDataModel room = GameManager.Instance.roomDetail;
-            if (GameManager.Instance.matchMode == MatchMode.RANDOM)
+            if (GameManager.Instance.matchMode != MatchMode.NONE)
                 DataManager.Instance.playerData.AddCoin(-room.entryCoins, false);
             DataManager.Instance.playerData.userData.statistics.onlineGamesStatistics.OnGameStart(carromGame);
             SocketManager.Instance.OnGameStart();
@@ -54,12 +55,9 @@ namespace Tag.Carrom
             bool isWin = winner == myTeam;
             RoomDataModel room = GameManager.Instance.roomDetail;
             DataManager.Instance.playerData.userData.statistics.onlineGamesStatistics.OnGameEnd(carromGame, isWin);
-            if (GameManager.Instance.matchMode == MatchMode.RANDOM)
-            {
-                if (isWin)
-                    DataManager.Instance.playerData.AddCoin(room.winCoins, false);
-                DataManager.Instance.AddExperience(isWin ? room.winXp : room.lossXp);
-            }
+            if (isWin && GameManager.Instance.matchMode != MatchMode.NONE)
+                DataManager.Instance.playerData.AddCoin(room.winCoins, false);
+            DataManager.Instance.AddExperience(isWin ? room.winXp : room.lossXp);
             SocketManager.Instance.OnGameComplete(isWin);
             GameManager.Instance.matchMode = MatchMode.NONE;
             NetworkManager.Instance.network.OnBackToHome();

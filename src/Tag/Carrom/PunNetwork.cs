@@ -10,8 +10,9 @@ namespace Tag.Carrom
     /// <summary>
     /// Matchmaking over Photon: rooms of two. A Wi-Fi host makes an open room and a Wi-Fi join
     /// takes any; a match for a game room joins an open room for the same game room or makes one;
-    /// a friend's or a private room goes by the private room code. Once both players are in, the
-    /// opponent shows and the match starts on both devices.
+    /// a challenge's or a private room is hidden and goes by its name (NetworkManager's private
+    /// room code). Once both players are in, the opponent shows and the match starts on both
+    /// devices.
     /// </summary>
     public class PunNetwork : BaseNetwork, IConnectionCallbacks, IMatchmakingCallbacks, IInRoomCallbacks
     {
@@ -52,9 +53,16 @@ namespace Tag.Carrom
             Connect(() => PhotonNetwork.JoinRandomRoom(room, 2));
         }
 
+        /// <summary>The room of a challenge: named after the challenger, so the friend who accepts finds it.</summary>
+        public static string FriendlyRoomName(string challengerFacebookId)
+        {
+            return "friendly-" + challengerFacebookId;
+        }
+
         public override void CreateGameForPlayWithFriend(Action<bool> onEnterToLobby)
         {
             base.CreateGameForPlayWithFriend(onEnterToLobby);
+            NetworkManager.Instance.privateRoomCode = FriendlyRoomName(DataManager.Instance.playerData.facebookId);
             Connect(CreatePrivateRoom);
         }
 
@@ -64,9 +72,11 @@ namespace Tag.Carrom
             Connect(() => PhotonNetwork.JoinRoom(NetworkManager.Instance.privateRoomCode));
         }
 
+        /// <summary>A new room whose name the game server keeps under a code for the friend who joins.</summary>
         public override void CreateGameForPrivateRoom(Action<bool> onEnterToLobby)
         {
             base.CreateGameForPrivateRoom(onEnterToLobby);
+            NetworkManager.Instance.privateRoomCode = Guid.NewGuid().ToString("N");
             Connect(CreatePrivateRoom);
         }
 

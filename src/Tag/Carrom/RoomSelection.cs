@@ -2,7 +2,8 @@ namespace Tag.Carrom
 {
     /// <summary>
     /// The room picker: a card per room of the game server. Playing a room checks its entry fee
-    /// against the player's coins, then looks for an opponent there.
+    /// against the player's coins, then, by the match mode, challenges the friend chosen, makes a
+    /// private room, or looks for an opponent there.
     /// </summary>
     public class RoomSelection : BaseView
     {
@@ -27,17 +28,38 @@ namespace Tag.Carrom
             }
             GameManager.Instance.roomDetail = room;
             room.SetCurrentRoomSettings();
-            GameManager.Instance.matchMode = MatchMode.RANDOM;
             HideView();
-            UIManager.Instance.topBarView.HideView();
-            UIManager.Instance.findingOppoentView.ShowView();
             NetworkManager.Instance.SetNetwork(NetworkManager.Instance.punNetwork);
-            NetworkManager.Instance.network.CreateOrJoinGame(OnEnterToLobby);
+            if (GameManager.Instance.matchMode == MatchMode.FRIENDLY_MATCH)
+            {
+                SocketManager.Instance.SendChallenge(UIManager.Instance.panelFriendlyMatchView.friendData.facebookId, roomIndex);
+                UIManager.Instance.panelFriendlyMatchView.ShowView(true);
+                NetworkManager.Instance.network.CreateGameForPlayWithFriend(OnEnterToLobby);
+            }
+            else if (GameManager.Instance.matchMode == MatchMode.PRIVATE_ROOM)
+            {
+                UIManager.Instance.panelPrivateMatchView.ShowView(true);
+                NetworkManager.Instance.network.CreateGameForPrivateRoom(isSuccess =>
+                {
+                    if (isSuccess)
+                        SocketManager.Instance.CreatePrivateRoom(roomIndex);
+                    else
+                        OnEnterToLobby(false);
+                });
+            }
+            else
+            {
+                GameManager.Instance.matchMode = MatchMode.RANDOM;
+                UIManager.Instance.topBarView.HideView();
+                UIManager.Instance.findingOppoentView.ShowView();
+                NetworkManager.Instance.network.CreateOrJoinGame(OnEnterToLobby);
+            }
         }
 
         public void OnBack()
         {
             SoundManager.Instance.PlayButtonSFX();
+            GameManager.Instance.matchMode = MatchMode.NONE;
             HideView();
             UIManager.Instance.mainView.ShowView();
         }
@@ -48,6 +70,8 @@ namespace Tag.Carrom
             if (isSuccess)
                 return;
             UIManager.Instance.findingOppoentView.HideView();
+            UIManager.Instance.panelFriendlyMatchView.HideView();
+            UIManager.Instance.panelPrivateMatchView.HideView();
             PopUp.Instance.messageView.ShowView(NetworkManager.Instance.network.lastError, null);
         }
     }
