@@ -40,6 +40,8 @@ namespace Photon.Pun
         private static ClientWebSocket socket;
         private static Task sending = Task.CompletedTask;
         private static string pendingOp;
+        /// <summary>Requests waiting for the relay's answer (a join, a leave); the game is not idle meanwhile.</summary>
+        private static int awaiting;
 
         public static bool IsConnected => socket != null && socket.State == WebSocketState.Open;
 
@@ -67,16 +69,18 @@ namespace Photon.Pun
             Engine.BeginOutsideWork();
             Task.Run(async () =>
             {
+                bool connected = false;
                 try
                 {
                     await connecting.ConnectAsync(new Uri(ServerAddress), CancellationToken.None);
+                    connected = true;
                     Engine.Post(() => Raise<IConnectionCallbacks>(c => c.OnConnectedToMaster()));
                     Engine.EndOutsideWork();
                     await ReceiveLoop(connecting);
                 }
                 catch (Exception e)
                 {
-                    if (connecting.State != WebSocketState.Open)
+                    if (!connected)
                         Engine.EndOutsideWork();
                     Debug.LogWarning("Photon: " + e.Message);
                 }
@@ -86,6 +90,8 @@ namespace Photon.Pun
                         return;
                     socket = null;
                     CurrentRoom = null;
+                    while (awaiting > 0)
+                        Answered();
                     Raise<IConnectionCallbacks>(c => c.OnDisconnected(DisconnectCause.ExceptionOnConnect));
                 });
             });
@@ -97,6 +103,8 @@ namespace Photon.Pun
             ClientWebSocket closing = socket;
             socket = null;
             CurrentRoom = null;
+            while (awaiting > 0)
+                Answered();
             if (closing != null)
                 closing.Abort();
         }
@@ -122,7 +130,7 @@ namespace Photon.Pun
         {
             if (CurrentRoom == null)
                 return false;
-            Engine.BeginOutsideWork();
+            Await();
             Send(new JObject { ["op"] = "leave" });
             return true;
         }
@@ -134,9 +142,23 @@ namespace Photon.Pun
             pendingOp = op;
             message["op"] = "join";
             message["nick"] = NickName;
-            Engine.BeginOutsideWork();
+            Await();
             Send(message);
             return true;
+        }
+
+        private static void Await()
+        {
+            awaiting++;
+            Engine.BeginOutsideWork();
+        }
+
+        private static void Answered()
+        {
+            if (awaiting == 0)
+                return;
+            awaiting--;
+            Engine.EndOutsideWork();
         }
 
         internal static void SendRpc(PhotonView view, string methodName, RpcTarget target, object[] args)
@@ -205,7 +227,7 @@ namespace Photon.Pun
             switch ((string)message["op"])
             {
                 case "joined":
-                    Engine.EndOutsideWork();
+                    Answered();
                     CurrentRoom = new Room { Name = (string)message["room"], MaxPlayers = (int)message["max"] };
                     LocalPlayer = new Player { ActorNumber = (int)message["actor"], NickName = NickName, IsLocal = true };
                     foreach (JToken p in message["players"])
@@ -213,7 +235,7 @@ namespace Photon.Pun
                     Raise<IMatchmakingCallbacks>(c => c.OnJoinedRoom());
                     break;
                 case "joinFailed":
-                    Engine.EndOutsideWork();
+                    Answered();
                     string error = (string)message["message"];
                     if (pendingOp == "create")
                         Raise<IMatchmakingCallbacks>(c => c.OnCreateRoomFailed(32766, error));
@@ -234,7 +256,7 @@ namespace Photon.Pun
                     }
                     break;
                 case "leftRoom":
-                    Engine.EndOutsideWork();
+                    Answered();
                     CurrentRoom = null;
                     Raise<IMatchmakingCallbacks>(c => c.OnLeftRoom());
                     break;
