@@ -14,6 +14,13 @@ namespace EnergySuite
 
         static EnergySuiteConfig()
         {
+            Load();
+        }
+
+        /// <summary>Restores the values stored in PlayerPrefs, as the asset does when the game starts.</summary>
+        public static void Load()
+        {
+            StoredInfo.Clear();
             foreach (TimeValue type in Enum.GetValues(typeof(TimeValue)))
             {
                 TimeBasedValue saved = TimeBasedValue.Load(type);

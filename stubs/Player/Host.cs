@@ -23,6 +23,7 @@ namespace Player
         {
             Photon.Pun.PhotonNetwork.Disconnect();
             Engine.Reset(dataPath);
+            EnergySuite.EnergySuiteConfig.Load();
             Ads.AdsSdk.Register();
             Assembly game = Assembly.Load("Carrom");
             var methods = game.GetTypes()

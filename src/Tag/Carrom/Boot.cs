@@ -58,11 +58,14 @@ namespace Tag.Carrom
             "PlayerAction", "StrikerAimAction", "StrikerPowerAction", "BasePlayer", "OfflinePlayer", "OnlinePlayer",
             "PlayerTeamView", "GameplayView", "InGameTutorial", "GameplayOriantation", "CoinPocketFeedbackView", "SlingShot",
             "AIPlayer", "AimBot", "AIBehaviour", "AIStrikerAimAction", "AIStrikerPowerAction", "AIAimProfileSelector",
-            "PunOnlinePlayer", "PunStrikerAimAction", "PunStrikerPowerAction", "PunRotateCoinsAction"
+            "PunOnlinePlayer", "PunStrikerAimAction", "PunStrikerPowerAction", "PunRotateCoinsAction", "PopUpAnimation"
         };
 
-        /// <summary>Parts that sit on their owner's own object (a networked object's view).</summary>
-        private static readonly string[] ownObjectParts = { "PhotonView" };
+        /// <summary>
+        /// Parts that sit on their owner's own object, by type or by field: a networked object's
+        /// view, a view's own popup animation.
+        /// </summary>
+        private static readonly string[] ownObjectParts = { "PhotonView", "popUpAnimation" };
 
         /// <summary>Parts the scene keeps hidden until the code shows them (pooled images).</summary>
         private static readonly string[] hiddenParts = { "imageCoinWhite", "imageCoinBlack", "imageCoinKing" };
@@ -176,11 +179,17 @@ namespace Tag.Carrom
                 p.Remove();
             }
             Fill(c, depth, counts, specs);
-            if (values != null) Populate(values.ToString(), c);
+            if (values == null) return;
+            Populate(values.ToString(), c);
+            // Entries the data gives (a status and its panel) get their parts too.
+            foreach (FieldInfo f in c.GetType().GetFields())
+                if (f.GetValue(c) is IList entries && f.FieldType.IsGenericType && f.FieldType.GetGenericArguments()[0].Assembly == typeof(Boot).Assembly)
+                    foreach (object entry in entries)
+                        if (entry != null && !(entry is Component)) Fill(entry, depth + 1, owner: c);
         }
 
         /// <summary>Fills the fields the scene would set that are still empty.</summary>
-        private static void Fill(object target, int depth, Dictionary<string, int> counts = null, Dictionary<string, JToken> specs = null)
+        private static void Fill(object target, int depth, Dictionary<string, int> counts = null, Dictionary<string, JToken> specs = null, Component owner = null)
         {
             for (Type t = target.GetType(); t != null && t.Assembly == typeof(Boot).Assembly; t = t.BaseType)
             {
@@ -192,7 +201,7 @@ namespace Tag.Carrom
                     if (!sized && (current is UnityEngine.Object o ? o != null : current != null)) continue;
                     JToken spec = null;
                     specs?.TryGetValue(f.Name, out spec);
-                    object value = Make(f.FieldType, f.Name, target as Component, depth, counts != null && counts.TryGetValue(f.Name, out int count) ? count : ArrayParts, spec);
+                    object value = Make(f.FieldType, f.Name, owner ?? target as Component, depth, counts != null && counts.TryGetValue(f.Name, out int count) ? count : ArrayParts, spec);
                     if (value != null) f.SetValue(target, value);
                 }
             }
@@ -240,12 +249,13 @@ namespace Tag.Carrom
             // A UI element sits in a holder of its own in the view's layout, as a label in its panel.
             GameObject child = Child(prefab ? templates : isUI ? Child(owner.transform, fieldName + " holder").transform : owner.transform, fieldName);
             if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
-            if (IsView(type) && !parts.Contains(type.Name) || hiddenParts.Any(fieldName.StartsWith)) child.SetActive(false);
+            // A popup (a part that can hide) starts hidden, as do views held as fields.
+            if (type.GetMethod("HideView", Type.EmptyTypes) != null || IsView(type) && !parts.Contains(type.Name) || hiddenParts.Any(fieldName.StartsWith)) child.SetActive(false);
             if (isUI) child.AddComponent<CanvasGroup>();
             // A button or toggle comes with the image it tints, as Unity's menu makes one.
             if (typeof(UnityEngine.UI.Selectable).IsAssignableFrom(type)) child.AddComponent<UnityEngine.UI.Image>();
             // A part that needs its owner's kind of component sits on the owner's object.
-            bool onOwner = ownObjectParts.Contains(type.Name) || type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>().Any(r => r.m_Type0.IsInstanceOfType(owner));
+            bool onOwner = ownObjectParts.Contains(type.Name) || ownObjectParts.Contains(fieldName) || type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>().Any(r => r.m_Type0.IsInstanceOfType(owner));
             if (onOwner) UnityEngine.Object.DestroyImmediate(child);
             Component part = (onOwner ? owner.gameObject : child).AddComponent(type);
             if (type.Assembly == typeof(Boot).Assembly) FillWithSceneValues(part, depth + 1, spec as JObject);

@@ -17,12 +17,13 @@ namespace Tag.Carrom
         [NonSerialized]
         public LevelData currentLevel;
 
-        /// <summary>The tier of the player's current level.</summary>
+        /// <summary>The tier of the level being played, else of the player's next level.</summary>
         public TierData currentTier
         {
             get
             {
-                int index = (DataManager.Instance.levelModeData.currentLevelNumber - 1) / LevelsPerTier;
+                int levelNumber = currentLevel != null ? currentLevel.levelNumber : DataManager.Instance.levelModeData.currentLevelNumber;
+                int index = (levelNumber - 1) / LevelsPerTier;
                 return levelsHolder.tiers[Mathf.Clamp(index, 0, levelsHolder.tiers.Count - 1)];
             }
         }
