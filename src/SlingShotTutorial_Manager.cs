@@ -94,6 +94,7 @@ public class SlingShotTutorial_Manager : MonoBehaviour
 
     public void Step4()
     {
+        step4 = true;
 
         shoot.gameObject.SetActive(false);
 
@@ -117,8 +118,7 @@ public class SlingShotTutorial_Manager : MonoBehaviour
 
     public void PlayGame()
     {
-        // Logs "tutorial_end" only if step4 was set, otherwise "tutorial_skip"; nothing in this
-        // class sets step4.
+        // Logs "tutorial_end" once Step4 has run, otherwise "tutorial_skip".
         if (step4)
         {
             NORRERIA.instance.LogEventByName("tutorial_end");

@@ -9,6 +9,7 @@ namespace Ads
         public const string UtilClass = "com.beltarix.mopub.NORRERIAMoPub$Util";
         public const string AnalyticsClass = "com.beltarix.mopub.NORRERIAMoPub$Analytics";
         public const string UnityPlayerClass = "com.unity3d.player.UnityPlayer";
+        public const string LoyaltyClass = "com.beltarix.mopub.NORRERIAMoPub$LoyaltyModule";
 
         /// <summary>
         /// Registers a fresh stand-in under each Java class name; call it before the game first
@@ -23,6 +24,7 @@ namespace Ads
             AndroidJavaObject.Register(UtilClass, Util);
             AndroidJavaObject.Register(AnalyticsClass, new AnalyticsSdk());
             AndroidJavaObject.Register(UnityPlayerClass, new UnityPlayerSdk());
+            AndroidJavaObject.Register(LoyaltyClass, new LoyaltySdk());
         }
     }
 }

@@ -22,6 +22,12 @@ namespace Ads
             Report(interstitialListener, "onAdLoaded");
         }
 
+        /// <summary>Started once init has been given its listeners.</summary>
+        public bool isMoPubInitialized()
+        {
+            return videoListener != null;
+        }
+
         public bool isVideoAdAvailable()
         {
             return true;

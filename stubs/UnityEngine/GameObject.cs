@@ -107,6 +107,12 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => components.Where(c => c is T && c.IsAlive).Cast<T>().ToArray();
 
+        /// <summary>Calls the method of that name on every MonoBehaviour of this object, as the engine sends a message.</summary>
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>()) Messages.Send(behaviour, methodName, value);
+        }
+
 
     }
 }

@@ -34,7 +34,8 @@ namespace Tag.Carrom
         private static readonly string[] gameplayTypes = { "Carrom", "GameplayUIManager", "CameraManager", "CoinPocketEffect", "CoinPocketTransitionEffect" };
         private static readonly string[] tutorialTypes =
         {
-            "SlingShotTutorial_Manager", "Colling", "DetectCoin", "TutorialProgress", "TutorialTrajectory", "TutorialManager"
+            "SlingShotTutorial_Manager", "Colling", "DetectCoin", "TutorialProgress", "TutorialTrajectory", "TutorialManager",
+            "Striker_movement_Test", "OnBoardingTutorialManager", "FinalTutorialManager", "CameraManager"
         };
 
         /// <summary>
@@ -244,7 +245,9 @@ namespace Tag.Carrom
                     .Select(p => p.Value).FirstOrDefault() ?? kept.FirstOrDefault(c => c != null && type.IsAssignableFrom(c.GetType()));
                 if (shared != null) return shared;
             }
-            if (type.IsAbstract) return null;
+            // An abstract kind of part (TMP_Text) is placed as its concrete kind (TextMeshProUGUI).
+            if (type.IsAbstract) type = type.Assembly.GetTypes().FirstOrDefault(t => type.IsAssignableFrom(t) && !t.IsAbstract);
+            if (type == null) return null;
             bool isUI = type.Namespace == "UnityEngine.UI" || type.Namespace == "TMPro";
             // A UI element sits in a holder of its own in the view's layout, as a label in its panel.
             GameObject child = Child(prefab ? templates : isUI ? Child(owner.transform, fieldName + " holder").transform : owner.transform, fieldName);

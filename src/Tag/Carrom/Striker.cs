@@ -16,6 +16,8 @@ namespace Tag.Carrom
         public StrikersDetails strikerDetail;
         public StrikerTrajectory trajectory;
         public SlingShot slingShot;
+        /// <summary>The striker's look, turned with the aim.</summary>
+        public Transform transformVisual;
         public PlayerAim playerAim { get; set; }
         public BasePlayer owner => player;
         public Vector3 lastForce;

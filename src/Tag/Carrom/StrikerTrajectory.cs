@@ -15,6 +15,8 @@ namespace Tag.Carrom
         /// <summary>Turns with the aim; the circle marks where the line ends.</summary>
         public Transform circleHolder;
         public Transform circle;
+        public Vector3[] line0 = new Vector3[2];
+        public Vector3[] line1 = new Vector3[2];
 
         private void Awake()
         {
@@ -25,6 +27,36 @@ namespace Tag.Carrom
         {
             this.isVisible = isVisible;
             gameObject.SetActive(true);
+        }
+
+        /// <summary>Turns the line by delta degrees.</summary>
+        public void RotateTrajectory(float delta)
+        {
+            SetAngle(angle + delta);
+        }
+
+        /// <summary>Points the line at this angle, as the guide sweeping it does.</summary>
+        public void LookTrajectory(float angle)
+        {
+            SetAngle(angle);
+        }
+
+        /// <summary>The line from the striker to where it hits.</summary>
+        public void DrawLine0(Vector3 start, Vector3 end)
+        {
+            line0 = new[] { start, end };
+        }
+
+        /// <summary>The circle where the striker touches what it hits.</summary>
+        public void SetCircle(Vector3 position)
+        {
+            circle.position = position;
+        }
+
+        /// <summary>The line the hit piece, or the striker off the border, goes on along.</summary>
+        public void DrawLine1(Vector3 start, Vector3 end)
+        {
+            line1 = new[] { start, end };
         }
 
         /// <summary>Keeps aiming but draws nothing (the slingshot shows the aim instead).</summary>

@@ -1,0 +1,134 @@
+using SydaTec;
+using Tag.Carrom;
+using UnityEngine;
+using Xunit;
+
+namespace Carrom.Tests
+{
+    public class TutorialTests
+    {
+        /// <summary>What the physics engine hands a trigger: the collider of an object with this tag.</summary>
+        private static Collider Tagged(string tag)
+        {
+            var go = new GameObject(tag) { tag = tag };
+            return go.AddComponent<Collider>();
+        }
+
+        [Fact]
+        public void TheFirstLoginPlaysTheTutorialToTheTopRightPocketAndTheNextLoginSkipsIt()
+        {
+            string phone = Game.Boot();
+            Game.Tap("LoginView.OnGuest");
+            SlingShotTutorial_Manager tutorial = Game.Find<SlingShotTutorial_Manager>();
+            Assert.True(tutorial.welcomeBoard.gameObject.activeSelf);
+
+            Game.Tap("SlingShotTutorial_Manager.ContinueStep2");
+            Assert.False(tutorial.welcomeBoard.gameObject.activeSelf);
+            Game.Tap("SlingShotTutorial_Manager.Step3");
+            Assert.True(tutorial.coin.activeSelf);
+            Game.Find<Colling>().SendMessage("OnTriggerEnter", Tagged("RightTop"));
+            Assert.True(tutorial.finishBoard.gameObject.activeSelf);
+            Assert.True(tutorial.step4);
+
+            Game.Tap("SlingShotTutorial_Manager.PlayGame");
+            Assert.True(Game.IsShown<MainView>());
+            Game.Boot(phone);
+            Assert.True(Game.IsShown<MainView>());
+            Assert.Null(Game.Find<SlingShotTutorial_Manager>());
+        }
+
+        [Fact]
+        public void TheOnBoardGuideSweepsTheAimAndPocketingThePieceShowsTheFinalStep()
+        {
+            Game.Boot();
+            Game.Tap("LoginView.OnGuest");
+            TutorialTrajectory guide = Game.Find<TutorialTrajectory>();
+
+            guide.StartTrajectoryGuide(0, 90);
+            Engine.RunFrames(20);
+            float angle = guide._striker.trajectory.angle;
+            Assert.InRange(angle, 1, 90);
+            guide.StopCoroutineTrajectoryGuide();
+
+            Collider piece = Tagged("Coin");
+            Game.Find<DetectCoin>().SendMessage("OnTriggerEnter", piece);
+            Assert.False(piece.gameObject.activeSelf);
+            Assert.True(FinalTutorialManager._instance.isCoinPocket);
+            Assert.True(FinalTutorialManager._instance.finalStep.gameObject.activeSelf);
+            Assert.False(FinalTutorialManager._instance.effectPocketGuide.isPlaying);
+        }
+
+        [Fact]
+        public void LoyaltyRegistrationGetsAnOtpRegistersAndShowsTheWallet()
+        {
+            Game.SignInAsGuest();
+            Game.Tap("LoyaltyRegistrationView.ShowView");
+            Game.Tap("LoyaltyRegistrationView.inputMobileNo = 9876543210");
+            Game.Tap("LoyaltyRegistrationView.OnRegister");
+            LoyaltyRegistrationView view = LoyaltyRegistrationView.Instance;
+            Assert.Equal("Please enter the OTP sent to your mobile", view.textMessage.text);
+
+            Game.Tap("LoyaltyRegistrationView.OnSendOtp");
+            Assert.Matches("^[0-9]{6}$", view.inputOtp.text);
+            Game.Tap("LoyaltyRegistrationView.OnRegister");
+            Assert.Equal("Welcome to the loyalty program!", view.textMessage.text);
+            Assert.Equal(1, PlayerPrefs.GetInt("PlayerLoyaltyRegistration", 0));
+            Game.Tap("LoyaltyRegistrationView.OnRegister");
+            Assert.Equal("Welcome back!", view.textMessage.text);
+
+            Game.Tap("LoyaltyRegistrationView.OnCheckWallet");
+            Assert.Equal("0", view.debugTxt.text);
+            Game.Tap("FreeRewardView.ShowView");
+            Game.Tap("FreeRewardView.OnCollectReward 1");
+            Game.Tap("LoyaltyRegistrationView.OnCheckWallet");
+            Assert.Equal("10", view.debugTxt.text);
+        }
+
+        [Fact]
+        public void TheMediationStartsAfterThePermissionsAndAVideosCompletionReachesTheGame()
+        {
+            Game.Boot();
+            Assert.True(NORRERIAMoPub.MoPubMediation.isMoPubInitialized());
+
+            bool? watched = null;
+            NORRERIA.instance.ShowVideo("spot", isComplete => watched = isComplete);
+            Engine.RunUntilIdle();
+
+            Assert.True(watched);
+        }
+
+        [Fact]
+        public void TheLoadingAnimationsRunToTheirEndAndTheGameplayMessageHidesItself()
+        {
+            Game.Boot();
+            AlphaLoaderView alpha = Game.Find<AlphaLoaderView>();
+            Game.Tap("AlphaLoaderView.StartAnimation");
+            Assert.True(alpha.characterParent.activeSelf);
+
+            CrossSquareLoading cross = Game.Find<CrossSquareLoading>();
+            Game.Tap("CrossSquareLoading.StartLoadAnimation");
+            Assert.True(cross.gameObject.activeSelf);
+            Game.Tap("CrossSquareLoading.StartReverseLoadAnimation");
+
+            CustomLoading custom = Game.Find<CustomLoading>();
+            Game.Tap("CustomLoading.StartLoadInAnimation true");
+            Assert.Equal(1f, custom.loadingImage.alpha);
+            Game.Tap("CustomLoading.StartLoadOutAnimation");
+            Assert.Equal(0f, custom.loadingImage.alpha);
+
+            RotationAnimation rotation = Game.Find<RotationAnimation>();
+            rotation.SetRotation(Vector3.zero, new Vector3(0, 0, 90));
+            rotation.gameObject.SetActive(false);
+            rotation.gameObject.SetActive(true);
+            Engine.RunFrames((int)(rotation.timeToComplete * 60) + 2);
+            Assert.Equal(90f, rotation.transform.eulerAngles.z, 1);
+
+            PopupGameplayMassage message = Game.Find<PopupGameplayMassage>();
+            message.ShowView("Your turn");
+            Assert.True(message.gameObject.activeSelf);
+            Engine.RunUntil(() => !message.gameObject.activeSelf, 5);
+            Assert.Equal("Your turn", message.textMassage.text);
+            Assert.False(message.gameObject.activeSelf);
+        }
+    }
+}
