@@ -13,10 +13,11 @@ namespace Tag.Carrom
 {
     /// <summary>
     /// Builds the game's scenes in place of Unity's scene files. Every MonoBehaviour of the game
-    /// sits in the scene it belongs to: managers as root objects, woken in the order below; views
-    /// hidden under the UI root; prefabs as inactive templates. Fields a scene would set are
-    /// filled: one shared instance per scene type, a child object for each UI element or part,
-    /// config assets loaded from the data files in Resources/.
+    /// sits in the scene it belongs to, woken in the order below: the managers on the game
+    /// manager's object, the others as root objects, views hidden under the UI root, parts inside
+    /// what holds them, prefabs as inactive templates. Fields a scene would set are filled: one
+    /// shared instance per placed type, a child object for each UI element or part, the values and
+    /// config assets in the data files of Resources/.
     /// </summary>
     public static class Boot
     {
@@ -122,16 +123,19 @@ namespace Tag.Carrom
             foreach (Type type in types)
             {
                 bool isManager = managers.Contains(type.Name);
-                var go = isManager && managersObject != null ? managersObject : new GameObject(isManager ? "GameManager" : type.Name);
-                go.SetActive(false);
-                if (isManager && managersObject == null) roots.Add(managersObject = go);
-                else if (isManager) { }
-                else if (IsView(type))
+                GameObject go = isManager ? managersObject : null;
+                if (go == null)
                 {
-                    go.transform.SetParent(uiRoot.transform, false);
-                    go.AddComponent<CanvasGroup>();
+                    go = new GameObject(isManager ? "GameManager" : type.Name);
+                    go.SetActive(false);
+                    if (isManager) managersObject = go;
+                    if (!isManager && IsView(type))
+                    {
+                        go.transform.SetParent(uiRoot.transform, false);
+                        go.AddComponent<CanvasGroup>();
+                    }
+                    else roots.Add(go);
                 }
-                else roots.Add(go);
                 placed[type] = go.AddComponent(type);
             }
             foreach (Component c in placed.Values.ToList()) FillWithSceneValues(c, 0);
