@@ -48,6 +48,13 @@ namespace Carrom.Tests
             Game.Tap("Friend.OnChallange");
             Game.Tap("RoomSelection.OnPlay 0");
             Assert.True(Game.IsShown<FriendlyMatchView>());
+            Assert.True(Engine.RunUntil(() => Game.Find<FriendlyMatchView>().textWaitingForOpponent.text == "Request Rejected...", 31));
+            other.Tap("ChallengeView.OnDecline");
+            Game.Tap("FriendlyMatchView.OnBack");
+
+            Game.Tap("FacebookFriendsView.ShowView");
+            Game.Tap("Friend.OnChallange");
+            Game.Tap("RoomSelection.OnPlay 0");
             SecondClient.WaitFor(() => false, 1);
             other.Tap("ChallengeView.OnDecline");
             Assert.True(SecondClient.WaitFor(() => Game.Find<FriendlyMatchView>().textWaitingForOpponent.text == "Request Rejected..."));
