@@ -78,6 +78,9 @@ namespace Tag.Carrom
         /// </summary>
         private const int ArrayParts = 7;
 
+        private static readonly Type[] gameTypes = typeof(Boot).Assembly.GetTypes();
+        private static readonly Dictionary<string, string> dataFiles = new Dictionary<string, string>();
+
         private static Dictionary<Type, Component> placed;
         private static List<Component> kept;
         private static Transform templates;
@@ -93,8 +96,9 @@ namespace Tag.Carrom
         private static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
         {
             string[] own = scene.name == GameplayScene ? gameplayTypes : scene.name == TutorialScene ? tutorialTypes : null;
-            var existing = new HashSet<Type>(Resources.FindObjectsOfTypeAll<Component>().Select(c => c.GetType()));
-            Type[] behaviours = typeof(Boot).Assembly.GetTypes().Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition).ToArray();
+            Component[] live = Resources.FindObjectsOfTypeAll<Component>();
+            var existing = new HashSet<Type>(live.Select(c => c.GetType()));
+            Type[] behaviours = gameTypes.Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition).ToArray();
             // A base class (BaseView, BaseNetwork) is there only as its subclasses.
             IEnumerable<Type> types = behaviours
                 .Where(t => !behaviours.Any(u => u != t && t.IsAssignableFrom(u)))
@@ -102,13 +106,13 @@ namespace Tag.Carrom
                 .Where(t => !existing.Contains(t))
                 .OrderBy(t => Array.IndexOf(firstToWake, t.Name) is int i && i >= 0 ? i : firstToWake.Length)
                 .ThenBy(t => t.Name, StringComparer.Ordinal);
-            Build(scene.name, types.ToList());
+            Build(scene.name, types.ToList(), live);
         }
 
-        private static void Build(string sceneName, List<Type> types)
+        private static void Build(string sceneName, List<Type> types, Component[] live)
         {
             placed = new Dictionary<Type, Component>();
-            kept = Resources.FindObjectsOfTypeAll<Component>().Where(c => c.GetType().Assembly == typeof(Boot).Assembly && c.transform.root != templates).ToList();
+            kept = live.Where(c => c.GetType().Assembly == typeof(Boot).Assembly && c.transform.root != templates).ToList();
             var uiRoot = new GameObject(sceneName + " Canvas", typeof(Canvas));
             uiRoot.SetActive(false);
             if (templates == null)
@@ -214,7 +218,7 @@ namespace Tag.Carrom
 
         private static object Make(Type type, string fieldName, Component owner, int depth, int count = ArrayParts, JToken spec = null)
         {
-            if (spec?.Type == JTokenType.String) type = typeof(Boot).Assembly.GetTypes().First(t => t.Name == (string)spec);
+            if (spec?.Type == JTokenType.String) type = gameTypes.First(t => t.Name == (string)spec);
             if (type == typeof(string)) return string.Empty;
             if (type.IsArray)
             {
@@ -276,7 +280,7 @@ namespace Tag.Carrom
         private static Type[] Leaves(Type type)
         {
             if (type.Assembly != typeof(Boot).Assembly) return new[] { type };
-            Type[] all = type.Assembly.GetTypes().Where(t => type.IsAssignableFrom(t) && !t.IsAbstract).ToArray();
+            Type[] all = gameTypes.Where(t => type.IsAssignableFrom(t) && !t.IsAbstract).ToArray();
             Type[] leaves = all.Where(t => !all.Any(u => u != t && t.IsAssignableFrom(u))).OrderBy(t => t.Name, StringComparer.Ordinal).ToArray();
             return leaves.Length == 0 ? new[] { type } : leaves;
         }
@@ -308,18 +312,22 @@ namespace Tag.Carrom
                 string name = (string)reader.Value;
                 string json = Data(name);
                 string kind = json != null && JObject.Parse(json)["class"] is JToken c ? (string)c : name;
-                Type named = typeof(Boot).Assembly.GetTypes().FirstOrDefault(t => t.Name == kind && objectType.IsAssignableFrom(t));
+                Type named = gameTypes.FirstOrDefault(t => t.Name == kind && objectType.IsAssignableFrom(t));
                 return LoadAsset(named ?? objectType, name, json);
             }
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => throw new NotSupportedException();
         }
 
-        /// <summary>What the scene sets, shipped as Resources/name.json; null when none ships.</summary>
+        /// <summary>What the scene sets, shipped as Resources/name.json (read once); null when none ships.</summary>
         private static string Data(string name)
         {
-            string path = Path.Combine(AppContext.BaseDirectory, "Resources", name + ".json");
-            return File.Exists(path) ? File.ReadAllText(path) : null;
+            if (!dataFiles.TryGetValue(name, out string json))
+            {
+                string path = Path.Combine(AppContext.BaseDirectory, "Resources", name + ".json");
+                dataFiles[name] = json = File.Exists(path) ? File.ReadAllText(path) : null;
+            }
+            return json;
         }
 
         /// <summary>A config asset: a new instance filled from its data, then placeholders for the art it names.</summary>
