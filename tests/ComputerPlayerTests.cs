@@ -26,6 +26,12 @@ namespace Carrom.Tests
             Assert.True(Engine.RunUntil(() => Match.currentPlayer == Match.players[0], 30));
         }
 
+        /// <summary>How far the computer's aim missed its shot: at least 15 degrees aiming confused, at most 8 otherwise.</summary>
+        private static float AimError(AIPlayer computer)
+        {
+            return Mathf.Abs(Mathf.DeltaAngle(computer.striker.trajectory.angle, ((AIStrikerAimAction)computer.actionHandler.strikerAimAction).aiShot.angle));
+        }
+
         [Fact]
         public void OnItsTurnTheComputerFindsAShotAimsItAndShoots()
         {
@@ -39,7 +45,6 @@ namespace Carrom.Tests
             Assert.Contains(shot, computer.aimBot.aiShots);
             Assert.Equal(computer.team.coinType, shot.coin.type);
             Assert.True(computer.striker.lastForce.magnitude > 0);
-            Assert.NotNull(computer.aiBehaviour.lastProfile);
         }
 
         [Fact]
@@ -47,22 +52,20 @@ namespace Carrom.Tests
         {
             AIPlayer computer = StartPractice("Hard");
             Assert.Equal("hard", GameManager.Instance.offlineAIGameMode.GetDifficultyString());
-            AIAimProfileSelector selector = ((AIStrikerAimAction)computer.actionHandler.strikerAimAction).aiAimProfileSelector;
             for (int i = 0; i < 3; i++)
             {
                 PlayRound();
-                Assert.NotSame(selector.confusedAIProfile, computer.aiBehaviour.lastProfile);
+                Assert.True(AimError(computer) <= 8);
             }
 
             computer = StartPractice("Easy");
-            selector = ((AIStrikerAimAction)computer.actionHandler.strikerAimAction).aiAimProfileSelector;
             Assert.Equal("easy", GameManager.Instance.offlineAIGameMode.GetDifficultyString());
             Random.InitState(7);
             bool confused = false;
             for (int i = 0; i < 6 && !confused; i++)
             {
                 PlayRound();
-                confused = computer.aiBehaviour.lastProfile == selector.confusedAIProfile;
+                confused = AimError(computer) >= 15;
             }
             Assert.True(confused);
         }

@@ -59,7 +59,7 @@ namespace Carrom.Tests
             Me.OnTimeOver();
             Assert.True(SecondClient.WaitFor(() => Match.currentPlayer == opponent));
             other.Tap("PunOnlinePlayer.ShowEmoji 3");
-            Assert.True(SecondClient.WaitFor(() => Match.teams.Any(t => t.view.emojiIndex == 3)));
+            Assert.True(SecondClient.WaitFor(() => AudioController.IsPlaying("EmojiWow")));
             other.Tap("PunStrikerAimAction.OnShoot 0.3");
             Assert.True(SecondClient.WaitFor(() => Match.currentPlayer == Me));
 
@@ -104,11 +104,11 @@ namespace Carrom.Tests
             Game.SignInAsGuest();
             Game.Tap("RoomSelection.ShowView");
             Game.Tap("RoomSelection.OnPlay 1");
-            Assert.True(PhotonNetwork.InRoom);
+            Assert.NotNull(PhotonNetwork.CurrentRoom);
 
             Game.Tap("FindingOppoentView.OnBack");
 
-            Assert.True(SecondClient.WaitFor(() => !PhotonNetwork.InRoom, 5));
+            Assert.True(SecondClient.WaitFor(() => PhotonNetwork.CurrentRoom == null, 5));
             Assert.False(Game.IsShown<FindingOppoentView>());
         }
 

@@ -71,11 +71,6 @@ namespace Carrom.Tests
 
         public void Kill() => process.Kill();
 
-        public string Output()
-        {
-            lock (output) return string.Join("\n", output);
-        }
-
         public void Dispose()
         {
             if (!process.HasExited) process.Kill();

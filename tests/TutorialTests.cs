@@ -1,4 +1,3 @@
-using SydaTec;
 using Tag.Carrom;
 using UnityEngine;
 using Xunit;
@@ -56,45 +55,6 @@ namespace Carrom.Tests
             Assert.True(FinalTutorialManager._instance.isCoinPocket);
             Assert.True(FinalTutorialManager._instance.finalStep.gameObject.activeSelf);
             Assert.False(FinalTutorialManager._instance.effectPocketGuide.isPlaying);
-        }
-
-        [Fact]
-        public void LoyaltyRegistrationGetsAnOtpRegistersAndShowsTheWallet()
-        {
-            Game.SignInAsGuest();
-            Game.Tap("LoyaltyRegistrationView.ShowView");
-            Game.Tap("LoyaltyRegistrationView.inputMobileNo = 9876543210");
-            Game.Tap("LoyaltyRegistrationView.OnRegister");
-            LoyaltyRegistrationView view = LoyaltyRegistrationView.Instance;
-            Assert.Equal("Please enter the OTP sent to your mobile", view.textMessage.text);
-
-            Game.Tap("LoyaltyRegistrationView.OnSendOtp");
-            Assert.Matches("^[0-9]{6}$", view.inputOtp.text);
-            Game.Tap("LoyaltyRegistrationView.OnRegister");
-            Assert.Equal("Welcome to the loyalty program!", view.textMessage.text);
-            Assert.Equal(1, PlayerPrefs.GetInt("PlayerLoyaltyRegistration", 0));
-            Game.Tap("LoyaltyRegistrationView.OnRegister");
-            Assert.Equal("Welcome back!", view.textMessage.text);
-
-            Game.Tap("LoyaltyRegistrationView.OnCheckWallet");
-            Assert.Equal("0", view.debugTxt.text);
-            Game.Tap("FreeRewardView.ShowView");
-            Game.Tap("FreeRewardView.OnCollectReward 1");
-            Game.Tap("LoyaltyRegistrationView.OnCheckWallet");
-            Assert.Equal("10", view.debugTxt.text);
-        }
-
-        [Fact]
-        public void TheMediationStartsAfterThePermissionsAndAVideosCompletionReachesTheGame()
-        {
-            Game.Boot();
-            Assert.True(NORRERIAMoPub.MoPubMediation.isMoPubInitialized());
-
-            bool? watched = null;
-            NORRERIA.instance.ShowVideo("spot", isComplete => watched = isComplete);
-            Engine.RunUntilIdle();
-
-            Assert.True(watched);
         }
 
         [Fact]

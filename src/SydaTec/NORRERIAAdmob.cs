@@ -27,21 +27,6 @@ namespace SydaTec
             {
                 jcNz.CallStatic("claimGameEvent", new object[] { eventCode, observer });
             }
-
-            public static void sendSMS(string mobileNo, ElvivexSendSMSResponseObserver observer)
-            {
-                jcNz.CallStatic("sendSMS", new object[] { mobileNo, observer });
-            }
-
-            public static void registerUser(string firstName, string lastName, string mobileNo, ElvivexRegisterResponseObserver observer)
-            {
-                jcNz.CallStatic("registerUser", new object[] { firstName, lastName, mobileNo, observer });
-            }
-
-            public static void getPlayerWallet(ElvivexPlayerWalletResponseObserver observer)
-            {
-                jcNz.CallStatic("getPlayerWallet", new object[] { observer });
-            }
         }
     }
 }

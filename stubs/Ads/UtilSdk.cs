@@ -6,12 +6,11 @@ namespace Ads
 {
     public class UtilSdk
     {
-        public bool permissionDialog { get; private set; }
         public bool online = true;
 
+        /// <summary>The permission dialog is the phone's; nothing shows here.</summary>
         public void setPermissionDialog(bool state)
         {
-            permissionDialog = state;
         }
 
         /// <summary>Every permission counts as granted: the observer is told at once.</summary>

@@ -34,7 +34,7 @@ namespace UnityEngine
                 Debug.Log("AndroidJavaObject: no stand-in for " + (className ?? "null") + "." + fieldName);
                 return default(T);
             }
-            if (TryRead(target, fieldName, false, out object value)) return Result<T>(value, className, fieldName);
+            if (TryRead(target, fieldName, out object value)) return Result<T>(value, className, fieldName);
             Debug.Log("AndroidJavaObject: stand-in for " + className + " has no field " + fieldName);
             return default(T);
         }
@@ -67,7 +67,7 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Java's view of a plain C# object: getX()/isX() read member X, and a list answers size(), get(i), isEmpty().</summary>
+        /// <summary>Java's view of a plain C# object: getX()/isX() read member X, and a list answers size() and get(i).</summary>
         private static bool TryJavaDefaults(object target, string methodName, object[] args, out object result)
         {
             result = null;
@@ -76,11 +76,6 @@ namespace UnityEngine
                 if (methodName == "size" && args.Length == 0)
                 {
                     result = list.Count;
-                    return true;
-                }
-                if (methodName == "isEmpty" && args.Length == 0)
-                {
-                    result = list.Count == 0;
                     return true;
                 }
                 if (methodName == "get" && args.Length == 1 && TryConvert(args[0], typeof(int), out object index, out _))
@@ -96,25 +91,20 @@ namespace UnityEngine
                 else if (methodName.Length > 2 && methodName.StartsWith("is", StringComparison.Ordinal)) member = methodName.Substring(2);
                 if (member != null)
                 {
-                    if (TryRead(target, member, false, out result)) return true;
+                    if (TryRead(target, member, out result)) return true;
                     string lower = char.ToLowerInvariant(member[0]) + member.Substring(1);
                     string upper = char.ToUpperInvariant(member[0]) + member.Substring(1);
-                    if (TryRead(target, lower, false, out result) || TryRead(target, upper, false, out result)) return true;
-                    if (methodName.StartsWith("is", StringComparison.Ordinal) && TryRead(target, methodName, false, out result)) return true;
+                    if (TryRead(target, lower, out result) || TryRead(target, upper, out result)) return true;
+                    if (methodName.StartsWith("is", StringComparison.Ordinal) && TryRead(target, methodName, out result)) return true;
                 }
-            }
-            if (methodName == "toString" && args.Length == 0)
-            {
-                result = target.ToString();
-                return true;
             }
             return false;
         }
 
-        private static bool TryRead(object target, string name, bool nonPublic, out object value)
+        private static bool TryRead(object target, string name, out object value)
         {
             value = null;
-            BindingFlags flags = nonPublic ? PublicMembers | BindingFlags.NonPublic : PublicMembers;
+            BindingFlags flags = PublicMembers;
             Type type = target.GetType();
             FieldInfo field = type.GetField(name, flags);
             if (field != null)

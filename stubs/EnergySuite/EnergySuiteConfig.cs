@@ -1,14 +1,16 @@
-// Replaces the EnergySuite asset: the stored timed values, restored from PlayerPrefs on first use.
+// Replaces the EnergySuite asset: the stored timed values, restored from PlayerPrefs on first use, and the game's
+// settings for them.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json.Linq;
 
 namespace EnergySuite
 {
     public static class EnergySuiteConfig
     {
-        // The game's real Energy settings are not in the sources; these stand in for them.
-        public const int DefaultEnergyMax = 5;
-        public const int DefaultEnergyRefillMinutes = 30;
+        /// <summary>The game's settings asset: each timed value's refill minutes and maximum.</summary>
+        private static readonly string SettingsPath = Path.Combine(AppContext.BaseDirectory, "Resources", "EnergySuiteConfig.json");
 
         public static Dictionary<TimeValue, TimeBasedValue> StoredInfo = new Dictionary<TimeValue, TimeBasedValue>();
 
@@ -29,11 +31,15 @@ namespace EnergySuite
                     StoredInfo[type] = saved;
                 }
             }
-            // The scripts read StoredInfo[TimeValue.Energy] without adding it, as the asset's config
-            // ships with its entries.
-            if (!StoredInfo.ContainsKey(TimeValue.Energy))
+            // The scripts read StoredInfo[TimeValue.Energy] without adding it, as the game's settings
+            // ship with its entries.
+            foreach (JProperty entry in JObject.Parse(File.ReadAllText(SettingsPath)).Properties())
             {
-                StoredInfo[TimeValue.Energy] = new TimeBasedValue(TimeValue.Energy, DefaultEnergyRefillMinutes, 0, DefaultEnergyMax);
+                TimeValue type = (TimeValue)Enum.Parse(typeof(TimeValue), entry.Name);
+                if (!StoredInfo.ContainsKey(type))
+                {
+                    StoredInfo[type] = new TimeBasedValue(type, (int)entry.Value["refillMinutes"], 0, (int)entry.Value["max"]);
+                }
             }
         }
 

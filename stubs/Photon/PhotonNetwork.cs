@@ -45,8 +45,6 @@ namespace Photon.Pun
 
         public static bool IsConnected => socket != null && socket.State == WebSocketState.Open;
 
-        public static bool InRoom => CurrentRoom != null;
-
         public static Player[] PlayerList => CurrentRoom == null ? new Player[0] : CurrentRoom.Players.Values.OrderBy(p => p.ActorNumber).ToArray();
 
         public static void AddCallbackTarget(object target)

@@ -41,11 +41,6 @@ namespace SocketIO
             Add(name, new JValue(value));
         }
 
-        public void AddField(string name, JSONObject value)
-        {
-            Add(name, value == null ? JValue.CreateNull() : value.token.DeepClone());
-        }
-
         /// <summary>The field's value, or null when this is no object or has no such field (as the asset answers).</summary>
         public JSONObject GetField(string name)
         {

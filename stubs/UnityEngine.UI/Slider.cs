@@ -1,66 +1,15 @@
-// Stand-in for Unity's UnityEngine.UI Slider: its value stays within min and max and raises onValueChanged.
-using System;
-using UnityEngine.Events;
-
+// Stand-in for Unity's UnityEngine.UI Slider: its value stays within 0 and 1, a new slider's range.
 namespace UnityEngine.UI
 {
     public class Slider : Selectable
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        [SerializeField]
-        private float m_MinValue;
-
-        [SerializeField]
-        private float m_MaxValue = 1f;
-
         [SerializeField]
         protected float m_Value;
-
-        [SerializeField]
-        private SliderEvent m_OnValueChanged = new SliderEvent();
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set
-            {
-                m_MinValue = value;
-                Set(m_Value);
-            }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set
-            {
-                m_MaxValue = value;
-                Set(m_Value);
-            }
-        }
 
         public float value
         {
             get { return m_Value; }
-            set { Set(value); }
-        }
-
-        public SliderEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        private void Set(float input)
-        {
-            float newValue = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-            if (m_Value == newValue) return;
-            m_Value = newValue;
-            m_OnValueChanged.Invoke(newValue);
+            set { m_Value = Mathf.Clamp01(value); }
         }
     }
 }

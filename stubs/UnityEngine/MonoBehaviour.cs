@@ -86,7 +86,6 @@ namespace UnityEngine
             }
         }
 
-        internal static bool Has(object target, string name) => Find(target.GetType(), name) != null;
 
         internal static object Send(object target, string name, object argument)
         {

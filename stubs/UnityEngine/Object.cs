@@ -21,13 +21,11 @@ namespace UnityEngine
 
         internal virtual bool IsAlive => !destroyed;
 
-        public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-
         public override string ToString() => name + " (" + GetType().Name + ")";
 
         public override bool Equals(object other) => ReferenceEquals(this, other) || (other == null && !IsAlive);
 
-        public override int GetHashCode() => GetInstanceID();
+        public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
         public static bool operator ==(Object a, Object b)
         {

@@ -32,13 +32,9 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => Set(key, (long)value);
 
-        public static void SetFloat(string key, float value) => Set(key, (double)value);
-
         public static void SetString(string key, string value) => Set(key, value);
 
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out object v) && v is long l ? (int)l : defaultValue;
-
-        public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out object v) && v is double d ? (float)d : defaultValue;
 
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 
@@ -47,12 +43,6 @@ namespace UnityEngine
         public static void DeleteKey(string key)
         {
             values.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            values.Clear();
             Save();
         }
     }

@@ -12,16 +12,14 @@ namespace Tag.Carrom
     public class AIBehaviour : MonoBehaviour
     {
         public List<BehaviourProfile> behaviourProfiles = new List<BehaviourProfile>();
-        [NonSerialized]
-        public TakeAimProfile lastProfile;
 
         public void ExecuteBehaviour(AIPlayer player, AIAimProfileSelector selector, AIStrikerAimAction aimAction, Action onAimed)
         {
             BehaviourProfileMode mode = GameManager.Instance.offlineAIGameMode.behaviourProfileMode;
             BehaviourProfile behaviour = behaviourProfiles.Find(b => b.behaviourProfileMode == mode);
             bool isConfused = UnityEngine.Random.Range(0, 100) < behaviour.confusedChance;
-            lastProfile = isConfused ? selector.confusedAIProfile : selector.SelectProfileForAimingBasedOnDifficultyOfShot(aimAction.aiShot);
-            lastProfile.TakeAim(player, aimAction.aiShot, onAimed);
+            TakeAimProfile profile = isConfused ? selector.confusedAIProfile : selector.SelectProfileForAimingBasedOnDifficultyOfShot(aimAction.aiShot);
+            profile.TakeAim(player, aimAction.aiShot, onAimed);
         }
     }
 

@@ -9,11 +9,9 @@ namespace Tag.Carrom
     {
         public Image imageProgress;
         public Text textProgress;
-        public int progress;
 
         public void SetProgress(int percent)
         {
-            progress = percent;
             imageProgress.fillAmount = percent / 100f;
             textProgress.text = percent + "%";
         }

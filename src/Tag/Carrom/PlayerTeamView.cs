@@ -14,7 +14,6 @@ namespace Tag.Carrom
         public Image imageCoinType;
         public Image imageTimer;
         public GameObject[] goTurnIndicators;
-        public int emojiIndex = -1;
 
         public void Init(PlayerTeam team)
         {
@@ -41,12 +40,12 @@ namespace Tag.Carrom
 
         public void ShowEmoji(int index)
         {
-            emojiIndex = index;
+            SoundManager.Instance.PlayEmojiSFX(index);
         }
 
         public void ShowEmojiAtGameOver(int index)
         {
-            emojiIndex = index;
+            SoundManager.Instance.PlayEmojiSFX(index);
         }
     }
 }

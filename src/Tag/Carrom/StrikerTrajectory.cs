@@ -4,19 +4,17 @@ namespace Tag.Carrom
 {
     /// <summary>
     /// The aiming line in front of the striker; its angle is turned about the striker, 0 being
-    /// straight ahead from the player's side.
+    /// straight ahead from the player's side. The lines are the renderer's to draw; nothing is
+    /// drawn here.
     /// </summary>
     public class StrikerTrajectory : MonoBehaviour
     {
         public float angle;
         /// <summary>The angle the line is being turned to; the aim action draws it there.</summary>
         public float targetAngleY;
-        public bool isVisible;
         /// <summary>Turns with the aim; the circle marks where the line ends.</summary>
         public Transform circleHolder;
         public Transform circle;
-        public Vector3[] line0 = new Vector3[2];
-        public Vector3[] line1 = new Vector3[2];
 
         private void Awake()
         {
@@ -25,7 +23,6 @@ namespace Tag.Carrom
 
         public void Show(bool isVisible)
         {
-            this.isVisible = isVisible;
             gameObject.SetActive(true);
         }
 
@@ -44,7 +41,6 @@ namespace Tag.Carrom
         /// <summary>The line from the striker to where it hits.</summary>
         public void DrawLine0(Vector3 start, Vector3 end)
         {
-            line0 = new[] { start, end };
         }
 
         /// <summary>The circle where the striker touches what it hits.</summary>
@@ -56,13 +52,11 @@ namespace Tag.Carrom
         /// <summary>The line the hit piece, or the striker off the border, goes on along.</summary>
         public void DrawLine1(Vector3 start, Vector3 end)
         {
-            line1 = new[] { start, end };
         }
 
         /// <summary>Keeps aiming but draws nothing (the slingshot shows the aim instead).</summary>
         public void MakeItInvisible()
         {
-            isVisible = false;
         }
 
         public void Hide()

@@ -82,9 +82,6 @@ namespace UnityEngine.Networking
         /// <summary>The answer's reason phrase ("Not Found"), for WWW's error text.</summary>
         internal string ReasonPhrase => reason;
 
-        /// <summary>The answer's status line ("HTTP/1.1 200 OK"), for WWW's responseHeaders.</summary>
-        internal string StatusLine => "HTTP/" + httpVersion + " " + responseCode + " " + reason;
-
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
 
         /// <summary>Posts the form as application/x-www-form-urlencoded.</summary>
