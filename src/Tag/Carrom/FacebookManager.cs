@@ -119,8 +119,7 @@ namespace Tag.Carrom
         }
 
         /// <summary>
-        /// Replaces friendIds with the ids from /me/friends, then raises the friend-fetched event,
-        /// also when the list could not be read, so the socket still registers the player.
+        /// Replaces friendIds with the ids from /me/friends (none when the list could not be read).
         /// </summary>
         private void FetchFriends(Action onDone)
         {
@@ -151,7 +150,6 @@ namespace Tag.Carrom
                     Debug.LogWarning("Facebook: /me/friends failed: " + (result == null ? "no result" : result.Error));
                 }
                 friendIds = ids;
-                EventManager.RaiseOnFacebookFriendFetched();
                 onDone?.Invoke();
             });
         }
