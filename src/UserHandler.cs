@@ -257,6 +257,8 @@ public class UserHandler : MonoBehaviour
             {
                 CommonUIManager.Instance.panelLoadingView.SetProgress(80);
                 DataManager.Instance.playerData = loginModel.data;
+                EventManager.RaiseOnCoinChange(loginModel.data.coins);
+                EventManager.RaiseOnNoteChange(loginModel.data.notes);
                 // The striker chosen locally overrides the one in the server record.
                 DataManager.Instance.playerData.currentStrikerId = DataManager.Instance.currentStrikerId;
                 // The server keeps userData as a JSON string, so it is parsed after the record is

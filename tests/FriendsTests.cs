@@ -51,6 +51,7 @@ namespace Carrom.Tests
             Assert.True(Engine.RunUntil(() => Game.Find<FriendlyMatchView>().textWaitingForOpponent.text == "Request Rejected...", 31));
             other.Tap("ChallengeView.OnDecline");
             Game.Tap("FriendlyMatchView.OnBack");
+            Assert.True(Game.IsShown<FacebookFriendsView>());
 
             Game.Tap("FacebookFriendsView.ShowView");
             Game.Tap("Friend.OnChallange");

@@ -11,26 +11,27 @@ namespace Carrom.Tests
         public void TheMainViewOpensOnTheAskedPanelAndTheBottomButtonsSwitchIt()
         {
             Game.SignInAsGuest();
-            BottomButtonAnimation buttons = Game.Find<BottomButtonAnimation>();
 
             Game.Tap("CommonUIManager.SetMainViewDefaultPanelIndex 2");
             Game.Tap("MainView.ShowView");
-            Assert.True(buttons.panels[2].activeSelf);
+            Assert.True(Game.IsShown<HomeView>());
+            Game.Tap("MainView.ShowView 0");
+            Assert.True(Game.IsShown<ShopView>());
 
             Game.Tap("BottomButtonAnimation.OnButtonClick 1");
-            Assert.True(buttons.panels[1].activeSelf);
-            Assert.False(buttons.panels[2].activeSelf);
+            Assert.True(Game.IsShown<StrikerPurchaseView>());
+            Assert.False(Game.IsShown<ShopView>());
+            Assert.False(Game.IsShown<HomeView>());
         }
 
         [Fact]
-        public void SettingsFlipTheStoredSettingAndTheVolumeAndTheThemeColoursTheCoins()
+        public void SettingsFlipTheStoredSettingAndTheVolume()
         {
             Game.SignInAsGuest();
 
             Game.Tap("SoundManager.ToggleMusic");
             Game.Tap("SoundManager.ToggleSound");
             Game.Tap("SoundManager.ToggleVibrate");
-            Game.Tap("ThemeManager.ApplyTheme 1");
 
             Assert.False(DataManager.Instance.Music);
             Assert.False(DataManager.Instance.Sound);
@@ -38,9 +39,6 @@ namespace Carrom.Tests
             Assert.Equal(0, AudioController.GetCategoryVolume("Music"));
             Assert.Equal(0, AudioController.GetCategoryVolume("UI"));
             Assert.Equal(0, AudioController.GetCategoryVolume("SFX"));
-            ParticleSystem effect = FXManager.instance.SetPocketedEffect(CoinType.WHITE, new GameObject().AddComponent<ParticleSystem>());
-            Assert.Equal(ThemeManager.Instance.themes[1].colorWhiteCoin, effect.startColor);
-            Assert.NotEqual(ThemeManager.Instance.themes[0].colorWhiteCoin, effect.startColor);
         }
 
         [Fact]
@@ -86,8 +84,7 @@ namespace Carrom.Tests
 
             Game.Tap("MessageNotEnoughCoinsView.ShowView");
             Game.Tap("MessageNotEnoughCoinsView.OnShop");
-            Assert.True(Game.IsShown<MainView>());
-            Assert.Equal(0, Game.Find<BottomButtonAnimation>().currentPanelIndex);
+            Assert.True(Game.IsShown<ShopView>());
             Assert.Equal(1, Game.Find<ShopView>().scrollbar.value);
         }
 
@@ -104,6 +101,7 @@ namespace Carrom.Tests
             Game.Tap("IAPManager.BuyProduct 3");
             Assert.False(Game.IsShown<SpacialPackPopupView>());
             Assert.False(Game.IsShown<ProcessView>());
+            Game.Tap("IAPManager.OnPurchased coin_pack_1");
             Assert.Equal(coins, player.coins);
 
             Store.PayPurchases(true);
@@ -151,8 +149,10 @@ namespace Carrom.Tests
             int coins = DataManager.Instance.playerData.coins;
 
             Game.Tap("FirstRewardView.ShowView");
+            Assert.True(Game.IsShown<TopBarView>());
             Game.Tap("FirstRewardView.OnClaim");
             Assert.Equal(coins + 9000, DataManager.Instance.playerData.coins);
+            Assert.Equal((coins + 9000).ToString(), Game.Find<TopBarView>().textCoins.text);
             Assert.False(Game.IsShown<FirstRewardView>());
 
             Game.Tap("HelpView.ShowView");

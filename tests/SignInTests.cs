@@ -66,6 +66,7 @@ namespace Carrom.Tests
             Assert.False(Game.IsShown<LoginView>());
             Assert.Equal(id, DataManager.Instance.playerData._id);
             Assert.Equal(loginType, DataManager.Instance.playerData.loginType);
+            Assert.Equal(DataManager.Instance.playerData.coins.ToString(), Game.Find<TopBarView>().textCoins.text);
         }
 
         [Fact]

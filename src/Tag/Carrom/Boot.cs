@@ -55,7 +55,7 @@ namespace Tag.Carrom
         /// </summary>
         private static readonly string[] parts =
         {
-            "Scroller", "ShopItemView", "RoomItemView", "StrikerItemView", "Friend", "TierView", "Level", "VerticalScrollRectImproved",
+            "Scroller", "BottomButtonAnimation", "ShopItemView", "RoomItemView", "StrikerItemView", "Friend", "TierView", "Level", "VerticalScrollRectImproved",
             "SliderCustom", "Coin", "Hole", "Striker", "StrikerTrajectory", "PlayerSide", "ActionHandler",
             "PlayerAction", "StrikerAimAction", "StrikerPowerAction", "BasePlayer", "OfflinePlayer", "OnlinePlayer",
             "PlayerTeamView", "GameplayView", "InGameTutorial", "GameplayOriantation", "CoinPocketFeedbackView", "SlingShot",
@@ -71,6 +71,9 @@ namespace Tag.Carrom
 
         /// <summary>Parts the scene keeps hidden until the code shows them (pooled images).</summary>
         private static readonly string[] hiddenParts = { "imageCoinWhite", "imageCoinBlack", "imageCoinKing" };
+
+        /// <summary>Views the UI scene shows from the start: the top bar over the menus.</summary>
+        private static readonly string[] shownViews = { "TopBarView" };
 
         /// <summary>
         /// How many elements a scene gives an array of UI elements, parts, art or colours, unless
@@ -144,6 +147,7 @@ namespace Tag.Carrom
             }
             foreach (Component c in placed.Values.ToList()) FillWithSceneValues(c, 0);
             ApplySettings();
+            foreach (Type type in types.Where(t => shownViews.Contains(t.Name))) placed[type].gameObject.SetActive(true);
             foreach (GameObject go in roots) go.SetActive(true);
             uiRoot.SetActive(true);
         }
@@ -169,7 +173,9 @@ namespace Tag.Carrom
         /// Fills a component as its scene would: the values in Resources/TypeName.json (with those
         /// its owner's data gives it on top), then parts or placeholders for the rest. In the
         /// data, a number given for a list of parts is how many it holds; for a part, a type name
-        /// says which kind it is and an object gives its own values; for a config asset, a name
+        /// says which kind it is and an object gives its own values; a list of type names for a
+        /// list of GameObjects holds those placed components' objects, moved into the part as the
+        /// panels of a view (the main view's screens); for a config asset, a name
         /// loads Resources/name.json (of the type its "class" names, else of the type so named).
         /// </summary>
         private static void FillWithSceneValues(Component c, int depth, JObject given = null)
@@ -183,7 +189,7 @@ namespace Tag.Carrom
                 Type f = c.GetType().GetField(p.Name)?.FieldType;
                 if (f == null) continue;
                 if (p.Value.Type == JTokenType.Integer && (f.IsArray || typeof(IList).IsAssignableFrom(f))) counts[p.Name] = (int)p.Value;
-                else if (typeof(Component).IsAssignableFrom(f) && p.Value.Type != JTokenType.Null) specs[p.Name] = p.Value;
+                else if (typeof(Component).IsAssignableFrom(f) && p.Value.Type != JTokenType.Null || f == typeof(GameObject[]) && p.Value.Type == JTokenType.Array) specs[p.Name] = p.Value;
                 else continue;
                 p.Remove();
             }
@@ -218,7 +224,14 @@ namespace Tag.Carrom
 
         private static object Make(Type type, string fieldName, Component owner, int depth, int count = ArrayParts, JToken spec = null)
         {
-            if (spec?.Type == JTokenType.String) type = gameTypes.First(t => t.Name == (string)spec);
+            Type named = spec?.Type == JTokenType.String ? gameTypes.First(t => t.Name == (string)spec) : null;
+            if (named != null && type == typeof(GameObject))
+            {
+                GameObject panel = ((Component)Make(named, fieldName, owner, depth)).gameObject;
+                panel.transform.SetParent(owner.transform, false);
+                return panel;
+            }
+            type = named ?? type;
             if (type == typeof(string)) return string.Empty;
             if (type.IsArray)
             {
@@ -227,8 +240,8 @@ namespace Tag.Carrom
                 bool isParts = owner != null && depth <= 3 && (typeof(UnityEngine.Object).IsAssignableFrom(element) && !typeof(ScriptableObject).IsAssignableFrom(element) || element == typeof(Color));
                 Type[] kinds = Leaves(element);
                 bool oneOfEach = isParts && (kinds.Length > 1 || kinds[0] != element);
-                Array array = Array.CreateInstance(element, oneOfEach ? kinds.Length : isParts ? count : 0);
-                for (int i = 0; i < array.Length; i++) array.SetValue(Make(oneOfEach ? kinds[i] : element, fieldName + " " + i, owner, depth), i);
+                Array array = Array.CreateInstance(element, spec is JArray given ? given.Count : oneOfEach ? kinds.Length : isParts ? count : 0);
+                for (int i = 0; i < array.Length; i++) array.SetValue(Make(oneOfEach ? kinds[i] : element, fieldName + " " + i, owner, depth, spec: (spec as JArray)?[i]), i);
                 return array;
             }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))

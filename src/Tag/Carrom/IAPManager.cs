@@ -36,7 +36,7 @@ namespace Tag.Carrom
         }
         #endregion
 
-        public void OnPurchased(string productId)
+        internal void OnPurchased(string productId)
         {
             ProductData product = products.Find(x => x.productId == productId);
             if (product.currencyType == CurrencyType.COIN)
@@ -53,7 +53,7 @@ namespace Tag.Carrom
                 OnPurchaseSuccess(product);
         }
 
-        public void OnPurchaseFailed()
+        internal void OnPurchaseFailed()
         {
             UIManager.Instance.processView.HideView();
             if (OnPurchaseCancel != null)

@@ -77,6 +77,8 @@ namespace Tag.Carrom
                 {
                     CommonUIManager.Instance.panelLoadingView.SetProgress(80);
                     DataManager.Instance.playerData = loginModel.data;
+                    EventManager.RaiseOnCoinChange(loginModel.data.coins);
+                    EventManager.RaiseOnNoteChange(loginModel.data.notes);
                     // The server returns the profile as a JSON string in data.data. It is parsed
                     // into userData here, so it must come after playerData is replaced on the line
                     // above, or the parsed value would be lost.
@@ -226,6 +228,8 @@ namespace Tag.Carrom
                 if (loginModel.response.status)
                 {
                     DataManager.Instance.playerData = loginModel.data;
+                    EventManager.RaiseOnCoinChange(loginModel.data.coins);
+                    EventManager.RaiseOnNoteChange(loginModel.data.notes);
                     DataManager.Instance.playerData.userData = Newtonsoft.Json.JsonConvert.DeserializeObject<UserData>(loginModel.data.data);
                     DataManager.Instance.playerData.loginType = LoginType.GUEST;
                     DataManager.Instance.UserId = loginModel.data._id;

@@ -41,12 +41,14 @@ namespace Tag.Carrom
         public void AddCoin(int amount, bool canWaitForAction)
         {
             coins += amount;
+            EventManager.RaiseOnCoinChange(coins);
             Save(canWaitForAction);
         }
 
         public void AddNotes(int amount, bool canWaitForAction)
         {
             notes += amount;
+            EventManager.RaiseOnNoteChange(notes);
             Save(canWaitForAction);
         }
 

@@ -46,7 +46,6 @@ namespace Tag.Carrom
             if (notes > 0)
             {
                 DataManager.Instance.playerData.AddNotes(notes, false);
-                EventManager.RaiseOnNoteChange(DataManager.Instance.playerData.notes);
             }
             coins = notes = 0;
         }

@@ -60,7 +60,7 @@ namespace Tag.Carrom
         }
 
         /// <summary>The special pack is bought: its strikers become the player's own.</summary>
-        public void OnPurchaseSpacialStrikerPack()
+        internal void OnPurchaseSpacialStrikerPack()
         {
             foreach (StrikersDetails detail in DataManager.Instance.spicalStrikersConfig.strikersDetails)
             {

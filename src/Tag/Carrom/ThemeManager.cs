@@ -22,7 +22,7 @@ namespace Tag.Carrom
             ApplyTheme(currentThemeIndex);
         }
 
-        public void ApplyTheme(int index)
+        internal void ApplyTheme(int index)
         {
             currentThemeIndex = index;
         }
