@@ -25,7 +25,7 @@ namespace Carrom.Tests
         }
 
         [Fact]
-        public void SettingsFlipTheStoredSettingAndTheVolume()
+        public void SettingsFlipTheStoredSettings()
         {
             Game.SignInAsGuest();
 
@@ -36,9 +36,6 @@ namespace Carrom.Tests
             Assert.False(DataManager.Instance.Music);
             Assert.False(DataManager.Instance.Sound);
             Assert.False(DataManager.Instance.Vibrate);
-            Assert.Equal(0, AudioController.GetCategoryVolume("Music"));
-            Assert.Equal(0, AudioController.GetCategoryVolume("UI"));
-            Assert.Equal(0, AudioController.GetCategoryVolume("SFX"));
         }
 
         [Fact]

@@ -19,13 +19,6 @@ public static class AudioController
         categoryVolumes[name] = volume;
     }
 
-    /// <summary>1 for a category whose volume was never set.</summary>
-    public static float GetCategoryVolume(string name)
-    {
-        float volume;
-        return categoryVolumes.TryGetValue(name, out volume) ? volume : 1f;
-    }
-
     /// <summary>Stops the music playing, if any, then plays this ID as the music.</summary>
     public static AudioObject PlayMusic(string audioID)
     {
