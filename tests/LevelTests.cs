@@ -99,6 +99,7 @@ namespace Carrom.Tests
             LevelChestView chest = Game.Find<LevelChestView>();
             Game.Tap("LevelChestView.ShowView");
             Assert.Equal(LevelChestStatus.CLOSE, LevelChestManager.Instance.currentLevelChestStatus);
+            Assert.Equal(new[] { true, false, false }, chest.levelChestStatusDatas.Select(d => d.gameObjectToBeEnabled.activeSelf));
             Engine.RunFrames(90);
             Assert.Matches("^0[34]:[0-5][0-9]:[0-5][0-9]$", chest.timerText.text);
 

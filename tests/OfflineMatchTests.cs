@@ -120,6 +120,7 @@ namespace Carrom.Tests
             Game.Tap("OfflineModeSelectionView.OnPlay");
 
             Assert.Same(GameManager.Instance.pointBasedCarromGame, GameManager.Instance.currentCarromGame);
+            Assert.Equal(1, DataManager.Instance.playerData.userData.statistics.offlineGamesStatistics.GetData(CarromGame.POINT_BASED).gamePlayed);
             Assert.Equal(4, Match.players.Count);
             Assert.Equal("Cy", Match.players[2].profile.playerName);
             Assert.Same(Match.players[0].team, Match.players[2].team);
@@ -145,6 +146,20 @@ namespace Carrom.Tests
             Assert.Same(team, GameManager.Instance.currentCarromGame.winnerTeam);
             Engine.RunUntilIdle(5);
             Assert.True(Game.IsShown<MainView>());
+        }
+
+        [Fact]
+        public void TheBoardsSpriteSetterSetsEveryCoinsSpritesColourAndMaterial()
+        {
+            StartLocal1v1();
+            SpriteSetter setter = Game.Find<SpriteSetter>();
+            Game.Tap("SpriteSetter.SetSprites");
+            Game.Tap("SpriteSetter.SetSpritesColors");
+            Game.Tap("SpriteSetter.SetMaterialsOfCoins");
+
+            Assert.Equal(2 * Tag.Carrom.Carrom.Instance.allCoins.Count, setter.coinSpriteRendererReferences.Count);
+            Assert.All(setter.coinSpriteRendererReferences, r => Assert.True(r.sprite == setter.spriteToSet && r.color == setter.colorToSet));
+            Assert.All(Tag.Carrom.Carrom.Instance.allCoins, c => Assert.Same(setter.materialToSet, c.GetComponent<FreezeRotationActivator>().goVisual3D.GetComponent<MeshRenderer>().material));
         }
 
         [Fact]

@@ -104,15 +104,20 @@ namespace Carrom.Tests
             AlphaLoaderView alpha = Game.Find<AlphaLoaderView>();
             Game.Tap("AlphaLoaderView.StartAnimation");
             Assert.True(alpha.characterParent.activeSelf);
+            Assert.All(alpha.alphaSprites, tile => Assert.Equal(1f, tile.color.a, 2));
+            Game.Tap("AlphaLoaderView.ReverseAnimation");
+            Assert.False(alpha.gameObject.activeSelf);
 
             CrossSquareLoading cross = Game.Find<CrossSquareLoading>();
             Game.Tap("CrossSquareLoading.StartLoadAnimation");
             Assert.True(cross.gameObject.activeSelf);
+            Assert.All(cross.rowsObject, row => Assert.Equal(Vector3.one, row.transform.GetChild(0).localScale));
             Game.Tap("CrossSquareLoading.StartReverseLoadAnimation");
 
             CustomLoading custom = Game.Find<CustomLoading>();
             Game.Tap("CustomLoading.StartLoadInAnimation true");
             Assert.Equal(1f, custom.loadingImage.alpha);
+            Assert.All(custom.alphaSprites, tile => Assert.NotNull(tile.texture));
             Game.Tap("CustomLoading.StartLoadOutAnimation");
             Assert.Equal(0f, custom.loadingImage.alpha);
 
@@ -120,7 +125,9 @@ namespace Carrom.Tests
             rotation.SetRotation(Vector3.zero, new Vector3(0, 0, 90));
             rotation.gameObject.SetActive(false);
             rotation.gameObject.SetActive(true);
-            Engine.RunFrames((int)(rotation.timeToComplete * 60) + 2);
+            Engine.RunFrames(30);
+            Assert.InRange(rotation.transform.eulerAngles.z, 1, 89);
+            Engine.RunFrames(40);
             Assert.Equal(90f, rotation.transform.eulerAngles.z, 1);
 
             PopupGameplayMassage message = Game.Find<PopupGameplayMassage>();

@@ -32,7 +32,7 @@ namespace Tag.Carrom
         };
 
         /// <summary>The gameplay scene's and the tutorial scene's own objects.</summary>
-        private static readonly string[] gameplayTypes = { "Carrom", "GameplayUIManager", "CameraManager", "CoinPocketEffect", "CoinPocketTransitionEffect" };
+        private static readonly string[] gameplayTypes = { "Carrom", "GameplayUIManager", "CameraManager", "CoinPocketEffect", "CoinPocketTransitionEffect", "SpriteSetter" };
         private static readonly string[] tutorialTypes =
         {
             "SlingShotTutorial_Manager", "Colling", "DetectCoin", "TutorialProgress", "TutorialTrajectory", "TutorialManager",
@@ -60,7 +60,7 @@ namespace Tag.Carrom
             "PlayerAction", "StrikerAimAction", "StrikerPowerAction", "BasePlayer", "OfflinePlayer", "OnlinePlayer",
             "PlayerTeamView", "GameplayView", "InGameTutorial", "GameplayOriantation", "CoinPocketFeedbackView", "SlingShot",
             "AIPlayer", "AimBot", "AIBehaviour", "AIStrikerAimAction", "AIStrikerPowerAction", "AIAimProfileSelector",
-            "PunOnlinePlayer", "PunStrikerAimAction", "PunStrikerPowerAction", "PunRotateCoinsAction", "PopUpAnimation"
+            "PunOnlinePlayer", "PunStrikerAimAction", "PunStrikerPowerAction", "PunRotateCoinsAction", "PopUpAnimation", "FreezeRotationActivator"
         };
 
         /// <summary>
@@ -69,8 +69,8 @@ namespace Tag.Carrom
         /// </summary>
         private static readonly string[] ownObjectParts = { "PhotonView", "popUpAnimation" };
 
-        /// <summary>Parts the scene keeps hidden until the code shows them (pooled images).</summary>
-        private static readonly string[] hiddenParts = { "imageCoinWhite", "imageCoinBlack", "imageCoinKing" };
+        /// <summary>Parts the scene keeps hidden until the code shows them (pooled images, the chest's state panels).</summary>
+        private static readonly string[] hiddenParts = { "imageCoinWhite", "imageCoinBlack", "imageCoinKing", "gameObjectToBeEnabled" };
 
         /// <summary>
         /// How many elements a scene gives an array of UI elements, parts, art or colours, unless
@@ -79,6 +79,7 @@ namespace Tag.Carrom
         private const int ArrayParts = 7;
 
         private static readonly Type[] gameTypes = typeof(Boot).Assembly.GetTypes();
+        private static readonly Type[] kinds = gameTypes.Concat(typeof(Component).Assembly.GetTypes()).Where(t => typeof(Component).IsAssignableFrom(t)).ToArray();
         private static readonly Dictionary<string, string> dataFiles = new Dictionary<string, string>();
 
         private static Dictionary<Type, Component> placed;
@@ -127,7 +128,8 @@ namespace Tag.Carrom
             foreach (Type type in types)
             {
                 bool isManager = managers.Contains(type.Name);
-                GameObject go = isManager ? managersObject : null;
+                // A component that requires a placed one sits on its object (SpriteSetter on the board's).
+                GameObject go = isManager ? managersObject : placed.Values.FirstOrDefault(p => Requires(type, p))?.gameObject;
                 if (go == null)
                 {
                     go = new GameObject(isManager ? "GameManager" : type.Name);
@@ -160,6 +162,11 @@ namespace Tag.Carrom
             Photon.Pun.PhotonNetwork.ServerAddress = "ws://" + server + "/photon";
         }
 
+        private static bool Requires(Type type, Component other)
+        {
+            return type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>().Any(r => r.m_Type0.IsInstanceOfType(other));
+        }
+
         private static bool IsView(Type type)
         {
             return type.Name.EndsWith("View") || type.GetMethod("HideView", Type.EmptyTypes) != null;
@@ -171,6 +178,9 @@ namespace Tag.Carrom
         /// data, a number given for a list of parts is how many it holds; for a part, a type name
         /// says which kind it is and an object gives its own values; for a config asset, a name
         /// loads Resources/name.json (of the type its "class" names, else of the type so named).
+        /// An object (a GameObject part, or the component's own) is given its form (see Shape);
+        /// a list of parts given as a list of forms holds one part of each form; a list given the
+        /// name of a list of rows holds the components of its kind on those rows' children.
         /// </summary>
         private static void FillWithSceneValues(Component c, int depth, JObject given = null)
         {
@@ -178,16 +188,40 @@ namespace Tag.Carrom
             if (given != null) values.Merge(given);
             var counts = new Dictionary<string, int>();
             var specs = new Dictionary<string, JToken>();
+            var forms = new Dictionary<string, JToken>();
+            var ownForm = new JObject();
             foreach (JProperty p in values?.Properties().ToList() ?? new List<JProperty>())
             {
                 Type f = c.GetType().GetField(p.Name)?.FieldType;
-                if (f == null) continue;
-                if (p.Value.Type == JTokenType.Integer && (f.IsArray || typeof(IList).IsAssignableFrom(f))) counts[p.Name] = (int)p.Value;
+                bool isList = f != null && (f.IsArray || typeof(IList).IsAssignableFrom(f));
+                Type element = isList ? f.IsArray ? f.GetElementType() : f.GetGenericArguments()[0] : f;
+                if (f == null && (p.Name == "children" || Kind(p.Name) != null)) ownForm.Add(p.Name, p.Value);
+                else if (f == null) continue;
+                else if (p.Value.Type == JTokenType.Integer && isList) counts[p.Name] = (int)p.Value;
+                else if ((element == typeof(GameObject) || isList && typeof(Component).IsAssignableFrom(element)) && p.Value.Type != JTokenType.Null)
+                {
+                    if (isList) counts[p.Name] = p.Value.Type == JTokenType.Array ? p.Value.Count() : 0;
+                    forms[p.Name] = p.Value;
+                }
                 else if (typeof(Component).IsAssignableFrom(f) && p.Value.Type != JTokenType.Null) specs[p.Name] = p.Value;
                 else continue;
                 p.Remove();
             }
             Fill(c, depth, counts, specs);
+            Shape(c.gameObject, ownForm, depth);
+            foreach (KeyValuePair<string, JToken> form in forms)
+            {
+                object value = c.GetType().GetField(form.Key).GetValue(c);
+                if (value is GameObject go) Shape(go, form.Value, depth);
+                else if (form.Value.Type == JTokenType.Array)
+                    for (int i = 0; i < form.Value.Count(); i++) Shape(ObjectOf(((IList)value)[i]), form.Value[i], depth);
+                else
+                {
+                    Type kind = value.GetType().GetGenericArguments()[0];
+                    foreach (object row in (IList)c.GetType().GetField((string)form.Value).GetValue(c))
+                        foreach (Transform tile in ObjectOf(row).transform) ((IList)value).Add(tile.GetComponent(kind));
+                }
+            }
             if (values == null) return;
             Populate(values.ToString(), c);
             // Entries the data gives (a status and its panel) get their parts too.
@@ -196,6 +230,35 @@ namespace Tag.Carrom
                     foreach (object entry in entries)
                         if (entry != null && !(entry is Component)) Fill(entry, depth + 1, owner: c);
         }
+
+        /// <summary>
+        /// Gives an object the form its data gives it: a kind's name puts that component on it; an
+        /// object puts on it each kind it names (a game kind filled with the values given), and its
+        /// "children" are its first children, each in the same form.
+        /// </summary>
+        private static void Shape(GameObject go, JToken form, int depth)
+        {
+            if (form.Type == JTokenType.String) form = new JObject { [(string)form] = new JObject() };
+            foreach (JProperty p in ((JObject)form).Properties())
+            {
+                if (p.Name == "children")
+                {
+                    for (int i = 0; i < p.Value.Count(); i++)
+                    {
+                        GameObject child = Child(go.transform, go.name + " " + i);
+                        child.transform.SetSiblingIndex(i);
+                        Shape(child, p.Value[i], depth);
+                    }
+                }
+                else if (go.AddComponent(Kind(p.Name)) is Component part && part.GetType().Assembly == typeof(Boot).Assembly)
+                    FillWithSceneValues(part, depth + 1, (JObject)p.Value);
+            }
+        }
+
+        /// <summary>A kind of component named in the data: the game's own, else the engine's.</summary>
+        private static Type Kind(string name) => kinds.FirstOrDefault(t => t.Name == name);
+
+        private static GameObject ObjectOf(object part) => part as GameObject ?? ((Component)part).gameObject;
 
         /// <summary>Fills the fields the scene would set that are still empty.</summary>
         private static void Fill(object target, int depth, Dictionary<string, int> counts = null, Dictionary<string, JToken> specs = null, Component owner = null)
@@ -245,7 +308,12 @@ namespace Tag.Carrom
             if (type == typeof(Material)) return new Material(null) { name = fieldName };
             if (owner == null || depth > 3) return null;
             bool prefab = fieldName.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
-            if (type == typeof(GameObject)) return Child(prefab ? templates : owner.transform, fieldName);
+            if (type == typeof(GameObject))
+            {
+                GameObject go = Child(prefab ? templates : owner.transform, fieldName);
+                if (hiddenParts.Any(fieldName.StartsWith)) go.SetActive(false);
+                return go;
+            }
             if (!typeof(Component).IsAssignableFrom(type)) return type.IsDefined(typeof(SerializableAttribute), false) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : null;
             if (!prefab && !parts.Contains(type.Name))
             {
@@ -266,7 +334,7 @@ namespace Tag.Carrom
             // A button or toggle comes with the image it tints, as Unity's menu makes one.
             if (typeof(UnityEngine.UI.Selectable).IsAssignableFrom(type)) child.AddComponent<UnityEngine.UI.Image>();
             // A part that needs its owner's kind of component sits on the owner's object.
-            bool onOwner = ownObjectParts.Contains(type.Name) || ownObjectParts.Contains(fieldName) || type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>().Any(r => r.m_Type0.IsInstanceOfType(owner));
+            bool onOwner = ownObjectParts.Contains(type.Name) || ownObjectParts.Contains(fieldName) || Requires(type, owner);
             if (onOwner) UnityEngine.Object.DestroyImmediate(child);
             Component part = (onOwner ? owner.gameObject : child).AddComponent(type);
             if (type.Assembly == typeof(Boot).Assembly) FillWithSceneValues(part, depth + 1, spec as JObject);
