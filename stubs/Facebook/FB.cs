@@ -10,7 +10,9 @@ namespace Facebook.Unity
 {
     /// <summary>
     /// The identity comes from the environment: CARROM_FB_ID (default "100001"), CARROM_FB_NAME
-    /// (default "Test Player") and CARROM_FB_FRIENDS (comma-separated friend ids, default none).
+    /// (default "Test Player") and CARROM_FB_FRIENDS (comma-separated friend ids, default none); the
+    /// picture's address is on the game server stand-in (CARROM_SERVER, CARROM_SERVER_PORT), which
+    /// answers a blank picture.
     /// Every callback runs at the start of the next frame, as the SDK answers asynchronously.
     /// </summary>
     public static class FB
@@ -97,7 +99,7 @@ namespace Facebook.Unity
                         {
                             ["height"] = 50,
                             ["is_silhouette"] = false,
-                            ["url"] = "https://graph.facebook.invalid/" + UserId + "/picture",
+                            ["url"] = "http://" + Env("CARROM_SERVER", "127.0.0.1") + ":" + Env("CARROM_SERVER_PORT", "5080") + "/" + UserId + "/picture",
                             ["width"] = 50
                         }
                     };

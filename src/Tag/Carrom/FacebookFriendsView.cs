@@ -25,6 +25,13 @@ namespace Tag.Carrom
             SceneManager.sceneLoaded += OnSceneLoaded;
         }
 
+        /// <summary>The rows are made again when shown, as a hidden row cannot download its picture.</summary>
+        public override void ShowView()
+        {
+            base.ShowView();
+            OnFriendsChanged();
+        }
+
         private static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
         {
             OnFriendsChanged();

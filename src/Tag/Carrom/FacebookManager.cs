@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using Facebook.Unity;
 using Newtonsoft.Json;
@@ -24,7 +25,6 @@ namespace Tag.Carrom
         public string userID;
 
         private readonly List<string> readPermissions = new List<string>() { "public_profile", "user_friends" };
-        private const int PictureSize = 128;
 
         private void Awake()
         {
@@ -60,8 +60,8 @@ namespace Tag.Carrom
         }
 
         /// <summary>
-        /// Reads the player's id, name and picture. The callback gets null when the call fails or
-        /// the answer cannot be read.
+        /// Reads the player's id, name and picture, and downloads the picture. The callback gets null
+        /// when the call fails or the answer cannot be read.
         /// </summary>
         public void GetMe(Action<GetMeResponse> onGetMe)
         {
@@ -90,12 +90,9 @@ namespace Tag.Carrom
                     Debug.LogError("Facebook: /me failed: " + (result == null ? "no result" : result.Error));
                 }
                 if (response != null)
-                {
-                    // The picture is a placeholder; the url in picture.data is sent to the server as it is.
-                    response.spritePicture = Sprite.Create(new Texture2D(PictureSize, PictureSize), new Rect(0, 0, PictureSize, PictureSize), new Vector2(0.5f, 0.5f));
-                    getMeResponse = response;
-                }
-                onGetMe?.Invoke(response);
+                    StartCoroutine(DownloadPicture(response, onGetMe));
+                else
+                    onGetMe?.Invoke(null);
             });
         }
 
@@ -154,6 +151,17 @@ namespace Tag.Carrom
                 EventManager.RaiseOnFacebookFriendFetched();
                 onDone?.Invoke();
             });
+        }
+
+        /// <summary>The picture from picture.data.url, as a friend's row downloads a friend's; the url is sent to the server as it is.</summary>
+        private IEnumerator DownloadPicture(GetMeResponse response, Action<GetMeResponse> onGetMe)
+        {
+            WWW www = new WWW(response.picture.data.url);
+            yield return www;
+            Texture2D t = www.texture;
+            response.spritePicture = Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f), 100.0f);
+            getMeResponse = response;
+            onGetMe?.Invoke(response);
         }
 
         private static bool IsSuccess(IResult result)
