@@ -147,13 +147,14 @@ public class FriendlyMatchView : BaseView
     }
 
     /// <summary>
-    /// After 30 seconds with no answer, the wait counts as a rejection through the same event, and
-    /// matchmaking is then left.
+    /// After 30 seconds with no answer, the wait counts as a rejection through the same event, a
+    /// later answer is not heard, and matchmaking is then left.
     /// </summary>
     IEnumerator WaitForOpponent()
     {
         yield return new WaitForSeconds(30);
         EventManager.RaiseOnChallengeResponse(false);
+        EventManager.onChallengeResponse -= EventManager_onChallengeResponse;
         NetworkManager.Instance.network.OnBackWhileFinding();
     }
 }

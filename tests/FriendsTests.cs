@@ -44,12 +44,20 @@ namespace Carrom.Tests
             using SecondClient other = SignedInFriend(bea);
             Game.Tap("FacebookFriendsView.ShowView");
             Assert.True(SecondClient.WaitFor(() => Row.data.status == (int)FriendStatus.ONLINE));
+            other.Tap("FacebookFriendsView.ShowView");
+            other.Tap("Friend.OnChallange");
+            other.Tap("RoomSelection.OnPlay 0");
+            Assert.True(SecondClient.WaitFor(() => Game.IsShown<ChallengeView>()));
+            Assert.False(Engine.RunUntil(() => !Game.IsShown<ChallengeView>(), 29));
+            Assert.True(Engine.RunUntil(() => !Game.IsShown<ChallengeView>(), 2));
+            other.Tap("FriendlyMatchView.OnBack");
 
             Game.Tap("Friend.OnChallange");
             Game.Tap("RoomSelection.OnPlay 0");
             Assert.True(Game.IsShown<FriendlyMatchView>());
             Assert.True(Engine.RunUntil(() => Game.Find<FriendlyMatchView>().textWaitingForOpponent.text == "Request Rejected...", 31));
-            other.Tap("ChallengeView.OnDecline");
+            other.Tap("ChallengeView.OnAccept");
+            Assert.False(SecondClient.WaitFor(() => Game.Find<FriendlyMatchView>().textWaitingForOpponent.text != "Request Rejected...", 2));
             Game.Tap("FriendlyMatchView.OnBack");
 
             Game.Tap("FacebookFriendsView.ShowView");

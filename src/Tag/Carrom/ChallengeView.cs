@@ -1,10 +1,13 @@
+using System.Collections;
+using UnityEngine;
 using UnityEngine.UI;
 
 namespace Tag.Carrom
 {
     /// <summary>
     /// A friend's challenge: who, and for which room. Accepting joins the friend's match;
-    /// declining tells the friend.
+    /// declining tells the friend. Unanswered, it is declined after 30 seconds, when the friend
+    /// counts it as rejected.
     /// </summary>
     public class ChallengeView : BaseView
     {
@@ -19,6 +22,7 @@ namespace Tag.Carrom
             textRoomName.text = room.name;
             textEntryAmount.text = room.entryCoins.ToString();
             base.ShowView();
+            StartCoroutine(DeclineWhenUnanswered());
         }
 
         #region ButtonMethods
@@ -53,6 +57,12 @@ namespace Tag.Carrom
             HideView();
         }
         #endregion
+
+        private IEnumerator DeclineWhenUnanswered()
+        {
+            yield return new WaitForSeconds(30);
+            OnDecline();
+        }
 
         private void OnEnterToLobby(bool isSuccess)
         {
