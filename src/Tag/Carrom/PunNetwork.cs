@@ -100,7 +100,7 @@ namespace Tag.Carrom
             PhotonNetwork.LeaveRoom();
         }
 
-        /// <summary>Both players are in: this device's list of them, and the opponent shown.</summary>
+        /// <summary>Both players are in: this device's list of them, and the opponent shown on the finding view if it is up.</summary>
         public override void OnReadyToLoadGameplayScene()
         {
             NetworkManager.Instance.playersData.Clear();
@@ -113,7 +113,8 @@ namespace Tag.Carrom
                     profile = new PlayerProfile { playerName = player.NickName, sprite = DataManager.Instance.avatarDefaultSprite }
                 });
             }
-            UIManager.Instance.wifiHostOrJoinView.OnReadyToLoadGameplayScene();
+            if (UIManager.Instance.findingOppoentView.gameObject.activeInHierarchy)
+                UIManager.Instance.wifiHostOrJoinView.OnReadyToLoadGameplayScene();
         }
 
         public override void OnReadyToStartGame()
