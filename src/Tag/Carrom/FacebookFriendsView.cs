@@ -25,10 +25,9 @@ namespace Tag.Carrom
             SceneManager.sceneLoaded += OnSceneLoaded;
         }
 
-        /// <summary>The rows are made again when shown, as a hidden row cannot download its picture.</summary>
-        public override void ShowView()
+        /// <summary>The rows are made again when shown (as a view or as the main view's panel), as a hidden row cannot download its picture.</summary>
+        private void OnEnable()
         {
-            base.ShowView();
             OnFriendsChanged();
         }
 
