@@ -25,6 +25,12 @@ namespace Tag.Carrom
             SceneManager.sceneLoaded += OnSceneLoaded;
         }
 
+        /// <summary>The rows are made again when shown (as a view or as the main view's panel), as a hidden row cannot download its picture.</summary>
+        private void OnEnable()
+        {
+            OnFriendsChanged();
+        }
+
         private static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
         {
             OnFriendsChanged();
