@@ -40,6 +40,16 @@ namespace Carrom.Tests
             Assert.Equal(computer.team.coinType, shot.coin.type);
             Assert.True(computer.striker.lastForce.magnitude > 0);
             Assert.NotNull(computer.aiBehaviour.lastProfile);
+
+            PlayerTeam mine = Match.players[0].team;
+            Game.Tap("Hole.OnTriggerEnter Coin KING");
+            for (int whites = Tag.Carrom.Carrom.Instance.GetCoinsOnBoard().Count(c => c.type == CoinType.WHITE); whites > 0; whites--)
+            {
+                Game.Tap("Hole.OnTriggerEnter Coin WHITE");
+                Game.Tap("StrikerAimAction.OnShoot 0.5");
+            }
+            Assert.Same(mine, GameManager.Instance.currentCarromGame.winnerTeam);
+            Assert.True(Game.IsShown<MainView>());
         }
 
         [Fact]
@@ -82,8 +92,16 @@ namespace Carrom.Tests
             Assert.Equal(BehaviourProfileMode.HARD, GameManager.Instance.offlineAIGameMode.behaviourProfileMode);
 
             Game.SignInAsGuest();
-            Game.Find<FakeFindingOpponentView>().ShowView();
-            Game.Tap("FakeFindingOpponentView.OnCancle");
+            System.Environment.SetEnvironmentVariable("CARROM_WAIT", "1");
+            try
+            {
+                Game.Tap("FakeFindingOpponentView.ShowView");
+                Game.Tap("FakeFindingOpponentView.OnCancle");
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("CARROM_WAIT", null);
+            }
             Engine.RunUntilIdle(10);
             Assert.False(Game.IsShown<FakeFindingOpponentView>());
             Assert.Null(Match);

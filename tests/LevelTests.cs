@@ -14,7 +14,7 @@ namespace Carrom.Tests
         private static void FinishLevel(int number)
         {
             LevelManager.Instance.currentLevel = new LevelData { levelNumber = number };
-            EventManager.RaiseOnLevelOver();
+            Game.Tap("EventManager.RaiseOnLevelOver");
         }
 
         [Fact]
@@ -61,8 +61,7 @@ namespace Carrom.Tests
             Assert.True(Engine.RunUntil(() => Map.amountOfEnergy.text == "5/5", 25));
             Assert.Equal("FULL", Map.timeCounterOfEnergy.text);
 
-            EnergyManager.Instance.OnInitializeInfinateEnergy(0, 10);
-            Engine.RunFrames(90);
+            Game.Tap("EnergyManager.OnInitializeInfinateEnergy 0 10");
             Assert.Equal("∞", Map.amountOfEnergy.text);
             Assert.Matches("^00Min (10|0[0-9])Sec$", Map.timeCounterOfEnergy.text);
             Assert.True(Engine.RunUntil(() => !EnergyManager.Instance.IsInfinateEnergyOn(), 15));

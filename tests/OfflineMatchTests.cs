@@ -55,7 +55,8 @@ namespace Carrom.Tests
             Game.Tap("StrikerAimAction.Aim 15");
             Assert.Equal(15, first.striker.trajectory.angle);
 
-            Shoot(OnBoard(CoinType.WHITE));
+            Game.Tap("Hole.OnTriggerEnter Coin WHITE");
+            Game.Tap("StrikerAimAction.OnShoot 0.5");
             Assert.Same(first, Match.currentPlayer);
             Assert.Single(first.team.coins);
             Assert.True(first.striker.lastForce.magnitude > 0);
@@ -71,7 +72,8 @@ namespace Carrom.Tests
             BasePlayer first = Match.players[0];
             PlayerTeam team = first.team;
 
-            Shoot(first.striker);
+            Game.Tap("Hole.OnTriggerEnter Striker");
+            Game.Tap("StrikerAimAction.OnShoot 0.5");
             Assert.Equal(1, team.dueCounter);
             Assert.Equal(-1, team.GetCoinCount());
 

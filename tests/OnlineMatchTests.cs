@@ -20,10 +20,10 @@ namespace Carrom.Tests
             return other;
         }
 
-        /// <summary>Both sides are in the match: this one's board is set, and the other's has started.</summary>
+        /// <summary>Both sides are in the match: a player holds the turn here, and the other, who plays first, has its turn.</summary>
         private static void WaitForMatch(SecondClient other)
         {
-            Assert.True(SecondClient.WaitFor(() => Match is OnlineGameMode && Match.players.Count == 2 && other.Printed("On Game Start")));
+            Assert.True(SecondClient.WaitFor(() => Match is OnlineGameMode && Match.currentPlayer != null && Match.currentPlayer.isMyTurn && other.Printed("Vibrate")));
         }
 
         /// <summary>This side shoots; the pockets report these pieces while they move.</summary>
@@ -96,6 +96,10 @@ namespace Carrom.Tests
             WaitForMatch(other);
             Assert.StartsWith("Guest_", NetworkManager.Instance.GetOpponentPlayerData().playerName);
             Assert.Equal(coins, DataManager.Instance.playerData.coins);
+            other.Tap("PunStrikerAimAction.OnShoot 0.5");
+            Assert.True(SecondClient.WaitFor(() => Match.currentPlayer == Me));
+            Game.Tap("PunStrikerAimAction.OnShoot 0.5");
+            Assert.True(SecondClient.WaitFor(() => Match.currentPlayer != Me));
         }
 
         [Fact]
@@ -113,7 +117,7 @@ namespace Carrom.Tests
         }
 
         [Fact]
-        public void WhenTheOpponentLeavesTheWaitingPopupShowsAndTheMatchEndsForTheOneLeft()
+        public void WhenTheOpponentStopsAnsweringTheWaitingPopupShowsAndTheMatchEndsForTheOneLeft()
         {
             using SecondClient other = SignedInSecondClient();
             other.Tap("RoomSelection.ShowView");
@@ -123,7 +127,7 @@ namespace Carrom.Tests
             Game.Tap("RoomSelection.OnPlay 2");
             WaitForMatch(other);
 
-            other.Kill();
+            other.Freeze();
 
             PopUpAnimation waiting = GameplayUIManager.Instance.gameplayView.goWaitingForPlayer;
             Assert.True(SecondClient.WaitFor(() => waiting.gameObject.activeSelf, 10));

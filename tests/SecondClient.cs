@@ -71,6 +71,9 @@ namespace Carrom.Tests
 
         public void Kill() => process.Kill();
 
+        /// <summary>Stops the process without ending it (kill -STOP), as a phone that stops answering.</summary>
+        public void Freeze() => Process.Start("kill", "-STOP " + process.Id).WaitForExit();
+
         public string Output()
         {
             lock (output) return string.Join("\n", output);

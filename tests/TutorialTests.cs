@@ -26,7 +26,7 @@ namespace Carrom.Tests
             Assert.False(tutorial.welcomeBoard.gameObject.activeSelf);
             Game.Tap("SlingShotTutorial_Manager.Step3");
             Assert.True(tutorial.coin.activeSelf);
-            Game.Find<Colling>().SendMessage("OnTriggerEnter", Tagged("RightTop"));
+            Game.Tap("Colling.OnTriggerEnter RightTop");
             Assert.True(tutorial.finishBoard.gameObject.activeSelf);
             Assert.True(tutorial.step4);
 

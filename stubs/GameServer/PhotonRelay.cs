@@ -48,7 +48,8 @@ namespace GameServer
                     ctx.Response.StatusCode = 400;
                     return;
                 }
-                using WebSocket ws = await ctx.WebSockets.AcceptWebSocketAsync();
+                // Pinged every second; a client that has not answered for three seconds is dropped, as Photon drops one that stops answering.
+                using WebSocket ws = await ctx.WebSockets.AcceptWebSocketAsync(new WebSocketAcceptContext { KeepAliveInterval = TimeSpan.FromSeconds(1), KeepAliveTimeout = TimeSpan.FromSeconds(3) });
                 Client client = new Client { Ws = ws };
                 try
                 {

@@ -1,7 +1,7 @@
 // Stand-in for the Unity player: calls the game's [RuntimeInitializeOnLoadMethod] methods, runs
-// frames, and delivers each typed line as a tap on a scene's button or as text typed into an
-// input field, then runs frames until the game is idle and tells which views are active. Between
-// lines it runs frames in real time.
+// frames, and delivers each typed line as a tap on a scene's button, as a trigger the physics engine
+// reports, or as text typed into an input field, then runs frames until the game is idle and tells
+// which views are active. Between lines it runs the frames the wall clock says are due.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -16,7 +16,8 @@ namespace Player
 {
     public static class Host
     {
-        public const float IdleSeconds = 5f;
+        /// <summary>The most game time run after a line while the game is busy: CARROM_WAIT seconds (default 5).</summary>
+        public static float IdleSeconds => float.Parse(Environment.GetEnvironmentVariable("CARROM_WAIT") ?? "5", CultureInfo.InvariantCulture);
 
         /// <summary>Starts the game afresh, PlayerPrefs kept in dataPath (null: the default folder).</summary>
         public static void Boot(string dataPath)
@@ -62,20 +63,29 @@ namespace Player
             return c;
         }
 
+        /// <summary>
+        /// `Type.Method a b`: a public method (static or not) with as many arguments as words; one that takes one
+        /// argument takes the rest of the line. A trigger message (public or not, as SendMessage reaches it) takes
+        /// the other object: `Hole.OnTriggerEnter Coin WHITE`.
+        /// </summary>
         private static void Tap(string line)
         {
             string[] parts = line.Split(new[] { ' ' }, 2);
             int dot = parts[0].LastIndexOf('.');
             Component target = Find(parts[0].Substring(0, dot));
             string methodName = parts[0].Substring(dot + 1);
-            string argument = parts.Length > 1 ? parts[1].Trim() : null;
-            MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                .Where(m => m.Name == methodName && m.GetParameters().Length == (argument == null ? 0 : 1))
-                .OrderBy(m => m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string) ? 1 : 0)
+            string rest = parts.Length > 1 ? parts[1].Trim() : "";
+            string[] words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(m => m.Name == methodName && (m.IsPublic || m.GetParameters().FirstOrDefault()?.ParameterType == typeof(Collider)))
+                .Where(m => m.GetParameters().Length == words.Length || m.GetParameters().Length == 1 && words.Length > 1)
+                .OrderBy(m => m.GetParameters().Length == words.Length ? 0 : 1)
+                .ThenBy(m => m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string) ? 1 : 0)
                 .FirstOrDefault();
-            if (method == null) throw new ArgumentException("No public " + methodName + " on " + target.GetType().Name);
-            object[] args = argument == null ? null : new[] { Convert(argument, method.GetParameters()[0].ParameterType) };
-            object result = method.Invoke(target, args);
+            if (method == null) throw new ArgumentException("No public " + methodName + " on " + target.GetType().Name + (words.Length > 0 ? " for " + rest : ""));
+            ParameterInfo[] parameters = method.GetParameters();
+            object[] args = parameters.Length == 1 ? new[] { Convert(rest, parameters[0].ParameterType) } : parameters.Select((p, i) => Convert(words[i], p.ParameterType)).ToArray();
+            object result = method.Invoke(method.IsStatic ? null : target, args);
             if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
         }
 
@@ -83,7 +93,29 @@ namespace Player
         {
             if (type == typeof(string)) return text;
             if (type.IsEnum) return Enum.Parse(type, text, true);
+            if (type == typeof(Collider)) return Other(text);
+            if (type == typeof(Vector3))
+            {
+                float[] v = text.Split(',').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+                return new Vector3(v[0], v[1], v[2]);
+            }
             return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The collider the physics engine hands a trigger: of the active components so named, the first (`Striker`),
+        /// the first whose kind is named (`Coin WHITE`) or the nth (`Coin 2`); else an object with that tag (`RightTop`).
+        /// </summary>
+        private static Collider Other(string text)
+        {
+            string[] words = text.Split(' ', 2, StringSplitOptions.TrimEntries);
+            Component other = Resources.FindObjectsOfTypeAll<Component>().Where(c => c.GetType().Name == words[0] && c.gameObject.activeInHierarchy)
+                .Where((c, i) => words.Length == 1 || words[1] == i.ToString()
+                    || c.GetType().GetFields().Any(f => f.FieldType.IsEnum && string.Equals(f.GetValue(c).ToString(), words[1], StringComparison.OrdinalIgnoreCase)))
+                .FirstOrDefault();
+            if (other == null && words.Length > 1) throw new ArgumentException("No " + text + " on the board");
+            if (other == null) other = new GameObject(text) { tag = text }.transform;
+            return other.GetComponent<Collider>() ?? other.gameObject.AddComponent<Collider>();
         }
 
         private static void Type(string target, string text)
@@ -137,17 +169,24 @@ namespace Player
                 while ((read = Console.ReadLine()) != null) lines.Add(read);
                 lines.CompleteAdding();
             }) { IsBackground = true }.Start();
+            // Between lines the game goes on in real time: the frames the clock says are due, so what the network
+            // brings is played and timers keep time.
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            long ran = 0;
             while (!lines.IsCompleted)
             {
-                // Between lines the game goes on in real time, so what the network brings is played.
                 if (!lines.TryTake(out string line, (int)(Engine.FrameStep * 1000)))
                 {
-                    Engine.RunFrame();
+                    long due = (long)(clock.Elapsed.TotalSeconds / Engine.FrameStep);
+                    Engine.RunFrames((int)(due - ran));
+                    ran = due;
                     continue;
                 }
                 Console.WriteLine("> " + line);
                 Host.Deliver(line);
                 Console.WriteLine("Active views: " + string.Join(", ", Host.ActiveViews()));
+                clock.Restart();
+                ran = 0;
             }
             Engine.Quit();
             return 0;

@@ -7,7 +7,8 @@ namespace Tag.Carrom
     /// A game against a player on another device. The players sit in the order they joined the
     /// room, the same on both devices. A match for a room (random, a friend's challenge or a
     /// private room; not Wi-Fi) costs its entry fee and pays its prize to the winner; experience
-    /// comes with random matches; the game server is told when it starts and ends.
+    /// comes with random matches; the game server is told when it starts and ends. A Wi-Fi match
+    /// has no room.
     /// </summary>
     public class OnlineGameMode : BaseGameMode
     {
@@ -47,7 +48,8 @@ namespace Tag.Carrom
             if (GameManager.Instance.matchMode != MatchMode.NONE)
                 DataManager.Instance.playerData.AddCoin(-room.entryCoins, false);
             DataManager.Instance.playerData.userData.statistics.onlineGamesStatistics.OnGameStart(carromGame);
-            SocketManager.Instance.OnGameStart();
+            if (GameManager.Instance.matchMode != MatchMode.NONE)
+                SocketManager.Instance.OnGameStart();
         }
 
         public override void OnGameOver(CarromGame carromGame, PlayerTeam winner)
@@ -57,8 +59,11 @@ namespace Tag.Carrom
             DataManager.Instance.playerData.userData.statistics.onlineGamesStatistics.OnGameEnd(carromGame, isWin);
             if (isWin && GameManager.Instance.matchMode != MatchMode.NONE)
                 DataManager.Instance.playerData.AddCoin(room.winCoins, false);
-            DataManager.Instance.AddExperience(isWin ? room.winXp : room.lossXp);
-            SocketManager.Instance.OnGameComplete(isWin);
+            if (GameManager.Instance.matchMode != MatchMode.NONE)
+            {
+                DataManager.Instance.AddExperience(isWin ? room.winXp : room.lossXp);
+                SocketManager.Instance.OnGameComplete(isWin);
+            }
             GameManager.Instance.matchMode = MatchMode.NONE;
             NetworkManager.Instance.network.OnBackToHome();
         }
