@@ -45,6 +45,16 @@ namespace Carrom.Tests
             Assert.Contains(shot, computer.aimBot.aiShots);
             Assert.Equal(computer.team.coinType, shot.coin.type);
             Assert.True(computer.striker.lastForce.magnitude > 0);
+
+            PlayerTeam mine = Match.players[0].team;
+            Game.Tap("Hole.OnTriggerEnter Coin KING");
+            for (int whites = Tag.Carrom.Carrom.Instance.GetCoinsOnBoard().Count(c => c.type == CoinType.WHITE); whites > 0; whites--)
+            {
+                Game.Tap("Hole.OnTriggerEnter Coin WHITE");
+                Game.Tap("StrikerAimAction.OnShoot 0.5");
+            }
+            Assert.Same(mine, GameManager.Instance.currentCarromGame.winnerTeam);
+            Assert.True(Game.IsShown<MainView>());
         }
 
         [Fact]
@@ -85,8 +95,16 @@ namespace Carrom.Tests
             Assert.Equal(BehaviourProfileMode.HARD, GameManager.Instance.offlineAIGameMode.behaviourProfileMode);
 
             Game.SignInAsGuest();
-            Game.Find<FakeFindingOpponentView>().ShowView();
-            Game.Tap("FakeFindingOpponentView.OnCancle");
+            System.Environment.SetEnvironmentVariable("CARROM_WAIT", "1");
+            try
+            {
+                Game.Tap("FakeFindingOpponentView.ShowView");
+                Game.Tap("FakeFindingOpponentView.OnCancle");
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("CARROM_WAIT", null);
+            }
             Engine.RunUntilIdle(10);
             Assert.False(Game.IsShown<FakeFindingOpponentView>());
             Assert.Null(Match);

@@ -25,7 +25,7 @@ namespace Carrom.Tests
             Assert.False(tutorial.welcomeBoard.gameObject.activeSelf);
             Game.Tap("SlingShotTutorial_Manager.Step3");
             Assert.True(tutorial.coin.activeSelf);
-            Game.Find<Colling>().SendMessage("OnTriggerEnter", Tagged("RightTop"));
+            Game.Tap("Colling.OnTriggerEnter RightTop");
             Assert.True(tutorial.finishBoard.gameObject.activeSelf);
             Assert.True(tutorial.step4);
 
@@ -58,7 +58,7 @@ namespace Carrom.Tests
         }
 
         [Fact]
-        public void TheLoadingAnimationsRunToTheirEndAndTheGameplayMessageHidesItself()
+        public void TheLoadingAnimationsRunToTheirEnd()
         {
             Game.Boot();
             AlphaLoaderView alpha = Game.Find<AlphaLoaderView>();
@@ -82,14 +82,19 @@ namespace Carrom.Tests
             Assert.Equal(0f, custom.loadingImage.alpha);
 
             RotationAnimation rotation = Game.Find<RotationAnimation>();
-            rotation.SetRotation(Vector3.zero, new Vector3(0, 0, 90));
+            Game.Tap("RotationAnimation.SetRotation 0,0,0 0,0,90");
             rotation.gameObject.SetActive(false);
             rotation.gameObject.SetActive(true);
             Engine.RunFrames(30);
             Assert.InRange(rotation.transform.eulerAngles.z, 1, 89);
             Engine.RunFrames(40);
             Assert.Equal(90f, rotation.transform.eulerAngles.z, 1);
+        }
 
+        [Fact]
+        public void TheGameplayMessageHidesItselfAfterItsTime()
+        {
+            Game.Boot();
             PopupGameplayMassage message = Game.Find<PopupGameplayMassage>();
             message.ShowView("Your turn");
             Assert.True(message.gameObject.activeSelf);

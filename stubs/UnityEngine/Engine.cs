@@ -25,8 +25,6 @@ namespace UnityEngine
         private static readonly ConcurrentQueue<Action> mainThread = new ConcurrentQueue<Action>();
         private static int outsideWork;
 
-        /// <summary>Raised once per frame after the frame's messages; the host uses it for its own work.</summary>
-
         internal static void Register(GameObject go) => gameObjects.Add(go);
 
         internal static IEnumerable<GameObject> AllGameObjects() => gameObjects.Where(g => g.IsAlive).ToList();
