@@ -138,11 +138,11 @@ namespace Player
             textProperty.SetValue(input, text);
         }
 
-        /// <summary>The names of the active views, as the screen would show them.</summary>
+        /// <summary>The names of the game's active views, as the screen would show them.</summary>
         public static List<string> ActiveViews()
         {
             return Resources.FindObjectsOfTypeAll<MonoBehaviour>()
-                .Where(c => c.gameObject.activeInHierarchy && IsView(c.GetType()))
+                .Where(c => c.gameObject.activeInHierarchy && c.GetType().Assembly.GetName().Name == "Carrom" && IsView(c.GetType()))
                 .Select(c => c.GetType().Name)
                 .Distinct()
                 .ToList();
