@@ -1,4 +1,4 @@
-// Stand-in for ClockStone's AudioController (Audio Toolkit asset): category volumes are kept and each audio ID is tracked as playing or not; nothing is heard.
+// Stand-in for ClockStone's AudioController (Audio Toolkit asset): each audio ID is tracked as playing or not; nothing is heard.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,13 +10,12 @@ using UnityEngine;
 /// </summary>
 public static class AudioController
 {
-    private static readonly Dictionary<string, float> categoryVolumes = new Dictionary<string, float>();
     private static readonly Dictionary<string, AudioObject> audioObjects = new Dictionary<string, AudioObject>();
     private static AudioObject music;
 
+    /// <summary>Nothing is heard, so a category's volume changes nothing here.</summary>
     public static void SetCategoryVolume(string name, float volume)
     {
-        categoryVolumes[name] = volume;
     }
 
     /// <summary>Stops the music playing, if any, then plays this ID as the music.</summary>

@@ -9,8 +9,8 @@ namespace EnergySuite
 {
     public static class EnergySuiteConfig
     {
-        /// <summary>The game's settings asset: each timed value's refill minutes and maximum.</summary>
-        private static readonly string SettingsPath = Path.Combine(AppContext.BaseDirectory, "Resources", "EnergySuiteConfig.json");
+        /// <summary>The game's settings asset, read once: each timed value's refill minutes and maximum.</summary>
+        private static readonly JObject Settings = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "EnergySuiteConfig.json")));
 
         public static Dictionary<TimeValue, TimeBasedValue> StoredInfo = new Dictionary<TimeValue, TimeBasedValue>();
 
@@ -33,7 +33,7 @@ namespace EnergySuite
             }
             // The scripts read StoredInfo[TimeValue.Energy] without adding it, as the game's settings
             // ship with its entries.
-            foreach (JProperty entry in JObject.Parse(File.ReadAllText(SettingsPath)).Properties())
+            foreach (JProperty entry in Settings.Properties())
             {
                 TimeValue type = (TimeValue)Enum.Parse(typeof(TimeValue), entry.Name);
                 if (!StoredInfo.ContainsKey(type))
