@@ -21,8 +21,8 @@ public class CoinPocketEffect : MonoBehaviour
     public AnimationCurve scaleAnimationCurve;
 
     /// <summary>
-    /// Next coinImages slot to use; advanced per pocketed coin, wrapped by the array length, and
-    /// lowered again when a non-king animation finishes.
+    /// Next coinImages slot to use; advanced per pocketed coin and lowered again when a non-king
+    /// animation finishes, both wrapped by the array length.
     /// </summary>
     private int tempCoinCounter;
     private float animationTime = 0.5f;
@@ -234,7 +234,7 @@ public class CoinPocketEffect : MonoBehaviour
         if(!isKingPocket)
         {
             obj.SetActive(false);
-            tempCoinCounter--;
+            tempCoinCounter = (tempCoinCounter + coinImages.Length - 1) % coinImages.Length;
         }
     }
 }

@@ -231,12 +231,12 @@ public class CrossSquareLoading : MonoBehaviour {
             yield return new WaitForSeconds(delayTime);
         }
 
-        // Second loop fills the remaining diagonals that start in column 0 of lower rows, moving
-        // down-right by columns+1 each step.
-        for (int i = Mathf.Abs(rowsCount - columnsCount) + 1; i < rowsCount; i++)
+        // Second loop fills the remaining diagonals, moving down-right by columns+1 each step: those
+        // that start on the top row (i below 0, from column -i) and those in column 0 of lower rows.
+        for (int i = rowsCount - columnsCount + 1; i < rowsCount; i++)
         {
 
-            for (int j = 0; j < rowsCount-i; j++)
+            for (int j = Mathf.Max(0, -i); j < rowsCount-i; j++)
             {
 
                 StartCoroutine(AnimateImage(animationTime, imagesSquare[i * columnsCount + j * (columnsCount + 1)]));
@@ -274,10 +274,12 @@ public class CrossSquareLoading : MonoBehaviour {
             yield return new WaitForSeconds(delayTime);
         }
 
-        for (int i = (rowsCount - 1) - (Mathf.Abs(rowsCount - columnsCount) + 1); i >= 0 ; i--)
+        // Then the diagonals that start on the top row right of column 0, each walked up-left from
+        // its end in the last column or the last row.
+        for (int i = columnsCount - 2; i >= 0 ; i--)
         {
 
-            for (int j = 0; j < i+1 && j < columnsCount; j++)
+            for (int j = Mathf.Max(0, i - rowsCount + 1); j < i+1 && j < columnsCount; j++)
             {
 
                 StartCoroutine(AnimateImage(animationTime, imagesSquare[(i + 1) * columnsCount - 1 - j * (columnsCount + 1)],true));

@@ -180,6 +180,8 @@ public class CustomLoading : MonoBehaviour
         Texture2D ImageOverview = new Texture2D(width, height, TextureFormat.ARGB32, false);
         ImageOverview.ReadPixels(new Rect(startXpos, startYpos, width, height), 0, 0);
         ImageOverview.Apply();
+        // The previous capture is released before the new one takes its place.
+        Destroy(targetImage.texture);
         targetImage.texture = ImageOverview;
     }
 
@@ -222,6 +224,8 @@ public class CustomLoading : MonoBehaviour
             yield return new WaitForSecondsRealtime(0.05f);
 
         }
+        // The last row's 0.15 s slide ends 0.1 s after its 0.05 s wait.
+        yield return new WaitForSecondsRealtime(0.1f);
     }
 
     IEnumerator PlayReverseRawAnimation()

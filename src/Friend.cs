@@ -120,6 +120,7 @@ public class Friend : MonoBehaviour
             yield return www;
 
             Texture2D t = www.texture;
+            www.Dispose();
 
             imagePlayerProfile.texture = t;
             data.spriteFriendProfile = Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f), 100.0f);

@@ -168,6 +168,7 @@ public class JoinRoomView : BaseView
             WWW www = new WWW(url);
             yield return www;
             Texture2D t = www.texture;
+            www.Dispose();
             image.sprite = Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f), 100f);
         }
         else

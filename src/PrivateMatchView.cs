@@ -116,7 +116,8 @@ public class PrivateMatchView : Tag.Carrom.BaseView
         textOpponentLevel.text = friendData.xp + "";
         textOpponentLevel.transform.parent.gameObject.SetActive(true);
         StartCoroutine(DownloadImage(friendData.imageURL, imageOpponentPlayerProfilePic));
-        // Once an opponent is set the match is starting, so going back is disabled.
+        // Once an opponent is set the match is starting, so going back is disabled until the view
+        // is shown for the next room.
         backButton.interactable = false;
         objectProcessView.SetActive(true);
         textWaitingForOpponent.text = "Game will start Soon...";
@@ -128,6 +129,7 @@ public class PrivateMatchView : Tag.Carrom.BaseView
         textOpponentLevel.transform.parent.gameObject.SetActive(false);
         imageOpponentPlayerProfilePic.sprite = Tag.Carrom.DataManager.Instance.avatarDefaultSprite;
         buttonShareCode.interactable = true;
+        backButton.interactable = true;
     }
 
     /// <summary>
@@ -181,6 +183,7 @@ public class PrivateMatchView : Tag.Carrom.BaseView
             WWW www = new WWW(url);
             yield return www;
             Texture2D t = www.texture;
+            www.Dispose();
             // Pivot at the centre and 100 pixels per unit.
             image.sprite = Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f), 100f);
         }

@@ -65,6 +65,7 @@ public class RoomManager : MonoBehaviour
     public void SetDefaultSprite()
     {
         currentCarromSprite = defalutCarromSprite;
+        currentGameplayBackgroundSprite = defaultGameplayBackgroundSprite;
         currentGameplayBackgroundColor = defaultGameplayBackgroundColor;
         currentCarromDropShadowSprite = defaultCarromDropShadowSprite;
     }

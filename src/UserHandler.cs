@@ -85,7 +85,8 @@ public class UserHandler : MonoBehaviour
 
     private void EventManager_onFriendStatusChange(FriendStatusData data)
     {
-        for (int i = 0; i < friends.Count; i++)
+        // A failed friend-status fetch leaves no list, and then there is no row to update.
+        for (int i = 0; friends != null && i < friends.Count; i++)
         {
             // Only the first friend with a matching id is updated; the friend view is indexed in
             // step with this list, so both must keep the same order.
@@ -111,13 +112,19 @@ public class UserHandler : MonoBehaviour
 
             if (Instance.friends != null && Instance.friends.Count > 0)
             {
-                // SingleOrDefault throws if two friends share the id; with no match the challenge
-                // is kept but no view opens.
+                // SingleOrDefault throws if two friends share the id.
                 challenger = Instance.friends.SingleOrDefault(x => x.facebookId == data.facebookId);
 
                 if (challenger != null)
+                {
                     UIManager.Instance.panelChallengeView.ShowView();
+                    return;
+                }
             }
+            // With no such friend no view opens, so the challenge is refused at once and not kept,
+            // and the next challenge is heard.
+            RemoveChallenger();
+            SocketManager.Instance.ManageChallenge(data.facebookId, false);
         }
         else
         {
@@ -446,7 +453,7 @@ public class UserHandler : MonoBehaviour
         }
         else
         {
-            if (DataManager.Instance.playerData._id == null || DataManager.Instance.playerData._id.Equals(string.Empty))
+            if (DataManager.Instance.playerData == null || DataManager.Instance.playerData._id == null || DataManager.Instance.playerData._id.Equals(string.Empty))
             {
                 if (DataManager.Instance.IsLoggedInWithFB)
                 {

@@ -33,14 +33,25 @@ namespace Carrom.Tests
             Assert.True(SecondClient.WaitFor(() => Row.textFriendStatus.text == "ONLINE"));
             other.Kill();
             Assert.True(SecondClient.WaitFor(() => Row.textFriendStatus.text == "OFFLINE"));
+
+            UserHandler.Instance.friends = null;
+            EventManager.RaiseOnFriendStatusChange(new FriendStatusData { facebookId = "310002" });
         }
 
         [Fact]
         public void AFriendAcceptsOrDeclinesAChallengeAndABusyOrAbsentFriendIsNotChallenged()
         {
-            string[] ann = { "320001", "Ann", "320002" }, bea = { "320002", "Bea", "320001" };
+            string[] ann = { "320001", "Ann", "320002" }, bea = { "320002", "Bea", "320001" }, cy = { "320003", "Cy", "320001" };
             SignedInFriend(bea).Dispose();
             Game.SignInWithFacebook(ann);
+            using (SecondClient newcomer = SignedInFriend(cy))
+            {
+                newcomer.Tap("FacebookFriendsView.ShowView");
+                newcomer.Tap("Friend.OnChallange");
+                newcomer.Tap("RoomSelection.OnPlay 0");
+                SecondClient.WaitFor(() => false, 2);
+                Assert.False(Game.IsShown<ChallengeView>());
+            }
             using SecondClient other = SignedInFriend(bea);
             Game.Tap("FacebookFriendsView.ShowView");
             Assert.True(SecondClient.WaitFor(() => Row.data.status == (int)FriendStatus.ONLINE));
@@ -121,10 +132,23 @@ namespace Carrom.Tests
             Game.Tap("JoinRoomView.OnBack");
             Assert.False(Game.IsShown<JoinRoomView>());
 
+            other.Tap("PrivateRoomView.ShowView");
+            other.Tap("PrivateRoomView.OnCreate");
+            other.Tap("RoomSelection.OnPlay 1");
+            string left = other.Found("On Create Private Room.*\"data\":(\\d{6})");
+            other.Tap("PrivateMatchView.OnBack");
+            Game.Tap("JoinRoomView.ShowView");
+            Game.Tap("JoinRoomView.inputRoomCode = " + left);
+            Game.Tap("JoinRoomView.OnJoin");
+            Game.Tap("JoinRoomView.OnYes");
+            Assert.Equal("Opponent left the game. Please try again later", Game.Find<MessageView>().textMsg.text);
+            Game.Tap("MessageView.OnOk");
+
             Game.Tap("PrivateRoomView.ShowView");
             Game.Tap("PrivateRoomView.OnCreate");
             Game.Tap("RoomSelection.OnPlay 1");
             PrivateMatchView room = Game.Find<PrivateMatchView>();
+            Assert.True(room.backButton.interactable);
             Assert.True(SecondClient.WaitFor(() => room.textRoomCode.text.Replace(" ", "").Length == 6));
             string code = room.textRoomCode.text.Replace(" ", "");
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
@@ -54,6 +55,12 @@ namespace Carrom.Tests
         public bool Printed(string text)
         {
             lock (output) return output.Any(l => l.Contains(text));
+        }
+
+        /// <summary>What the pattern's first group caught in the last line printed that it matches.</summary>
+        public string Found(string pattern)
+        {
+            lock (output) return output.Select(l => Regex.Match(l, pattern)).Last(m => m.Success).Groups[1].Value;
         }
 
         /// <summary>Runs this side's frames in real time until the condition holds.</summary>

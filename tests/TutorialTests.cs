@@ -74,10 +74,30 @@ namespace Carrom.Tests
             Assert.All(cross.rowsObject, row => Assert.Equal(Vector3.one, row.transform.GetChild(0).localScale));
             Game.Tap("CrossSquareLoading.StartReverseLoadAnimation");
 
+            var grid = new GameObject("Wide grid");
+            grid.SetActive(false);
+            CrossSquareLoading wide = grid.AddComponent<CrossSquareLoading>();
+            wide.scaleCurve = wide.colorCurve = wide.rotateCurve = AnimationCurve.Linear(0, 0, 1, 1);
+            wide.rowsObject = new[] { new GameObject("Row 1"), new GameObject("Row 2") };
+            foreach (GameObject row in wide.rowsObject)
+                for (int i = 0; i < 4; i++)
+                    new GameObject("Tile", typeof(UnityEngine.UI.Image)).transform.SetParent(row.transform);
+            grid.SetActive(true);
+            wide.StartLoadAnimation();
+            Engine.RunFrames(120);
+            Assert.All(wide.rowsObject, row => Assert.Equal(Vector3.one, row.transform.GetChild(3).localScale));
+            Assert.All(wide.rowsObject, row => Assert.Equal(Vector3.one, row.transform.GetChild(0).localScale));
+            wide.StartReverseLoadAnimation();
+            Engine.RunFrames(120);
+            Assert.All(wide.rowsObject, row => Assert.Equal(Vector3.zero, row.transform.GetChild(1).localScale));
+
             CustomLoading custom = Game.Find<CustomLoading>();
             Game.Tap("CustomLoading.StartLoadInAnimation true");
             Assert.Equal(1f, custom.loadingImage.alpha);
             Assert.All(custom.alphaSprites, tile => Assert.NotNull(tile.texture));
+            Texture captured = custom.alphaSprites[0].texture;
+            Game.Tap("CustomLoading.StartLoadInAnimation true");
+            Assert.True(captured == null);
             Game.Tap("CustomLoading.StartLoadOutAnimation");
             Assert.Equal(0f, custom.loadingImage.alpha);
 

@@ -91,6 +91,8 @@ namespace UnityEngine
 
         public static float Max(float a, float b) => a > b ? a : b;
 
+        public static int Max(int a, int b) => a > b ? a : b;
+
         public static float Lerp(float a, float b, float t)
         {
             return a + (b - a) * Clamp01(t);
