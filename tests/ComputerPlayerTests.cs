@@ -86,6 +86,7 @@ namespace Carrom.Tests
             Game.SignInAsGuest();
             GameManager.Instance.roomDetail = RoomManager.Instance.rooms[6];
             Game.Tap("FakeFindingOpponentView.ShowView");
+            Assert.False(Game.IsShown<NoAdsAvailableView>());
             Assert.True(Engine.RunUntil(() => Match != null && Match.players.Count == 2, 20));
 
             FakeName names = DataManager.Instance.fakeNameMale;

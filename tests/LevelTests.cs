@@ -106,12 +106,17 @@ namespace Carrom.Tests
             EnergySuiteManager.Use(TimeValue.Level_Chest, 1);
             Assert.True(Engine.RunUntil(() => LevelChestManager.Instance.IsChestAvailable(), 10));
             Assert.Equal("0 / 5 Levels", chest.levelStatusText.text);
+            chest.timerText.text = "";
+            EnergySuiteManager.Use(TimeValue.Level_Chest, 1);
+            Engine.RunFrames(90);
+            Assert.Equal("", chest.timerText.text);
             for (int i = 1; i <= 5; i++)
                 FinishLevel(i);
             Assert.True(LevelChestManager.Instance.IsChestClaimable());
 
             PlayerData player = DataManager.Instance.playerData;
             int coins = player.coins, notes = player.notes;
+            RewardManager.Instance.numberOfPossibiltyOfGeneratingCompulsoryReward = 100;
             Game.Tap("LevelChestView.OnButtonClick_ClaimReward");
 
             RewardsClaimView claimed = Game.Find<RewardsClaimView>();

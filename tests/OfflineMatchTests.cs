@@ -41,10 +41,11 @@ namespace Carrom.Tests
             Assert.Same(Match.players[0], Match.currentPlayer);
             Assert.Equal(19, Tag.Carrom.Carrom.Instance.GetCoinsOnBoard().Count);
 
-            Engine.RunUntil(() => Match.currentPlayer != Match.players[0], 40);
+            Shoot();
+            Engine.RunUntil(() => Match.currentPlayer != Match.players[1], 40);
 
-            Assert.Same(Match.players[1], Match.currentPlayer);
-            Assert.False(Match.players[0].isMyTurn);
+            Assert.Same(Match.players[0], Match.currentPlayer);
+            Assert.False(Match.players[1].isMyTurn);
         }
 
         [Fact]
@@ -113,6 +114,12 @@ namespace Carrom.Tests
         [Fact]
         public void TheOfflinePickerStartsAPointBasedTwoVsTwoGameWithTheNamesTyped()
         {
+            Game.SignInAsGuest();
+            Game.Tap("OfflineModeSelectionView.ShowView");
+            Game.Tap("OfflineModeSelectionView.inputFieldPlayerNames1v1[0] = Di");
+            Game.Tap("OfflineModeSelectionView.OnPlay");
+            Assert.Equal(new[] { "Di", "Player 2" }, Match.players.Select(p => p.profile.playerName));
+
             Game.SignInAsGuest();
             Game.Tap("OfflineModeSelectionView.ShowView");
             Game.Tap("OfflineModeSelectionView.OnPointBased");

@@ -107,6 +107,12 @@ namespace Carrom.Tests
         {
             Game.SignInAsGuest();
             Game.Tap("RoomSelection.ShowView");
+            Scroller picker = Game.Find<RoomSelection>().scroller;
+            picker.MoveRight();
+            Assert.False(picker.scrollRect.enabled);
+            Game.Tap("RoomSelection.HideView");
+            Game.Tap("RoomSelection.ShowView");
+            Assert.True(picker.scrollRect.enabled);
             Game.Tap("RoomSelection.OnPlay 1");
             Assert.NotNull(PhotonNetwork.CurrentRoom);
 

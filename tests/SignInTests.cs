@@ -106,6 +106,12 @@ namespace Carrom.Tests
 
             Assert.True(Game.IsShown<LoginFailedView>());
             Assert.Equal("User not found", Game.Find<LoginFailedView>().textMessage.text);
+
+            Game.Boot();
+            Game.Find<APIManager>().serverUrl += "missing/";
+            Game.Tap("LoginView.OnGuest");
+            Assert.True(Game.IsShown<LoginFailedView>());
+            Assert.False(Game.IsShown<ProcessView>());
         }
 
         [Fact]
@@ -122,6 +128,12 @@ namespace Carrom.Tests
             Assert.True(Engine.RunUntil(() => !Game.IsShown<FBLoginPushView>() && !Game.IsShown<LoadingView>(), 15));
             Assert.Equal(LoginType.FB, DataManager.Instance.playerData.loginType);
             Assert.Equal("100001", DataManager.Instance.playerData.facebookId);
+
+            Game.Find<APIManager>().serverUrl += "missing/";
+            Game.Tap("FBLoginPushView.ShowView");
+            Game.Tap("FBLoginPushView.OnFacebook");
+            Assert.True(Game.IsShown<MessageView>());
+            Assert.False(Game.IsShown<ProcessView>());
         }
 
         [Fact]

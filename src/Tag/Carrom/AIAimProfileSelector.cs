@@ -85,9 +85,9 @@ namespace Tag.Carrom
             var lastHitPoint = aiShot.coin.transform.position;
             for (int i = 0; i < aiShot.intermediateHits.Count; i++)
             {
-                // Each hit is measured from the coin position rather than from the previous hit,
-                // so with several hits this is not a chained path length.
-                shotLength += Vector3.Distance(aiShot.intermediateHits[i].point, aiShot.coin.transform.position);
+                // Each hit is measured from the previous one (the coin for the first), so the legs
+                // chain into one path length.
+                shotLength += Vector3.Distance(aiShot.intermediateHits[i].point, lastHitPoint);
                 lastHitPoint = aiShot.intermediateHits[i].point;
             }
             // Closes the sum with the leg from the last hit, or from the coin when there are no

@@ -241,6 +241,7 @@ namespace Tag.Carrom
         private void CheckForPauseTimer()
         {
             bool pauseTimer = isFirstTurn && !GameManager.Instance.IsOnlineGame();
+            SetTimerPause(pauseTimer);
         }
 
         #region Timer

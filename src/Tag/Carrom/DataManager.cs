@@ -135,7 +135,7 @@ namespace Tag.Carrom
 
         public bool canShowStrikerNotification
         {
-            get { return PlayerPrefs.GetInt("canShowStrikerNotification", 1) == 0 ? true : false; }
+            get { return PlayerPrefs.GetInt("canShowStrikerNotification", 1) == 1 ? true : false; }
             set { PlayerPrefs.SetInt("canShowStrikerNotification", value == false ? 0 : 1); }
         }
 
@@ -409,8 +409,8 @@ namespace Tag.Carrom
 
             data.Add("local_1v1_games_played", statistics.offlineGamesStatistics.GetData(CarromGame.BLACK_AND_WHITE).gamePlayed + string.Empty);
 
-            data.Add("practice_games_played", statistics.onlineGamesStatistics.GetData(CarromGame.BLACK_AND_WHITE).gamePlayed + string.Empty);
-            data.Add("practice_games_won", statistics.onlineGamesStatistics.GetData(CarromGame.BLACK_AND_WHITE).gameWon + string.Empty);
+            data.Add("practice_games_played", statistics.computerGamesStatistics.GetData(CarromGame.BLACK_AND_WHITE).gamePlayed + string.Empty);
+            data.Add("practice_games_won", statistics.computerGamesStatistics.GetData(CarromGame.BLACK_AND_WHITE).gameWon + string.Empty);
             NORRERIA.instance.LogEvent("level_up", "level_up", data);
         }
 

@@ -19,7 +19,7 @@ namespace Tag.Carrom
         public override void HideView()
         {
             // base.HideView runs only while active, but the sound and "close" event are sent on
-            // every call, including the one from HideAllOtherView.
+            // every call; HideAllOtherView hides the pop-up without them.
             if(gameObject.activeSelf)
                 base.HideView();
             SoundManager.Instance.PlayButtonSFX();
@@ -57,7 +57,7 @@ namespace Tag.Carrom
         private void HideAllOtherView()
         {
             UIManager.Instance.processView.HideView();
-            HideView();
+            base.HideView();
             PopUp.Instance.settingView.HideView();
         }
         private void OnLogin(bool isSuccess)
@@ -126,11 +126,13 @@ namespace Tag.Carrom
                 }
                 else
                 {
+                    HideAllOtherView();
                     PopUp.Instance.messageView.ShowView(loginModel.response.message, null);
                 }
             }
             else
             {
+                HideAllOtherView();
                 PopUp.Instance.messageView.ShowView("Unable to fetch your data. Please try again", null);
             }
 

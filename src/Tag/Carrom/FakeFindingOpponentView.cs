@@ -105,7 +105,6 @@ namespace Tag.Carrom
         {
             float cancelWait = 2f;
             yield return new WaitForSecondsRealtime(cancelWait);
-            CommonUIManager.Instance.adsWarningObject.ShowView("not_enough_coin");
             // From here on, pressing cancel no longer starts WaitAndCancel.
             canCancel = false;
             // A roll of -1 (no press, or a press that rolled high) lets the match go ahead; a roll

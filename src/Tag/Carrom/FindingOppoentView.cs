@@ -209,8 +209,9 @@ namespace Tag.Carrom
         private IEnumerator DoWaitAndShowBackButton()
         {
             buttonBack.interactable = false;
-            // Back stays disabled for the first 5 s, counted in scaled time.
-            yield return new WaitForSeconds(5);
+            // Back stays disabled for the first 5 s, counted in unscaled time like the rest of the
+            // view.
+            yield return new WaitForSecondsRealtime(5);
             buttonBack.interactable = true;
         }
 

@@ -49,17 +49,18 @@ namespace Tag.Carrom
 
         private void Update()
         {
-            // Redrawn every frame so the countdown ticks. Duration() makes the value absolute, so
-            // once the 2 hours have passed this counts up the time since the cooldown ended
-            // instead of down.
+            // Redrawn every frame so the countdown ticks; once the 2 hours have passed the coin is
+            // claimable and the buttons show it.
             if (DataManager.Instance.FreeRewardTime.Equals(string.Empty) == false)
             {
                 DateTime currentCaptureDatedTime = DateTime.Parse(DataManager.Instance.FreeRewardTime);
-                TimeSpan span = (DateTime.Now - currentCaptureDatedTime.AddHours(freeCoinInterval)).Duration();
+                TimeSpan span = currentCaptureDatedTime.AddHours(freeCoinInterval) - DateTime.Now;
 
-                // Only the Hours component is shown, and days are dropped. A gap of 26 h 5 min
-                // would read "2h 5min".
-                if (span.Hours > 0)
+                if (span.Ticks <= 0)
+                {
+                    SetFreeRewardTime();
+                }
+                else if (span.Hours > 0)
                 {
                     textFreeRewardTimeTime.text = span.Hours + "h " + span.Minutes + "min ";
                 }

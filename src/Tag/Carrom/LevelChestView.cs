@@ -87,13 +87,9 @@ namespace Tag.Carrom
             {
                 levelChestStatusData.gameObjectToBeEnabled.SetActive(false);
             }
-            // Only the CLOSE state holds a subscription that needs to be undone.
-            switch (LevelChestManager.Instance.currentLevelChestStatus)
-            {
-                case LevelChestStatus.CLOSE:
-                    ResetCloseLevelChestStatus();
-                    return;
-            }
+            // Only the CLOSE state holds a subscription; it is undone whatever the status now, as
+            // the status may already have moved on from CLOSE.
+            ResetCloseLevelChestStatus();
         }
         #endregion
 

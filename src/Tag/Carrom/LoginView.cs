@@ -117,7 +117,8 @@ namespace Tag.Carrom
                 else
                 {
                     // The server answered but refused the login. Its own message is shown, and the
-                    // loading panel is closed so the screen does not stay blocked.
+                    // progress view and loading panel are closed so the screen does not stay blocked.
+                    UIManager.Instance.processView.HideView();
                     UIManager.Instance.panelLoginFailedView.ShowView(loginModel.response.message);
                     CommonUIManager.Instance.panelLoadingView.HideView();
                 }
@@ -126,6 +127,7 @@ namespace Tag.Carrom
             {
                 // A null model means no usable server reply, so a generic retry message is shown
                 // instead.
+                UIManager.Instance.processView.HideView();
                 UIManager.Instance.panelLoginFailedView.ShowView("Unable to fetch your data. Please try again");
                 CommonUIManager.Instance.panelLoadingView.HideView();
             }

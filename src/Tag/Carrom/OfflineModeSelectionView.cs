@@ -124,9 +124,9 @@ namespace Tag.Carrom
         public void OnPlay()
         {
             SoundManager.Instance.PlayButtonSFX();
-            // Starts only when the type is not OneVsOne and no start is already running;
-            // isTransitionRunning blocks repeated taps until ShowView runs again.
-            if(GameManager.Instance.gameType != GameType.OneVsOne && !isTransitionRunning)
+            // Starts only when no start is already running; isTransitionRunning blocks repeated
+            // taps until ShowView runs again.
+            if(!isTransitionRunning)
             {
                 isTransitionRunning = true;
                 SetPlayerNames();

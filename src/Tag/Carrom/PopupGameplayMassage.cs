@@ -18,6 +18,8 @@ namespace Tag.Carrom {
 			popUpAnimation.ShoView(string.Empty);
             textMassage.text = msg;
             rectTransformImagePopupBox = GetComponent<RectTransform>();
+            // A message shown again restarts the timer of the one before.
+            StopAllCoroutines();
             StartCoroutine(WaitAndHidePanel());
         }
 

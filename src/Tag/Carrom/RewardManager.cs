@@ -62,9 +62,8 @@ namespace Tag.Carrom
                 int possibility = UnityEngine.Random.Range(0, 101);
                 int compulsoryCheck = UnityEngine.Random.Range(0, 101);
 
-                // A slot can draw another Compulsory entry. That needs at least one Compulsory
-                // entry still left.
-                if (compulsoryCheck <= numberOfPossibiltyOfGeneratingCompulsoryReward)
+                // A slot can draw another Compulsory entry while one is still left.
+                if (compulsoryCheck <= numberOfPossibiltyOfGeneratingCompulsoryReward && tempRemainingRewardsInCompulsoryList.Count > 0)
                 {
                     int tempIndex = UnityEngine.Random.Range(0, tempRemainingRewardsInCompulsoryList.Count);
                     tempRewards.Add((RandomReward)tempRemainingRewardsInCompulsoryList[tempIndex].GetReward());

@@ -37,6 +37,14 @@ namespace Tag.Carrom
         /// </summary>
         private void OnEnable()
         {
+            // A move cut short when the picker was disabled ends here: the parent goes back to its
+            // place and swipes and arrows work again.
+            if (isMoving)
+            {
+                isMoving = false;
+                scrollRect.enabled = true;
+                scrollParent.transform.localPosition = scrollParentDefaultPosition;
+            }
             for (var i = 0; i < panels.Length; i++)
             {
                 if (DataManager.Instance.playerData.coins > RoomManager.Instance.rooms[i].entryCoins && DataManager.Instance.playerData.xp.level >= RoomManager.Instance.rooms[i].unlockedAt)
@@ -143,6 +151,12 @@ namespace Tag.Carrom
             scrollParentDefaultPosition = scrollParent.transform.localPosition;
             panelObjectsScale = new Vector3[panels.Length];
             panelObjectsTargetScale = new Vector3[panels.Length];
+            // SetPanels runs on every enable, so the arrows' listeners from the last one are
+            // removed before they are added again.
+            if (buttonRight)
+                buttonRight.onClick.RemoveAllListeners();
+            if (buttonLeft)
+                buttonLeft.onClick.RemoveAllListeners();
             if (buttonRight)
                 buttonRight.onClick.AddListener(() =>
                 {

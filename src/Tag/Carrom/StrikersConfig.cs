@@ -21,7 +21,7 @@ namespace Tag.Carrom {
                     lstStrikerIndex.Add(i);
                 }
             }
-            return UnityEngine.Random.Range(0, lstStrikerIndex.Count);
+            return lstStrikerIndex[UnityEngine.Random.Range(0, lstStrikerIndex.Count)];
         }
     }
 

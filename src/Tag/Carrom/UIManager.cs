@@ -68,7 +68,7 @@ namespace Tag.Carrom
         /// </summary>
         private IEnumerator DoShowInitialView()
         {
-            while (DataManager.Instance == null && GameManager.Instance == null)
+            while (DataManager.Instance == null || GameManager.Instance == null)
             {
                 yield return 0;
             }

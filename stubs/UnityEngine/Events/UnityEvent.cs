@@ -15,6 +15,9 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => listeners.Add(call);
 
+        /// <summary>Removes the listeners added in code (a scene's own listeners are not kept here).</summary>
+        public void RemoveAllListeners() => listeners.Clear();
+
         public void Invoke()
         {
             foreach (UnityAction a in listeners.ToArray()) a();
