@@ -157,6 +157,7 @@ namespace Tag.Carrom
             WWW www = new WWW(response.picture.data.url);
             yield return www;
             Texture2D t = www.texture;
+            www.Dispose();
             response.spritePicture = Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f), 100.0f);
             getMeResponse = response;
             onGetMe?.Invoke(response);

@@ -151,24 +151,26 @@ namespace Tag.Carrom
             scrollParentDefaultPosition = scrollParent.transform.localPosition;
             panelObjectsScale = new Vector3[panels.Length];
             panelObjectsTargetScale = new Vector3[panels.Length];
-            // SetPanels runs on every enable, so the arrows' listeners from the last one are
-            // removed before they are added again.
+            // SetPanels runs on every enable, so each arrow's listener from the last one is removed
+            // before it is added again.
             if (buttonRight)
+            {
                 buttonRight.onClick.RemoveAllListeners();
-            if (buttonLeft)
-                buttonLeft.onClick.RemoveAllListeners();
-            if (buttonRight)
                 buttonRight.onClick.AddListener(() =>
                 {
                     SoundManager.Instance.PlayButtonSFX();
                     MoveRight();
                 });
+            }
             if (buttonLeft)
+            {
+                buttonLeft.onClick.RemoveAllListeners();
                 buttonLeft.onClick.AddListener(() =>
                 {
                     SoundManager.Instance.PlayButtonSFX();
                     MoveLeft();
                 });
+            }
             OnRoomChanged(currentRoomCounter);
         }
 
