@@ -27,7 +27,7 @@ namespace SydaTec
                     for (var i = 0; i < modelList.Call<int>("size"); i++)
                     {
                         // Reads the event id into a local that is not used afterwards.
-                        string name = ElvivexAppEventListModel.getEvent_id(modelList.Call<AndroidJavaObject>("get", i));
+                        string eventId = ElvivexAppEventListModel.getEvent_id(modelList.Call<AndroidJavaObject>("get", i));
                     }
                 }
             }

@@ -24,7 +24,7 @@ namespace SydaTec
                     for (var i = 0; i < playerInfoModelList.Call<int>("size"); i++)
                     {
                         // Reads the player id into a local that is not used afterwards.
-                        string name = ElvivexPlayerInfoModel.getPlayerId(playerInfoModelList.Call<AndroidJavaObject>("get", i));
+                        string playerId = ElvivexPlayerInfoModel.getPlayerId(playerInfoModelList.Call<AndroidJavaObject>("get", i));
                     }
                 }
             }

@@ -19,7 +19,6 @@ namespace SydaTec
         public void onResponse(int statusCode, string message, AndroidJavaObject referralList)
         {
             Debug.Log("Message ElvivexReferralDetailsObserver Observer" + message);
-            var response = string.Empty;
 
             // Requires a non-null list and a 200 status together; otherwise nothing is read.
             if (referralList != null && statusCode.Equals(200))

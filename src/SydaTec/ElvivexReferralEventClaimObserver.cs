@@ -24,7 +24,7 @@ namespace SydaTec
                     for (var i = 0; i < modelList.Call<int>("size"); i++)
                     {
                         // Reads the goal code into a local that is not used afterwards.
-                        string name = ElvivexReferralEventListModel.getGoal_code(modelList.Call<AndroidJavaObject>("get", i));
+                        string goalCode = ElvivexReferralEventListModel.getGoal_code(modelList.Call<AndroidJavaObject>("get", i));
                     }
                 }
             }
