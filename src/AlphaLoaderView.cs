@@ -91,7 +91,7 @@ public class AlphaLoaderView : MonoBehaviour
 		labelInstructions.color = new Color(1f, 1f, 1f, 0);
 
 		// Label stays invisible for one real-time second before fading in.
-		yield return new WaitForSecondsRealtime(1 * (1.0f));
+		yield return new WaitForSecondsRealtime(1f);
 
 		while(i < 1f)
         {

@@ -193,7 +193,7 @@ public class CustomLoading : MonoBehaviour
         {
             for (int j = 0; j < spritesRawsNumber; j++)
             {
-                StartCoroutine(AnimateAlpha((1), alphaSprites[j * spritesVerticleNumber + i]));
+                StartCoroutine(AnimateAlpha(1, alphaSprites[j * spritesVerticleNumber + i]));
             }
             // Staggers the columns by 0.05 s each, so the fade sweeps from left to right.
             yield return new WaitForSecondsRealtime(0.05f);
@@ -304,7 +304,7 @@ public class CustomLoading : MonoBehaviour
 
         while (i < 1.0f)
         {
-            i += (rate) * Time.unscaledDeltaTime;
+            i += rate * Time.unscaledDeltaTime;
             if (!isReverse)
             {
                 startColor.a = Mathf.Lerp(0, 1, colorCurve.Evaluate(1f - i));
@@ -334,7 +334,7 @@ public class CustomLoading : MonoBehaviour
         // Each slide moves the row by the world distance between leftPoint and rightPoint. The
         // sign of direction picks left or right, and each slide starts from the row's current
         // position.
-        Vector3 targetPos = startPos + (Vector3.right) * direction * (Vector3.Distance(leftPoint.transform.position, rightPoint.transform.position));
+        Vector3 targetPos = startPos + Vector3.right * direction * (Vector3.Distance(leftPoint.transform.position, rightPoint.transform.position));
         while (i < 1.0f)
         {
             i += Time.unscaledDeltaTime * rate;
