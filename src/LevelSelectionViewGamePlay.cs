@@ -86,12 +86,12 @@ public class LevelSelectionViewGamePlay : BaseView
     public void SetScroll()
     {
         // Tiers hold 20 levels. Integer division gives completed tiers, e.g. level 45 gives 2.
-        int completedTierCount = DataManager.Instance.levelModeData.currentLevelNumber / 20;
+        int completedTierCount = DataManager.Instance.levelModeData.currentLevelNumber / LevelManager.LevelsPerTier;
         bool canOpenChest = false;
         float scrollLevel = 1f;
         // Normalized scroll step between tiers, with 1 at the top. For 6 tiers the step is 0.2.
         // Assumes at least two tiers.
-        float scrollPercentageDistance = (float)1 / (LevelManager.Instance.levelsHolder.tiers.Count - 1);
+        float scrollPercentageDistance = 1f / (LevelManager.Instance.levelsHolder.tiers.Count - 1);
         // The first completed tier whose gift is not yet recorded wins, so the map stops at an
         // unclaimed chest.
         for (int i = 0; i < completedTierCount; i++)
@@ -108,7 +108,7 @@ public class LevelSelectionViewGamePlay : BaseView
         {
             // For level 45 with step 0.2 this is 1 - 2*0.2 = 0.6. The clamp keeps values past the
             // last tier at 0.
-            scrollLevel = Mathf.Clamp(1.0f - (DataManager.Instance.levelModeData.currentLevelNumber / 20 * scrollPercentageDistance), 0, 1);
+            scrollLevel = Mathf.Clamp(1.0f - (DataManager.Instance.levelModeData.currentLevelNumber / LevelManager.LevelsPerTier * scrollPercentageDistance), 0, 1);
         }
         Debug.LogError("Scroll:; " + scrollLevel);
         StartCoroutine(SetScrollAnimation(scrollLevel));
@@ -356,8 +356,8 @@ public class LevelSelectionViewGamePlay : BaseView
     {
         // Index of the new level within its tier, e.g. level 45 gives 4. Zero means the new level
         // opens a tier, so the move starts from the last button of the previous tier.
-        int currentLevelNumber = (DataManager.Instance.levelModeData.currentLevelNumber - 1) % 20;
-        if (currentLevelNumber != 0)
+        int levelIndexInTier = (DataManager.Instance.levelModeData.currentLevelNumber - 1) % LevelManager.LevelsPerTier;
+        if (levelIndexInTier != 0)
         {
             // Input is blocked for the whole sequence. Both branches must switch the blocker off
             // at the end.
@@ -365,8 +365,8 @@ public class LevelSelectionViewGamePlay : BaseView
             yield return new WaitForSeconds(0.5f);
             // currentTier.tierIndex - 1 indexes allTiers here, so tierIndex counts from one
             // against the list order.
-            prevLevel = allTiers[LevelManager.Instance.currentTier.tierIndex - 1].tierLevels[currentLevelNumber - 1];
-            currentLevel = allTiers[LevelManager.Instance.currentTier.tierIndex - 1].tierLevels[currentLevelNumber];
+            prevLevel = allTiers[LevelManager.Instance.currentTier.tierIndex - 1].tierLevels[levelIndexInTier - 1];
+            currentLevel = allTiers[LevelManager.Instance.currentTier.tierIndex - 1].tierLevels[levelIndexInTier];
             float time = 0.3f;
             prevLevel.UpdateButton();
             prevLevel.SetLineProgress(1f);
