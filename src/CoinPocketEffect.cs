@@ -48,19 +48,19 @@ public class CoinPocketEffect : MonoBehaviour
         // Places the image at the coin's board position in canvas coordinates.
         coinImages[tempCoinCounter].rectTransform.anchoredPosition = GetScreenPosition(target, can, uiCamera);
         Vector3 position = coinImages[tempCoinCounter].transform.position;
-        GameObject gameObject = coinImages[tempCoinCounter].gameObject;
+        GameObject coinObject = coinImages[tempCoinCounter].gameObject;
         isKingPocket = false;
         if (coin.type == CoinType.WHITE)
         {
             targetPos = emptyCoinObject[0].transform.position;
             ThemeManager.Instance.CurrentTheme.ApplyWhiteCoinSpriteToImage(coinImages[tempCoinCounter]);
-            StartCoroutine(CoinTranslate(animationTime, gameObject, position, targetPos));
+            StartCoroutine(CoinTranslate(animationTime, coinObject, position, targetPos));
         }
         else if (coin.type == CoinType.BLACK)
         {
             targetPos = emptyCoinObject[1].transform.position;
             ThemeManager.Instance.CurrentTheme.ApplyBlackCoinSpriteToImage(coinImages[tempCoinCounter]);
-            StartCoroutine(CoinTranslate(animationTime, gameObject, position, targetPos));
+            StartCoroutine(CoinTranslate(animationTime, coinObject, position, targetPos));
         }
         else if (coin.type == CoinType.KING)
         {
@@ -95,22 +95,22 @@ public class CoinPocketEffect : MonoBehaviour
     {
         // The coin always starts from the white slot position, whatever the team colour.
         Vector3 position = emptyCoinObject[0].transform.position;
-        GameObject gameObject = coinImages[0].gameObject;
+        GameObject coinObject = coinImages[0].gameObject;
         if (GameManager.Instance.currentGameMode.myTeam.coinType == CoinType.WHITE)
         {
             ThemeManager.Instance.CurrentTheme.ApplyWhiteCoinSpriteToImage(coinImages[0]);
-            StartCoroutine(CoinTranslate(animationTime, gameObject, position, targetPos));
+            StartCoroutine(CoinTranslate(animationTime, coinObject, position, targetPos));
         }
         else if (GameManager.Instance.currentGameMode.myTeam.coinType == CoinType.BLACK)
         {
             ThemeManager.Instance.CurrentTheme.ApplyBlackCoinSpriteToImage(coinImages[0]);
-            StartCoroutine(CoinTranslate(animationTime, gameObject, position, targetPos));
+            StartCoroutine(CoinTranslate(animationTime, coinObject, position, targetPos));
         }
     }
 
     public void DueCoinEffect(CoinType coinType, Vector3 targetPos)
     {
-        GameObject gameObject = null;
+        GameObject coinObject = null;
         Vector3 localPosition = Vector3.zero;
         
         Vector3 targetPosition = GetWorldToUIPosition(targetPos, can);
@@ -119,16 +119,16 @@ public class CoinPocketEffect : MonoBehaviour
         isKingPocket = true;
         if (coinType == CoinType.BLACK)
         {
-            gameObject = dueCoinImages[1].gameObject;
+            coinObject = dueCoinImages[1].gameObject;
             localPosition = emptyCoinObject[1].transform.localPosition;
         }                
         else if (coinType == CoinType.WHITE)
         {
-            gameObject = dueCoinImages[0].gameObject;
+            coinObject = dueCoinImages[0].gameObject;
             localPosition = emptyCoinObject[0].transform.localPosition;
         }
-        gameObject.SetActive(true);
-        StartCoroutine(KingReturnAnimation(0.5f, gameObject, localPosition, targetPosition));
+        coinObject.SetActive(true);
+        StartCoroutine(KingReturnAnimation(0.5f, coinObject, localPosition, targetPosition));
     }
 
     /// <summary>
