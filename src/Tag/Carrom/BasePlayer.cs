@@ -234,8 +234,7 @@ namespace Tag.Carrom
 
         private void ActivateInitialAction()
         {
-            var action = actionHandler.strikerAimAction;
-            actionHandler.ActivateAction(action);
+            actionHandler.ActivateAction(actionHandler.strikerAimAction);
         }
 
         private void CheckForPauseTimer()

@@ -86,7 +86,7 @@ namespace Tag.Carrom
 		    float i = 0;
 
 		    // How fast to change the gradient color over time.
-		    float rate = flashSpeed / 1;
+		    float rate = flashSpeed;
 
 		    // The outer rings are created in sync with the flashing.
 		    systemToPlay.Play();

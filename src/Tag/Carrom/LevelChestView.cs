@@ -96,22 +96,21 @@ namespace Tag.Carrom
         #region Close Status Methods
         private void OnCloseLevelChestStatus()
         {
-            EnergySuiteManager.OnTimeLeftChanged += OnAmountChanged;
+            EnergySuiteManager.OnTimeLeftChanged += OnTimeLeftChanged;
         }
 
         private void ResetCloseLevelChestStatus()
         {
-            EnergySuiteManager.OnTimeLeftChanged -= OnAmountChanged;
+            EnergySuiteManager.OnTimeLeftChanged -= OnTimeLeftChanged;
         }
 
-        private void OnAmountChanged(System.TimeSpan timeLeft, TimeBasedValue timeBasedValue)
+        private void OnTimeLeftChanged(System.TimeSpan timeLeft, TimeBasedValue timeBasedValue)
         {
             // The event is shared by every timed value, so anything other than the chest timer is
             // ignored. Days are dropped from the display.
             if (timeBasedValue.Type == TimeValue.Level_Chest)
             {
-                string remainigTimerString = string.Format("{0:00}:{1:00}:{2:00}", timeLeft.Hours, timeLeft.Minutes, timeLeft.Seconds);
-                timerText.text = remainigTimerString;
+                timerText.text = string.Format("{0:00}:{1:00}:{2:00}", timeLeft.Hours, timeLeft.Minutes, timeLeft.Seconds);
             }
         }
         #endregion

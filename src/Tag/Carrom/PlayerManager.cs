@@ -38,8 +38,7 @@ namespace Tag.Carrom
         /// </summary>
         public BasePlayer GeneratePlayer(PlayerType type)
         {
-            BasePlayer temp = Instantiate(GetPlayer(type));
-            return temp;
+            return Instantiate(GetPlayer(type));
         }
         private BasePlayer GetPlayer(PlayerType type)
         {

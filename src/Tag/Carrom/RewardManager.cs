@@ -42,7 +42,7 @@ namespace Tag.Carrom
             #endregion
 
             List<BaseReward> tempRewards = new List<BaseReward>();
-            int originalNumberOfRewards = totalNumberOfRewardsToGiveInChest;
+            int remainingNumberOfRewards = totalNumberOfRewardsToGiveInChest;
             #region RandomlyGettingFromCompulsoryReward
             for (int i = 0; i < numberOfRewardsToGiveFromCompulsoryRewards; i++)
             {
@@ -51,13 +51,13 @@ namespace Tag.Carrom
                 // GetReward on a RandomReward returns a fresh RandomReward, so this cast holds.
                 tempRewards.Add((RandomReward)tempRemainingRewardsInCompulsoryList[tempIndex].GetReward());
                 tempRemainingRewardsInCompulsoryList.Remove(tempRemainingRewardsInCompulsoryList[tempIndex]);
-                originalNumberOfRewards--;
+                remainingNumberOfRewards--;
             }
             #endregion
             #region RandomlyGettingFromPossiblyReward
             // The count here is what is left after the Compulsory picks. For a total of 5 with 2
             // Compulsory, 3 slots remain.
-            for (int i = 0; i < originalNumberOfRewards; i++)
+            for (int i = 0; i < remainingNumberOfRewards; i++)
             {
                 int possibility = UnityEngine.Random.Range(0, 101);
                 int compulsoryCheck = UnityEngine.Random.Range(0, 101);
@@ -173,8 +173,7 @@ namespace Tag.Carrom
             DataManager.Instance.playerData.currentStrikerId = index;
             DataManager.Instance.currentStrikerId = index;
             StrikersDetails tempData = DataManager.Instance.GetStrikerDetatils(index);
-            Sprite tempImage = tempData.sprite3dUI;
-            reward.rewardImage = tempImage;
+            reward.rewardImage = tempData.sprite3dUI;
             StrikerItemView view = this.GetStrikerItemViewIn(index);
             // The view is taken out of whichever of the three lists holds it, ahead of
             // UpdateView2.

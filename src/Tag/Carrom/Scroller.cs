@@ -68,8 +68,7 @@ namespace Tag.Carrom
         void PanelGapSetup()
         {
             float tempPanelGap = 6.93303f;
-            float res = tempPanelGap * Screen.width / Screen.height;
-            panelGap = res;
+            panelGap = tempPanelGap * Screen.width / Screen.height;
         }
 
         void DragScrollParent()
@@ -231,7 +230,7 @@ namespace Tag.Carrom
                 if (i == currentRoomCounter)
                     panelObjectsTargetScale[i] = Vector3.one;
                 else
-                    panelObjectsTargetScale[i] = Vector3.one * 0.65f;
+                    panelObjectsTargetScale[i] = Vector3.one * minScale;
             }
             isMoving = true;
             scrollRect.enabled = false;
@@ -239,17 +238,17 @@ namespace Tag.Carrom
             // A direction of 1 shifts the parent right by one gap, bringing the left neighbour to
             // the centre.
             Vector3 targetPos = scrollParentDefaultPosition + Vector3.right * panelGap * moveDirection;
-            float i1 = 0;
+            float progress = 0;
             float rate = 1.0f / time;
-            while (i1 < 1)
+            while (progress < 1)
             {
                 // The last step can overshoot 1. Vector3.Lerp clamps the scale, but the motion
                 // curve is evaluated as given.
-                i1 += Time.unscaledDeltaTime * rate;
-                scrollParent.transform.localPosition = Vector3.Lerp(startPos, targetPos, motionCurve.Evaluate(i1));
+                progress += Time.unscaledDeltaTime * rate;
+                scrollParent.transform.localPosition = Vector3.Lerp(startPos, targetPos, motionCurve.Evaluate(progress));
                 for (int i = 0; i < panels.Length; i++)
                 {
-                    panels[i].transform.localScale = Vector3.Lerp(panelObjectsScale[i], panelObjectsTargetScale[i], i1);
+                    panels[i].transform.localScale = Vector3.Lerp(panelObjectsScale[i], panelObjectsTargetScale[i], progress);
                 }
                 yield return null;
             }

@@ -79,7 +79,7 @@ namespace Tag.Carrom
             // Farther touches turn the aim faster: a distance of 0 gives 18/20 = 0.9, 36 or more
             // gives 36/20 = 1.8, since Lerp clamps.
             float speed = Mathf.Lerp(18f, 36f, mag / 36) / 20;
-            _striker.trajectory.RotateTrajectory(deltaAngle * speed * trajectorySpeeds[0]);
+            _striker.trajectory.RotateTrajectory(deltaAngle * speed * trajectorySpeeds[(int)TrajectorySpeed.SLOW]);
         }
 
         public void DrawTrajectory()
@@ -162,9 +162,9 @@ namespace Tag.Carrom
             {
                 i += Time.deltaTime * rate;
 
-                float tempValue = Mathf.Lerp(startAngle, targetAngle, curveTrajectoryGuide.Evaluate((i * trajectoryRotateSpeed) % 1));
+                float angle = Mathf.Lerp(startAngle, targetAngle, curveTrajectoryGuide.Evaluate((i * trajectoryRotateSpeed) % 1));
 
-                trajectory.LookTrajectory(tempValue);
+                trajectory.LookTrajectory(angle);
 
                 yield return null;
             }
