@@ -303,14 +303,14 @@ namespace Tag.Carrom
 
         public StrikersDetails GetRandomStrikerDetatilsForAI(int level)
         {
-            List<StrikersDetails> _l = new List<StrikersDetails>();
+            List<StrikersDetails> eligibleStrikers = new List<StrikersDetails>();
             int l = strikersConfig.strikersDetails.Length;
 
             for (int i = 0; i < l; i++)
             {
                 if (strikersConfig.strikersDetails[i].unlockLevel <= level)
                 {
-                    _l.Add(strikersConfig.strikersDetails[i]);
+                    eligibleStrikers.Add(strikersConfig.strikersDetails[i]);
                 }
             }
 
@@ -321,13 +321,13 @@ namespace Tag.Carrom
             {
                 if (spicalStrikersConfig.strikersDetails[i].unlockLevel == level)
                 {
-                    _l.Add(spicalStrikersConfig.strikersDetails[i]);
+                    eligibleStrikers.Add(spicalStrikersConfig.strikersDetails[i]);
                 }
             }
 
             // At least one regular striker must have unlockLevel <= level. If none does, the list
             // is empty, Random.Range(0, 0) returns 0 and the indexer throws.
-            return _l[UnityEngine.Random.Range(0, _l.Count)];
+            return eligibleStrikers[UnityEngine.Random.Range(0, eligibleStrikers.Count)];
         }
 
         public void SavePlayerProfilePicture(Sprite s)

@@ -77,15 +77,15 @@ namespace Tag.Carrom
         {
             if(res != null)
             {
-                WWWForm _wf = new WWWForm();
-                _wf.AddField("facebookId", res.id);
-                _wf.AddField("deviceId", SystemInfo.deviceUniqueIdentifier);
-                _wf.AddField("playerName", res.name);
+                WWWForm form = new WWWForm();
+                form.AddField("facebookId", res.id);
+                form.AddField("deviceId", SystemInfo.deviceUniqueIdentifier);
+                form.AddField("playerName", res.name);
                 // The picture URL is read through res.picture.data without null checks, so a
                 // response missing them throws here.
-                _wf.AddField("imageURL", res.picture.data.url);
+                form.AddField("imageURL", res.picture.data.url);
 
-                StartCoroutine(APIManager.Instance.LinkWithFacebookAccount(_wf, SaveServerData));
+                StartCoroutine(APIManager.Instance.LinkWithFacebookAccount(form, SaveServerData));
             }
             else
             {

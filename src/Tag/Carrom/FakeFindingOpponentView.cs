@@ -62,9 +62,9 @@ namespace Tag.Carrom
             ConnectionChecker.Instance.CheckConnection(OnInternetChecked);
         }
 
-        private void OnInternetChecked(bool obj)
+        private void OnInternetChecked(bool isConnected)
         {
-            if (obj)
+            if (isConnected)
                 StartCoroutine(DoWaitAndActivateFound());
             else
                 panelNoInternet.SetActive(true);
@@ -74,9 +74,9 @@ namespace Tag.Carrom
         /// Passing true greys out and disables the button; the default restores the normal colour
         /// and enables it.
         /// </summary>
-        private void ToggleCancelButton(bool isActive = false)
+        private void ToggleCancelButton(bool isDisabled = false)
         {
-            if (isActive)
+            if (isDisabled)
             {
                 goCancel.image.color = greyColor;
                 goCancel.interactable = false;

@@ -159,8 +159,8 @@ namespace Tag.Carrom
 
             // This is the time left in the 24-hour cycle, measured from the possibly just
             // refreshed lastLoginTime.
-            TimeSpan span1 = (DateTime.Now - lastLoginTime.AddHours(freeRewardResetTime)).Duration();
-            textResetTime.text = "Reset In " + span1.Hours + "h " + span1.Minutes + "min ";
+            TimeSpan resetTimeLeft = (DateTime.Now - lastLoginTime.AddHours(freeRewardResetTime)).Duration();
+            textResetTime.text = "Reset In " + resetTimeLeft.Hours + "h " + resetTimeLeft.Minutes + "min ";
 
         }
 

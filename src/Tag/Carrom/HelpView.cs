@@ -51,10 +51,10 @@ namespace Tag.Carrom
         }
 
         /// <summary>
-        /// When isActive is true this is the outgoing slide, and the view hides only after the
+        /// When isClosing is true this is the outgoing slide, and the view hides only after the
         /// motion ends.
         /// </summary>
-        IEnumerator ShowPannelMoveAnimation(Vector3 start, Vector3 end, bool isActive = false)
+        IEnumerator ShowPannelMoveAnimation(Vector3 start, Vector3 end, bool isClosing = false)
         {
             var i = 0.0f;
             var rate = 1.0f / animationTime;
@@ -64,7 +64,7 @@ namespace Tag.Carrom
                 mainContent.transform.position = Vector3.Lerp(start, end, motionCurve.Evaluate(i));
                 yield return 0;
             }
-            if (isActive)
+            if (isClosing)
             {
                 HideView();
             }

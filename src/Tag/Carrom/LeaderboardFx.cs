@@ -50,14 +50,14 @@ namespace Tag.Carrom
             for (int i = 0; i < buttonSelectImages.Length; i++)
             {
                 buttonSelectImagesColor[i] = buttonSelectImages[i].color;
-                Color cr = buttonSelectImagesColor[i];
+                Color color = buttonSelectImagesColor[i];
                 // Tab 0 starts fully visible and tab 1 hidden, matching currentIndex 0.
-                cr.a = 1 - i;
-                buttonSelectImages[i].color = cr;
+                color.a = 1 - i;
+                buttonSelectImages[i].color = color;
             }
         }
 
-        IEnumerator MoveObject(float time, Image image, Color imageColor, float startAlpha, float targetAplha)
+        IEnumerator FadeImage(float time, Image image, Color imageColor, float startAlpha, float targetAplha)
         {
             float i = 0.0f;
             float rate = (1.0f / time);
@@ -105,7 +105,7 @@ namespace Tag.Carrom
                 StartCoroutine(MoveContentParent(0.5f, index));
                 for (int i = 0; i < buttonSelectImages.Length; i++)
                 {
-                    StartCoroutine(MoveObject(0.5f, buttonSelectImages[i], buttonSelectImagesColor[i], Mathf.Abs(index - i), Mathf.Abs(currentIndex - i)));
+                    StartCoroutine(FadeImage(0.5f, buttonSelectImages[i], buttonSelectImagesColor[i], Mathf.Abs(index - i), Mathf.Abs(currentIndex - i)));
                 }
             }
         }

@@ -9,9 +9,9 @@ namespace Tag.Carrom
         /// A completed video grants 100 coins. The view closes whether or not the video was
         /// finished.
         /// </summary>
-        void OnWatched(bool obj)
+        void OnWatched(bool isWatched)
         {
-            if (obj)
+            if (isWatched)
             {
                 DataManager.Instance.playerData.AddCoin(100, false);
             }

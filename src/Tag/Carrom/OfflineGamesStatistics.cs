@@ -14,9 +14,9 @@ namespace Tag.Carrom {
         public void OnGameStart(CarromGame carromGame) {
             // A game type with no entry is neither counted nor saved, because entries are never
             // added here.
-            OfflineGamesStatisticsData data = GetData(carromGame);
-            if (data != null) {
-                data.gamePlayed++;
+            OfflineGamesStatisticsData entry = GetData(carromGame);
+            if (entry != null) {
+                entry.gamePlayed++;
                 DataManager.Instance.playerData.Save(false);
             }
         }

@@ -61,13 +61,13 @@ namespace Tag.Carrom
             // from the first offline profiles.
             GameManager.Instance.gameType = GameType.OneVsOne;
 
-            System.Collections.Generic.List<InputField> inputFields1v1 = GameManager.Instance.gameType != GameType.OneVsOne ? inputFieldPlayerNames2v2 : inputFieldPlayerNames1v1;
+            System.Collections.Generic.List<InputField> inputFields    = GameManager.Instance.gameType != GameType.OneVsOne ? inputFieldPlayerNames2v2 : inputFieldPlayerNames1v1;
             System.Collections.Generic.List<Image>      images         = GameManager.Instance.gameType != GameType.OneVsOne ? images2v2 : images1v1;
             // The images list must have at least as many entries as the chosen field list, and
             // playerProfilesForOffline at least as many profiles, or indexing throws.
-            for(int i = 0; i < inputFields1v1.Count; ++i)
+            for(int i = 0; i < inputFields.Count; ++i)
             {
-                inputFields1v1[i].text = PlayerManager.Instance.playerProfilesForOffline[i].playerName;
+                inputFields[i].text    = PlayerManager.Instance.playerProfilesForOffline[i].playerName;
                 images[i].sprite       = PlayerManager.Instance.playerProfilesForOffline[i].sprite;
             }
         }
@@ -75,16 +75,16 @@ namespace Tag.Carrom
         private void SetPlayerNames()
         {
             // Copies field text into the offline profiles by position; field i maps to profile i.
-            System.Collections.Generic.List<InputField> inputFields1v1 = GameManager.Instance.gameType != GameType.OneVsOne ? inputFieldPlayerNames2v2 : inputFieldPlayerNames1v1;
-            for(int i = 0; i < inputFields1v1.Count; ++i)
+            System.Collections.Generic.List<InputField> inputFields = GameManager.Instance.gameType != GameType.OneVsOne ? inputFieldPlayerNames2v2 : inputFieldPlayerNames1v1;
+            for(int i = 0; i < inputFields.Count; ++i)
             {
-                PlayerManager.Instance.playerProfilesForOffline[i].playerName = inputFields1v1[i].text;
+                PlayerManager.Instance.playerProfilesForOffline[i].playerName = inputFields[i].text;
             }
         }
         private void SetCarromGame(BaseCarromGame currentCarromGame)
         {
             GameManager.Instance.currentCarromGame = currentCarromGame;
-            // BlackWhite highlights button 1 and every other variant highlights button 0, so
+            // BLACK_AND_WHITE highlights button 1 and every other variant highlights button 0, so
             // exactly two buttons are assumed.
             if(currentCarromGame.carromGame == CarromGame.BLACK_AND_WHITE)
             {
@@ -137,11 +137,11 @@ namespace Tag.Carrom
         
         public void OnInputFieldEndEdit(InputField inputField)
         {
-            System.Collections.Generic.List<InputField> inputFields1v1         = GameManager.Instance.gameType != GameType.OneVsOne ? inputFieldPlayerNames2v2 : inputFieldPlayerNames1v1;
+            System.Collections.Generic.List<InputField> inputFields            = GameManager.Instance.gameType != GameType.OneVsOne ? inputFieldPlayerNames2v2 : inputFieldPlayerNames1v1;
             System.Collections.Generic.List<bool>       canAutoCorrectPlayerNames = GameManager.Instance.gameType != GameType.OneVsOne ? canAutoCorrectPlayerNames2v2 : canAutoCorrectPlayerNames1v1;
             // IndexOf returns -1 for a field outside the active list, which makes the indexing
             // below throw.
-            int                                         index = inputFields1v1.IndexOf(inputField);
+            int                                         index = inputFields.IndexOf(inputField);
             if(inputField.text == string.Empty)
             {
                 // An empty name becomes a 1-based default, for example index 0 gives "Player 1".
@@ -156,9 +156,9 @@ namespace Tag.Carrom
 
         public void OnInputFieldValueChange(InputField inputField)
         {
-            System.Collections.Generic.List<InputField> inputFields1v1         = GameManager.Instance.gameType != GameType.OneVsOne ? inputFieldPlayerNames2v2 : inputFieldPlayerNames1v1;
+            System.Collections.Generic.List<InputField> inputFields            = GameManager.Instance.gameType != GameType.OneVsOne ? inputFieldPlayerNames2v2 : inputFieldPlayerNames1v1;
             System.Collections.Generic.List<bool>       canAutoCorrectPlayerNames = GameManager.Instance.gameType != GameType.OneVsOne ? canAutoCorrectPlayerNames2v2 : canAutoCorrectPlayerNames1v1;
-            int                                         index = inputFields1v1.IndexOf(inputField);
+            int                                         index = inputFields.IndexOf(inputField);
             // Only the first typed character is upper-cased; the flag stops this assignment, which
             // raises the value-change event again, from repeating.
             if(inputField.text.Length == 1 && canAutoCorrectPlayerNames[index])

@@ -18,10 +18,10 @@ namespace Tag.Carrom
 
         #region Private Variable
         /// <summary>
-        /// isPanelAnimating gates the mode buttons: it is false while a slide runs and true once it
+        /// canSwitchMode gates the mode buttons: it is false while a slide runs and true once it
         /// ends, so taps during a slide are ignored.
         /// </summary>
-        private bool isInit, isPanelAnimating, is1v1Selected, is2v2Selected, isPanelHide;
+        private bool isInit, canSwitchMode, is1v1Selected, is2v2Selected, isPanelHide;
         private Vector3 panelLeftStartPos, panelRightStartPos, panelLeftPos, panelRightPos;
         #endregion
 
@@ -30,7 +30,7 @@ namespace Tag.Carrom
         {
             Init();
             ResetPanelData();
-            isPanelAnimating = true;
+            canSwitchMode = true;
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace Tag.Carrom
         /// </summary>
         private System.Collections.IEnumerator TranslateGameObject(float time, GameType gameModeType)
         {
-            isPanelAnimating = false;
+            canSwitchMode = false;
             buttonPlay.interactable = false;
             float i = 0f;
             float rate = 1f / time;
@@ -149,7 +149,7 @@ namespace Tag.Carrom
                 buttonPlay.transform.localScale = Vector3.Lerp(Vector3.one, Vector3.zero, motionCurve.Evaluate(i));
                 yield return null;
             }
-            isPanelAnimating = true;
+            canSwitchMode = true;
             isPanelHide = false;
             buttonPlay.interactable = true;
         }
@@ -159,7 +159,7 @@ namespace Tag.Carrom
             SoundManager.Instance.PlayButtonSFX();
 
             // Ignores a tap on the mode already selected or while a slide runs.
-            if (isPanelAnimating && !is1v1Selected)
+            if (canSwitchMode && !is1v1Selected)
             {
                 StartCoroutine(TranslateGameObject(1f, GameType.OneVsOne));
                 SetGameModeData(GameType.OneVsOne);
@@ -169,7 +169,7 @@ namespace Tag.Carrom
         public void OnOfflinePlay2V2()
         {
             SoundManager.Instance.PlayButtonSFX();
-            if (isPanelAnimating && !is2v2Selected)
+            if (canSwitchMode && !is2v2Selected)
             {
                 StartCoroutine(TranslateGameObject(1f, GameType.TwoVsTwo));
                 SetGameModeData(GameType.TwoVsTwo);

@@ -43,10 +43,10 @@ namespace Tag.Carrom
         /// </summary>
         public void OnGameStart(CarromGame carromGame)
         {
-            OnlineGamesStatisticsData temp = GetData(carromGame);
-            if (temp != null)
+            OnlineGamesStatisticsData entry = GetData(carromGame);
+            if (entry != null)
             {
-                temp.gamePlayed++;
+                entry.gamePlayed++;
                 DataManager.Instance.playerData.Save(false);
             }
         }
@@ -56,21 +56,21 @@ namespace Tag.Carrom
         /// </summary>
         public void OnGameEnd(CarromGame carromGame, bool isWin)
         {
-            OnlineGamesStatisticsData temp = GetData(carromGame);
-            if (temp != null)
+            OnlineGamesStatisticsData entry = GetData(carromGame);
+            if (entry != null)
             {
                 if (isWin)
                 {
-                    temp.gameWon++;
-                    temp.currentStreak++;
-                    if (temp.currentStreak > temp.winStreak)
+                    entry.gameWon++;
+                    entry.currentStreak++;
+                    if (entry.currentStreak > entry.winStreak)
                     {
-                        temp.winStreak = temp.currentStreak;
+                        entry.winStreak = entry.currentStreak;
                     }
                 }
                 else
                 {
-                    temp.currentStreak = 0;
+                    entry.currentStreak = 0;
                 }
             }
         }
@@ -134,10 +134,10 @@ namespace Tag.Carrom
         /// </summary>
         public void OnGameStart(CarromGame carromGame)
         {
-            ComputerGamesStatisticsData temp = GetData(carromGame);
-            if (temp != null)
+            ComputerGamesStatisticsData entry = GetData(carromGame);
+            if (entry != null)
             {
-                temp.gamePlayed++;
+                entry.gamePlayed++;
                 DataManager.Instance.playerData.Save(false);
             }
         }
@@ -146,21 +146,21 @@ namespace Tag.Carrom
         /// </summary>
         public void OnGameEnd(CarromGame carromGame, bool isWin)
         {
-            ComputerGamesStatisticsData temp = GetData(carromGame);
-            if (temp != null)
+            ComputerGamesStatisticsData entry = GetData(carromGame);
+            if (entry != null)
             {
                 if (isWin)
                 {
-                    temp.gameWon++;
-                    temp.currentStreak++;
-                    if (temp.currentStreak > temp.winStreak)
+                    entry.gameWon++;
+                    entry.currentStreak++;
+                    if (entry.currentStreak > entry.winStreak)
                     {
-                        temp.winStreak = temp.currentStreak;
+                        entry.winStreak = entry.currentStreak;
                     }
                 }
                 else
                 {
-                    temp.currentStreak = 0;
+                    entry.currentStreak = 0;
                 }
             }
         }

@@ -256,17 +256,17 @@ namespace Tag.Carrom
             AudioController.Play("Foul");
         }
 
-        private IEnumerator AnimateSoundPan2D(float time, AudioSource audioSource, float fromTime, float toTime)
+        private IEnumerator AnimateSoundPan2D(float time, AudioSource audioSource, float fromPan, float toPan)
         {
             float i = 0.0f;
             // rate is progress per second. For example, time 0.5 gives rate 2, so i runs from 0 to
             // 1 in about half a second. Mathf.Lerp clamps i, so the last frame lands exactly on
-            // toTime.
+            // toPan.
             float rate = 1.0f / time;
             while (i < 1.0f)
             {
                 i += Time.deltaTime * rate;
-                audioSource.panStereo = Mathf.Lerp(fromTime, toTime, i);
+                audioSource.panStereo = Mathf.Lerp(fromPan, toPan, i);
                 yield return null;
             }
         }

@@ -54,12 +54,12 @@ namespace Tag.Carrom
             imageButtonsSelect[index].gameObject.SetActive(true);
         }
         /// <summary>
-        /// With canHide set, every page is shown so neighbours are visible while sliding; otherwise
+        /// With showAll set, every page is shown so neighbours are visible while sliding; otherwise
         /// only the page at index stays active.
         /// </summary>
-        void ToggleObjectContentStrikerType(int index, bool canHide = false)
+        void ToggleObjectContentStrikerType(int index, bool showAll = false)
         {
-            if (canHide)
+            if (showAll)
             {
                 for (int i = 0; i < objectContentStrikerType.Length; i++)
                 {

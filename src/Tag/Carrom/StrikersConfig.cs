@@ -14,10 +14,10 @@ namespace Tag.Carrom {
             return strikersDetails[id].sprite;
         }
 
-        public int GetRandomStrikerIndexForAI(int playerStrikerIndex) {
+        public int GetRandomStrikerIndexForAI(int playerLevel) {
             List<int> lstStrikerIndex = new List<int>();
             for (int i = 0; i < strikersDetails.Length; i++) {
-                if (strikersDetails[i].unlockLevel <= playerStrikerIndex) {
+                if (strikersDetails[i].unlockLevel <= playerLevel) {
                     lstStrikerIndex.Add(i);
                 }
             }
